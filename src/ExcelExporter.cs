@@ -1,0 +1,394 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Spreadsheet;
+using Color = DocumentFormat.OpenXml.Spreadsheet.Color;
+using Font = DocumentFormat.OpenXml.Spreadsheet.Font;
+
+internal static class ExcelExporter
+{
+    /// <summary>
+    /// Writes each table of the data set as its own sheet, with a header row of column names and
+    /// then one row per data row. The workbook has no styles part. Disposing the document at the
+    /// end of the method saves it to path.
+    /// </summary>
+    public static void ExportDataSet(System.Data.DataSet dataSet, string path)
+    {
+        using SpreadsheetDocument s = SpreadsheetDocument.Create(path, SpreadsheetDocumentType.Workbook);
+        s.AddWorkbookPart();
+        s.WorkbookPart.Workbook = new Workbook();
+        s.WorkbookPart.Workbook.Sheets = new Sheets();
+        foreach (DataTable item in dataSet.Tables)
+        {
+            WorksheetPart worksheetPart = s.WorkbookPart.AddNewPart<WorksheetPart>();
+            SheetData sheetData = new SheetData();
+            // The worksheet holds only SheetData. Rows carry no CellReference here, unlike
+            // ExportDataTable, so cells are placed by their order.
+            worksheetPart.Worksheet = new Worksheet(new OpenXmlElement[1] { sheetData });
+            Sheets firstChild = s.WorkbookPart.Workbook.GetFirstChild<Sheets>();
+            string id = s.WorkbookPart.GetIdOfPart(worksheetPart);
+            uint sheetId = 1u;
+            // With no sheets yet, Max would throw on an empty sequence, so the first sheet falls
+            // back to id 1.
+            if (firstChild.Elements<Sheet>().Count() > 0)
+            {
+                // The new id is one above the highest existing SheetId, not the sheet count. With
+                // ids 1 and 3 present, the next sheet gets 4, so ids stay unique even if they are
+                // not contiguous.
+                sheetId = firstChild.Elements<Sheet>().Select((Sheet sheet) => sheet.SheetId.Value).Max() + 1;
+            }
+            Sheet item2 = new Sheet
+            {
+                Id = id,
+                SheetId = sheetId,
+                Name = item.TableName
+            };
+            firstChild.Append(new OpenXmlElement[1] { item2 });
+            Row row = new Row();
+            // Data cells are read by column name in header order, so every row lines up with the
+            // header row even where a row lacks a value.
+            List<string> list = new List<string>();
+            foreach (DataColumn column in item.Columns)
+            {
+                list.Add(column.ColumnName);
+                Cell cell = new Cell();
+                cell.DataType = CellValues.String;
+                cell.CellValue = new CellValue(column.ColumnName);
+                row.AppendChild(cell);
+            }
+            sheetData.AppendChild(row);
+            foreach (DataRow row2 in item.Rows)
+            {
+                Row row3 = new Row();
+                foreach (string item3 in list)
+                {
+                    Cell cell2 = new Cell();
+                    cell2.DataType = CellValues.String;
+                    // Every value, including numbers and dates, is written as string text through
+                    // ToString, so DBNull becomes an empty string.
+                    cell2.CellValue = new CellValue(row2[item3].ToString());
+                    row3.AppendChild(cell2);
+                }
+                sheetData.AppendChild(row3);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes one table as a single sheet with explicit A1-style cell references. The criteria
+    /// table and stylesheet must be given together or not at all. The completion message appears
+    /// only after the using block has disposed, and so saved, the document.
+    /// </summary>
+    public static void ExportDataTable(System.Data.DataTable dataTable, string path, System.Data.DataTable criteriaTable = null, Stylesheet stylesheet = null)
+    {
+        try
+        {
+            using (SpreadsheetDocument s = SpreadsheetDocument.Create(path, SpreadsheetDocumentType.Workbook))
+            {
+                WorkbookPart workbookPart = s.AddWorkbookPart();
+                s.WorkbookPart.Workbook = new Workbook();
+                s.WorkbookPart.Workbook.Sheets = new Sheets();
+                // Styling needs both a criteria table and a stylesheet: exactly one of them warns
+                // and returns, and only then is the workbook left with no sheets. Both null
+                // exports plain cells; both set adds the styles part.
+                if ((criteriaTable == null) != (stylesheet == null))
+                {
+                    MessageBoxEx.Show("导出的数据非查询数据,不执行标色操作,禁止输入条件表格和样式", "警告!");
+                    return;
+                }
+                if (criteriaTable != null && stylesheet != null)
+                {
+                    WorkbookStylesPart workbookStylesPart = workbookPart.AddNewPart<WorkbookStylesPart>();
+                    workbookStylesPart.Stylesheet = stylesheet;
+                    workbookStylesPart.Stylesheet.Save();
+                }
+                WorksheetPart worksheetPart = s.WorkbookPart.AddNewPart<WorksheetPart>();
+                SheetData sheetData = new SheetData();
+                worksheetPart.Worksheet = new Worksheet(new OpenXmlElement[1] { sheetData });
+                Sheets firstChild = s.WorkbookPart.Workbook.GetFirstChild<Sheets>();
+                string id = s.WorkbookPart.GetIdOfPart(worksheetPart);
+                uint sheetId = 1u;
+                if (firstChild.Elements<Sheet>().Count() > 0)
+                {
+                    sheetId = firstChild.Elements<Sheet>().Select((Sheet sheet) => sheet.SheetId.Value).Max() + 1;
+                }
+                Sheet item2 = new Sheet
+                {
+                    Id = id,
+                    SheetId = sheetId,
+                    Name = dataTable.TableName
+                };
+                firstChild.Append(new OpenXmlElement[1] { item2 });
+                Row row = new Row();
+                List<string> list = new List<string>();
+                int num = 1;
+                int num2 = 1;
+                foreach (DataColumn column in dataTable.Columns)
+                {
+                    list.Add(column.ColumnName);
+                    Cell cell = new Cell();
+                    cell.CellValue = new CellValue(column.ColumnName);
+                    // The references are 1-based: the header row is row 1, so the third column
+                    // header gets "C1".
+                    cell.CellReference = OpenXmlSharedFunctions.GetExcelColumnName(num) + num2;
+                    cell.DataType = CellValues.String;
+                    row.AppendChild(cell);
+                    num++;
+                }
+                sheetData.AppendChild(row);
+                num2++;
+                foreach (DataRow row2 in dataTable.Rows)
+                {
+                    Row row3 = new Row();
+                    num = 1;
+                    foreach (string item3 in list)
+                    {
+                        Cell cell2 = new Cell();
+                        cell2.DataType = CellValues.String;
+                        cell2.CellValue = new CellValue(row2[item3].ToString());
+                        // num restarts at 1 for each data row and num2 counts rows after the
+                        // header, so the first data row's second cell is "B2".
+                        cell2.CellReference = OpenXmlSharedFunctions.GetExcelColumnName(num) + num2;
+                        row3.AppendChild(cell2);
+                        num++;
+                    }
+                    sheetData.AppendChild(row3);
+                    num2++;
+                }
+            }
+            MessageBoxEx.Show("导出结束, 导出至：" + path, "提示");
+        }
+        catch
+        {
+        }
+    }
+
+    /// <summary>
+    /// Builds a stylesheet with one font, five fills, one empty border and four cell formats. Cells
+    /// pick a format by its StyleIndex in the cellXfs list.
+    /// </summary>
+    private static Stylesheet CreateStylesheet()
+    {
+        Stylesheet stylesheet = new Stylesheet();
+        // Marking x14ac as ignorable, with its namespace declared below, lets readers that do not
+        // know that namespace still open the file.
+        stylesheet.MCAttributes = new MarkupCompatibilityAttributes
+        {
+            Ignorable = "x14ac"
+        };
+        Stylesheet stylesheet2 = stylesheet;
+        stylesheet2.AddNamespaceDeclaration("mc", "http://schemas.openxmlformats.org/markup-compatibility/2006");
+        stylesheet2.AddNamespaceDeclaration("x14ac", "http://schemas.microsoft.com/office/spreadsheetml/2009/9/ac");
+        Fonts fonts = new Fonts
+        {
+            Count = 1u,
+            KnownFonts = true
+        };
+        Font font = new Font();
+        FontSize fontSize = new FontSize
+        {
+            Val = 11.0
+        };
+        Color color = new Color
+        {
+            Theme = 1u
+        };
+        FontName fontName = new FontName
+        {
+            Val = "等线"
+        };
+        FontFamilyNumbering fontFamilyNumbering = new FontFamilyNumbering
+        {
+            Val = 2
+        };
+        FontScheme fontScheme = new FontScheme
+        {
+            Val = FontSchemeValues.Minor
+        };
+        // FontScheme is appended after the other font children because the schema fixes the order
+        // of child elements.
+        font.Append(new OpenXmlElement[4] { fontSize, color, fontName, fontFamilyNumbering });
+        font.Append(new OpenXmlElement[1] { fontScheme });
+        fonts.Append(new OpenXmlElement[1] { font });
+        // Fill order matters: cell formats below refer to fills by index. Fills 0 and 1 (None and
+        // Gray125) are the entries spreadsheet applications expect first, so the solid fills start
+        // at index 2.
+        Fills fills = new Fills
+        {
+            Count = 5u
+        };
+        Fill fill = new Fill();
+        PatternFill patternFill = new PatternFill
+        {
+            PatternType = PatternValues.None
+        };
+        fill.Append(new OpenXmlElement[1] { patternFill });
+        Fill fill2 = new Fill();
+        PatternFill patternFill2 = new PatternFill
+        {
+            PatternType = PatternValues.Gray125
+        };
+        fill2.Append(new OpenXmlElement[1] { patternFill2 });
+        Fill fill3 = new Fill();
+        PatternFill patternFill3 = new PatternFill
+        {
+            PatternType = PatternValues.Solid
+        };
+        ForegroundColor foregroundColor = new ForegroundColor();
+        // Colour values are ARGB hex, and the leading FF is full opacity.
+        foregroundColor.Rgb = "FFFFFF00";
+        ForegroundColor item = foregroundColor;
+        BackgroundColor backgroundColor = new BackgroundColor();
+        // Indexed 64 is the system background colour used alongside a solid foreground fill.
+        backgroundColor.Indexed = 64u;
+        BackgroundColor item2 = backgroundColor;
+        patternFill3.Append(new OpenXmlElement[2] { item, item2 });
+        fill3.Append(new OpenXmlElement[1] { patternFill3 });
+        Fill fill4 = new Fill();
+        PatternFill patternFill4 = new PatternFill
+        {
+            PatternType = PatternValues.Solid
+        };
+        ForegroundColor foregroundColor2 = new ForegroundColor();
+        foregroundColor2.Rgb = "FF00FF00";
+        ForegroundColor item3 = foregroundColor2;
+        BackgroundColor backgroundColor2 = new BackgroundColor();
+        backgroundColor2.Indexed = 64u;
+        BackgroundColor item4 = backgroundColor2;
+        patternFill4.Append(new OpenXmlElement[2] { item3, item4 });
+        fill4.Append(new OpenXmlElement[1] { patternFill4 });
+        Fill fill5 = new Fill();
+        PatternFill patternFill5 = new PatternFill
+        {
+            PatternType = PatternValues.Solid
+        };
+        ForegroundColor foregroundColor3 = new ForegroundColor();
+        foregroundColor3.Rgb = "FFFF1493";
+        ForegroundColor item5 = foregroundColor3;
+        BackgroundColor backgroundColor3 = new BackgroundColor();
+        backgroundColor3.Indexed = 64u;
+        BackgroundColor item6 = backgroundColor3;
+        patternFill5.Append(new OpenXmlElement[2] { item5, item6 });
+        fill5.Append(new OpenXmlElement[1] { patternFill5 });
+        fills.Append(new OpenXmlElement[5] { fill, fill2, fill3, fill4, fill5 });
+        Borders borders = new Borders
+        {
+            Count = 1u
+        };
+        Border border = new Border();
+        LeftBorder leftBorder = new LeftBorder();
+        RightBorder rightBorder = new RightBorder();
+        TopBorder topBorder = new TopBorder();
+        BottomBorder bottomBorder = new BottomBorder();
+        DiagonalBorder diagonalBorder = new DiagonalBorder();
+        border.Append(new OpenXmlElement[5] { leftBorder, rightBorder, topBorder, bottomBorder, diagonalBorder });
+        borders.Append(new OpenXmlElement[1] { border });
+        CellStyleFormats cellStyleFormats = new CellStyleFormats
+        {
+            Count = 1u
+        };
+        CellFormat cellFormat = new CellFormat
+        {
+            NumberFormatId = 0u,
+            FontId = 0u,
+            FillId = 0u,
+            BorderId = 0u
+        };
+        cellStyleFormats.Append(new OpenXmlElement[1] { cellFormat });
+        // Count must match the four formats appended below. Style index 0 is the plain format, and
+        // 1, 2 and 3 map to fills 2, 3 and 4.
+        CellFormats cellFormats = new CellFormats
+        {
+            Count = 4u
+        };
+        CellFormat cellFormat2 = new CellFormat
+        {
+            NumberFormatId = 0u,
+            FontId = 0u,
+            FillId = 0u,
+            BorderId = 0u,
+            FormatId = 0u
+        };
+        CellFormat cellFormat3 = new CellFormat
+        {
+            NumberFormatId = 0u,
+            FontId = 0u,
+            FillId = 2u,
+            BorderId = 0u,
+            FormatId = 0u,
+            ApplyFill = true
+        };
+        CellFormat cellFormat4 = new CellFormat
+        {
+            NumberFormatId = 0u,
+            FontId = 0u,
+            FillId = 3u,
+            BorderId = 0u,
+            FormatId = 0u,
+            ApplyFill = true
+        };
+        CellFormat cellFormat5 = new CellFormat
+        {
+            NumberFormatId = 0u,
+            FontId = 0u,
+            FillId = 4u,
+            BorderId = 0u,
+            FormatId = 0u,
+            ApplyFill = true
+        };
+        cellFormats.Append(new OpenXmlElement[1] { cellFormat2 });
+        cellFormats.Append(new OpenXmlElement[1] { cellFormat3 });
+        cellFormats.Append(new OpenXmlElement[1] { cellFormat4 });
+        cellFormats.Append(new OpenXmlElement[1] { cellFormat5 });
+        CellStyles cellStyles = new CellStyles
+        {
+            Count = 1u
+        };
+        CellStyle cellStyle = new CellStyle
+        {
+            Name = "常规",
+            FormatId = 0u,
+            BuiltinId = 0u
+        };
+        cellStyles.Append(new OpenXmlElement[1] { cellStyle });
+        DifferentialFormats differentialFormats = new DifferentialFormats
+        {
+            Count = 0u
+        };
+        TableStyles tableStyles = new TableStyles
+        {
+            Count = 0u,
+            DefaultTableStyle = "TableStyleMedium2",
+            DefaultPivotStyle = "PivotStyleLight16"
+        };
+        StylesheetExtensionList stylesheetExtensionList = new StylesheetExtensionList();
+        // This extension URI identifies the slicer-styles extension, so the x14 namespace must be
+        // declared on it.
+        StylesheetExtension stylesheetExtension = new StylesheetExtension
+        {
+            Uri = "{EB79DEF2-80B8-43e5-95BD-54CBDDF9020C}"
+        };
+        stylesheetExtension.AddNamespaceDeclaration("x14", "http://schemas.microsoft.com/office/spreadsheetml/2009/9/main");
+        DocumentFormat.OpenXml.Office2010.Excel.SlicerStyles slicerStyles = new DocumentFormat.OpenXml.Office2010.Excel.SlicerStyles
+        {
+            DefaultSlicerStyle = "SlicerStyleLight1"
+        };
+        stylesheetExtension.Append(new OpenXmlElement[1] { slicerStyles });
+        stylesheetExtensionList.Append(new OpenXmlElement[1] { stylesheetExtension });
+        // The children are appended in the order the stylesheet schema requires: fonts, fills,
+        // borders, cellStyleXfs, cellXfs, cellStyles, dxfs, tableStyles, extLst. Reordering them
+        // can make the file invalid.
+        stylesheet2.Append(new OpenXmlElement[1] { fonts });
+        stylesheet2.Append(new OpenXmlElement[1] { fills });
+        stylesheet2.Append(new OpenXmlElement[1] { borders });
+        stylesheet2.Append(new OpenXmlElement[1] { cellStyleFormats });
+        stylesheet2.Append(new OpenXmlElement[1] { cellFormats });
+        stylesheet2.Append(new OpenXmlElement[1] { cellStyles });
+        stylesheet2.Append(new OpenXmlElement[1] { differentialFormats });
+        stylesheet2.Append(new OpenXmlElement[1] { tableStyles });
+        stylesheet2.Append(new OpenXmlElement[1] { stylesheetExtensionList });
+        return stylesheet;
+    }
+}
