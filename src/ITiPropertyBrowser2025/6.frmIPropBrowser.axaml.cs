@@ -62,7 +62,7 @@ namespace ITiPropertyBrowser2025
         private DataGridViewCellStyle HighlightCellStyle;
 
         private Random Randomizer = new Random();
-        private PropertyValueBinder browserState;
+        private TextBoxContextMenuHandler browserState;
         private double DpiScale;
 
         private cSelect SelectTool;
@@ -237,7 +237,7 @@ namespace ITiPropertyBrowser2025
             ScopeComboBox.DrawMode = DrawMode.OwnerDrawFixed;
             // The binder receives the same list instance as PropertyInfos, so items added to that
             // list later are visible to it.
-            browserState = new PropertyValueBinder(valueTextBox, PropertyInfos, "");
+            browserState = new TextBoxContextMenuHandler(valueTextBox, PropertyInfos, "");
 
             // font factor
             System.Windows.Forms.ScreenExtensions.GetDpi(Screen.PrimaryScreen, DpiType.Effective, out uint uiDpiX, out uint uiDpiY);

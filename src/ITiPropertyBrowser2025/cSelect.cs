@@ -42,6 +42,61 @@ namespace ITiPropertyBrowser2025
 		private Inventor.CommandBar m_myCommandBar;
 		private Inventor.ButtonDefinition m_myButtonDefinition;
 		
+		/// <summary>
+		/// Starts an interaction in the host and waits, pumping messages, until the user finishes
+		/// (Continue, Enter, Space, context menu, a pick in mouse-move mode) or cancels. Returns the
+		/// picked objects; a cancel returns none.
+		/// </summary>
+		public ObjectsEnumerator DoSelection(System.Collections.Generic.List<SelectionFilterEnum> filters, bool useMouseMove, bool showMiniToolbar, bool boundingBox, string statusText, string toolbarText, ComponentOccurrence contextOccurrence, out bool aborted)
+		{
+			m_SupportedFilters = filters;
+			m_UseMouseMove = useMouseMove;
+			m_showMiniToolbar = showMiniToolbar;
+			m_boundingBox = boundingBox;
+			ButtonWeiterGeklickt = false;
+			ButtonAbbrechenGeklickt = false;
+
+			m_InteractionEvents = m_inventorApplication.CommandManager.CreateInteractionEvents();
+			m_InteractionEvents.StatusBarText = statusText;
+			m_InteractionEvents.OnPreSelect += m_InteractionEvents_OnPreSelect;
+			m_SelectEvents = m_InteractionEvents.SelectEvents;
+			foreach (SelectionFilterEnum filter in m_SupportedFilters)
+			{
+				m_SelectEvents.AddSelectionFilter(filter);
+			}
+			m_SelectEvents.OnSelect += m_SelectEvents_OnSelect;
+			m_SelectEvents.OnPreSelect += m_SelectEvents_OnPreSelect;
+			m_SelectEvents.OnTerminate += m_SelectEvents_OnTerminate;
+			m_KeyboardEvents = m_InteractionEvents.KeyboardEvents;
+			m_KeyboardEvents.OnKeyDown += m_KeyboardEvents_OnKeyDown;
+			m_KeyboardEvents.OnKeyUp += m_KeyboardEvents_OnKeyUp;
+			m_UserInputEvents = m_inventorApplication.CommandManager.UserInputEvents;
+			m_UserInputEvents.OnContextMenu += m_UserInputEvents_OnContextMenu;
+			m_miniToolbar = m_inventorApplication.CommandManager.CreateMiniToolbar();
+			m_miniToolbar.OnOK += m_SelectionToolbar_OnWrappedExecute;
+			m_miniToolbar.OnCancel += m_SelectionToolbar_Terminate;
+
+			bStillSelecting = true;
+			m_InteractionEvents.Start();
+			((Inventor.MiniToolbarObject)m_miniToolbar).Visible = m_showMiniToolbar;
+			while (bStillSelecting)
+			{
+				System.Windows.Forms.Application.DoEvents();
+				System.Threading.Thread.Sleep(10);
+			}
+
+			ObjectsEnumerator selected = m_SelectEvents.SelectedEntities;
+			if (ButtonAbbrechenGeklickt)
+			{
+				selected = m_inventorApplication.TransientObjects.CreateObjectCollection();
+			}
+			m_UserInputEvents.OnContextMenu -= m_UserInputEvents_OnContextMenu;
+			m_miniToolbar.Delete();
+			m_InteractionEvents.Stop();
+			aborted = ButtonAbbrechenGeklickt;
+			return selected;
+		}
+
 		private void m_KeyboardEvents_OnKeyDown(int KeyCode, Inventor.ShiftStateEnum Shift)
 		{
 		}

@@ -238,7 +238,7 @@ namespace ITiPropertyBrowser2025
             {
                 if (((Document)openedDocument).DocumentType == DocumentTypeEnum.kDrawingDocumentObject && Settings.Default.AutoSync)
                 {
-                    var frmAddInSync = new frmIPropSync(inventorApp, false, openedDocument);
+                    var frmAddInSync = new frmIPropSync(inventorApp, false, (Document)openedDocument);
                     if (frmAddInSync.Controls.Count > 0)
                     {
                         frmAddInSync.Show();

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Inventor;
 using IT2023Translate;
 using Syncfusion.Windows.Forms;
-using Syncfusion.Windows.Forms.Grid;
 using DataColumn = System.Data.DataColumn;
 using DataRow = System.Data.DataRow;
 using DateTime = System.DateTime;

@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using InventorTools2025.Dialog;
 using ITiPropertyBrowser2025;
 using ITiPropertyBrowser2025.Properties;
 
@@ -266,7 +265,7 @@ namespace ITiPropertyBrowser2025
                         // assemblies by default.
                         if ( this.IncludeHiddenCheckBox.Checked == true )
                         {
-                            string empty = this.MassFromDocument( document , false , false );
+                            string empty = MassFromDocument( document , false , false );
                             // An empty mass string means no value could be worked out, and the
                             // translated placeholder is shown instead.
                             if ( empty.Length > 0 )
@@ -293,7 +292,7 @@ namespace ITiPropertyBrowser2025
                             {
                                 if ( this.IncludeHiddenCheckBox.Checked == true )
                                 {
-                                    string text2 = this.MassFromDocument( document , false , false );
+                                    string text2 = MassFromDocument( document , false , false );
                                     if ( text2.Length > 0 )
                                     {
                                         return text2;
@@ -310,7 +309,7 @@ namespace ITiPropertyBrowser2025
                             }
                             else
                             {
-                                string empty2 = this.MassFromDocument( document , false , false );
+                                string empty2 = MassFromDocument( document , false , false );
                                 if ( empty2.Length > 0 )
                                 {
                                     return empty2;

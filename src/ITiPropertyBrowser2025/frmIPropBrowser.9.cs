@@ -338,7 +338,7 @@ namespace ITiPropertyBrowser2025
 						SelectTool = new cSelect(inventorApp);
 					}
 
-					SetForegroundWindow(inventorApp.ActiveView.HWND);
+					SetForegroundWindow((IntPtr)inventorApp.ActiveView.HWND);
 
 					// The selection tool is called again until the user confirms. Cancel clears
 					// everything gathered so far, and a null or empty result ends the loop early.
@@ -573,6 +573,14 @@ namespace ITiPropertyBrowser2025
 		private void OnRefreshClicked(object sender, EventArgs e)
 		{
 			FillUserParametersList();
+		}
+
+		/// <summary>
+		/// Reads the listed properties of the shown document into the grid again.
+		/// </summary>
+		private void FillUserParametersList()
+		{
+			RefreshPropertyGrid();
 		}
 
 		private bool TryGetModelStates(Document oDoc, out ModelStates ModelStatesRef)

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using IDataReader = ExcelDataReader.IDataReader;
 using FlatStyle = System.Windows.Forms.FlatStyle;
 
 namespace ITiPropertyBrowser2025
@@ -499,7 +498,14 @@ namespace ITiPropertyBrowser2025
             RefreshPropertyGrid();
         }
 
-       
+        /// <summary>
+        /// Remembers the document whose property sets the grid shows.
+        /// </summary>
+        private void UpdatePropertySet(Inventor.Document oDoc)
+        {
+            ActiveDocument = oDoc;
+        }
+
         /// <summary>
         /// Empty handlers. Attaching one to an event causes no action.
         /// </summary>

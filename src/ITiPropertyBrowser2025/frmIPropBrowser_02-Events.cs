@@ -165,7 +165,7 @@ namespace ITiPropertyBrowser2025
             {
                 // The separator is normalised first, so a value typed with the other decimal
                 // separator still parses.
-                if (!int.TryParse(this.FixNumberDecimalSeparator(valueTextBox.Text), out _))
+                if (!int.TryParse(FixNumberDecimalSeparator(valueTextBox.Text), out _))
                 {
                     valueTextBox.Text = ((int)valueTextBox.Tag).ToString();
                     RefreshButton.Enabled = false;
@@ -179,7 +179,7 @@ namespace ITiPropertyBrowser2025
             }
             else if (valueTextBox.Tag is long)
             {
-                if (!long.TryParse(this.FixNumberDecimalSeparator(valueTextBox.Text), out _))
+                if (!long.TryParse(FixNumberDecimalSeparator(valueTextBox.Text), out _))
                 {
                     valueTextBox.Text = ((long)valueTextBox.Tag).ToString();
                     RefreshButton.Enabled = false;
@@ -193,7 +193,7 @@ namespace ITiPropertyBrowser2025
             }
             else if (valueTextBox.Tag is double)
             {
-                if (!double.TryParse(this.FixNumberDecimalSeparator(valueTextBox.Text), out _))
+                if (!double.TryParse(FixNumberDecimalSeparator(valueTextBox.Text), out _))
                 {
                     valueTextBox.Text = ((double)valueTextBox.Tag).ToString();
                     RefreshButton.Enabled = false;
@@ -207,7 +207,7 @@ namespace ITiPropertyBrowser2025
             }
             else if (valueTextBox.Tag is decimal)
             {
-                if (!decimal.TryParse(this.FixNumberDecimalSeparator(valueTextBox.Text), out _))
+                if (!decimal.TryParse(FixNumberDecimalSeparator(valueTextBox.Text), out _))
                 {
                     valueTextBox.Text = ((decimal)valueTextBox.Tag).ToString();
                     RefreshButton.Enabled = false;

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Inventor;
 using IT2023Translate;
 using TR = IT2023Translate;
+using TextBox = System.Windows.Forms.TextBox;
 
 namespace ITiPropertyBrowser2025
 {

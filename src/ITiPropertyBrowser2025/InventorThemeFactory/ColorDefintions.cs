@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using ITiPropertyBrowser2025;
-using ITiPropertyBrowser2025.Adapters;
+using InventorTheme = ITiPropertyBrowser2025.frmIPropBrowser.InventorTheme;
 using ITiPropertyBrowser2025.InventorThemeFactory;
 using ITiPropertyBrowser2025.Properties;
 

@@ -1,4 +1,5 @@
 using ITiPropertyBrowser2025.DGV;
+using InventorTheme = ITiPropertyBrowser2025.frmIPropBrowser.InventorTheme;
 
 namespace ITiPropertyBrowser2025.InventorThemeFactory
 {
