@@ -121,7 +121,7 @@ namespace ITiPropertyBrowser2025
 
                     );
             }
-            if (m_inventorApplication != null)
+            if (m_inventorApplication != null && System.Runtime.InteropServices.Marshal.IsComObject(m_inventorApplication))
             {
                 // The application object is released and nulled before collection so the COM
                 // reference does not keep Inventor alive after unload.

@@ -1,0 +1,28 @@
+using System.Linq;
+using System.Windows.Forms;
+using Inventor;
+using InventorHost;
+using ITiPropertyBrowser2025;
+using Xunit;
+using Application = Inventor.Application;
+
+public class AddInServerTests
+{
+    [Fact]
+    public void ActivateDocksThePanelWithTheGridDisabled()
+    {
+        Application app = SampleModel.Build();
+        var server = new StandardAddInServer();
+
+        var dialogs = ModalDialogs.Run(() => server.Activate(new ApplicationAddInSite(app), true));
+
+        DockableWindow window = app.UserInterfaceManager.DockableWindows["ITi iProperty-Browser"];
+        Assert.Equal(DockingStateEnum.kDockRight, window.DockingState);
+        Assert.True(window.Visible);
+        var panel = Assert.IsType<frmIPropBrowser>(Control.FromHandle(window.Children[0]));
+        Assert.False(panel.propertyGrid.Enabled);
+        // With no saved preset the panel says so and offers the Options dialog.
+        Assert.IsType<frmIPropsAuswählen>(dialogs.Last());
+        server.Deactivate();
+    }
+}
