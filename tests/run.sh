@@ -5,4 +5,4 @@ cd "$(dirname "$0")/.."
 dotnet build ITiPropertyBrowser.slnx
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 MONO_IOMAP=all xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
-    tests/bin/Debug/net48/ITiPropertyBrowser.Tests.dll -noshadow "$@"
+    tests/bin/Debug/net48/ITiPropertyBrowser.Tests.dll -noshadow -parallel none "$@"
