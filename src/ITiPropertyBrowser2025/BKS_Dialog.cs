@@ -114,7 +114,7 @@ namespace ITiPropertyBrowser2025
 					z = num.Z;
 					for (int i = 1; i < selectedOccs.Count; i++)
 					{
-						occsToSelect.Add(selectedOccs[1]);
+						occsToSelect.Add(selectedOccs[i]);
 						num = selectedOccs[i].Transformation.Translation;
 						// Coordinates within 0.00099 of the first occurrence count as equal. The
 						// first mismatch stops the comparison, and that field keeps its empty
@@ -220,8 +220,8 @@ namespace ITiPropertyBrowser2025
 			{
 				cSelect.bStillSelecting = false;
 			}
-			// The panel is disabled and focus is moved to the Inventor view so that the picks go
-			// to the model instead of the panel.
+			// The panel is disabled while picking and focus is moved to the Inventor view so that
+			// the picks go to the model instead of the panel.
 			Enabled = false;
 			bool multiSelect = true;
 			SetForegroundWindow((IntPtr)application.ActiveView.HWND);
@@ -278,6 +278,7 @@ namespace ITiPropertyBrowser2025
 				}
 			}
 			while (!multiSelect);
+			Enabled = true;
 			doc.Update();
 			ShowSelection();
 		}
@@ -351,6 +352,7 @@ namespace ITiPropertyBrowser2025
 				}
 			}
 			while (!multiSelect);
+			Enabled = true;
 			doc.Update();
 			ShowSelection();
 		}

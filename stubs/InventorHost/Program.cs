@@ -64,6 +64,15 @@ namespace InventorHost
             var assembly = (AssemblyDocument)app.Documents.Add(DocumentTypeEnum.kAssemblyDocumentObject, assemblyPath);
             assembly.PropertySets["Inventor User Defined Properties"].Add("P-4711", "Projekt");
             assembly.PropertySets["Projekt"]["Description"].Value = "Halterung";
+            // The properties the sync dialog (frmIPropSync) reads from the model of the drawing's view.
+            foreach (string name in new[] { "Part-Creator", "Sheet-VTR", "Part-Number-Importer", "Part-Number-Code-Path", "Tolerance-Manager",
+                "Order-Generator-Groups", "Order-Generator-Positions", "Order-Generator-References", "Drawing-Number-Code-Path", "BOM-References",
+                "BOM-Item-Numbers", "BOM-Part-Numbers", "BOM-Material", "BOM-Coating-Area-TOP", "BOM-Coating-Area-BOTTOM", "BOM-Rolling-Direction",
+                "BOM-Unfold-Mode", "Unfold-Tolerance-Checker", "Version-Timestamp", "Version-Hash", "Model-State-Name", "Property-22", "Property-23",
+                "Property-24", "Property-25", "Property-26", "Property-27", "Property-28", "Property-30", "Property-31" })
+            {
+                assembly.PropertySets["Projekt"].Add("", name);
+            }
             Matrix position = app.TransientGeometry.CreateMatrix();
             assembly.ComponentDefinition.Occurrences.Add(partPath, position);
             position.SetTranslation(app.TransientGeometry.CreateVector(10, 0, 0));
@@ -313,11 +322,16 @@ namespace InventorHost
     public static class Program
     {
         [STAThread]
-        public static void Main()
+        public static void Main(string[] args)
         {
             System.Windows.Forms.Application.EnableVisualStyles();
             Application app = SampleModel.Build();
-            System.Windows.Forms.Application.Run(new HostForm(app));
+            var host = new HostForm(app);
+            if (Array.IndexOf(args, "--bks") >= 0)
+            {
+                host.Shown += (s, e) => BksExample.Show(app, host);
+            }
+            System.Windows.Forms.Application.Run(host);
         }
     }
 }

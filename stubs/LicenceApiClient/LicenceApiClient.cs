@@ -11,15 +11,27 @@ namespace LicenceApiClient
             return false;
         }
 
+        /// <summary>
+        /// How often a licence was returned (CheckIn), for callers that need to see it.
+        /// </summary>
+        public static int CheckIns { get; private set; }
+
         public static void CheckIn(string productKey)
         {
+            CheckIns++;
         }
     }
 
     public static class UpdateManager
     {
+        /// <summary>
+        /// How often an update check was asked for, for callers that need to see it.
+        /// </summary>
+        public static int Checks { get; private set; }
+
         public static void CheckForUpdate(Control owner, string productKey, string version, string title, string text, ref string answer, ref bool isCurrent)
         {
+            Checks++;
             answer = null;
             isCurrent = false;
         }
