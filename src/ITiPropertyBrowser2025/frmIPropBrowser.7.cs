@@ -112,12 +112,14 @@ namespace ITiPropertyBrowser2025
                     datePicker.Visible = false;
                     flagCheckBox.Visible = false;
                     RefreshButton.Visible = false;
+                    IsInitialized = false;
                     return;
                 }
             }
 
             if (propertySets is null)
             {
+                IsInitialized = false;
                 return;
             }
 

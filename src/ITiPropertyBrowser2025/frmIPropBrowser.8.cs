@@ -443,13 +443,12 @@ namespace ITiPropertyBrowser2025
                 }
             }
 
-            // A missing property is created through the add dialog, with the parsed value as its
-            // start value, instead of being written here. The property whose internal name matches
-            // the translated "Öffentlich" is never created this way; it falls through to the
-            // branch below.
+            // A missing property is created through the new-property dialog instead of being
+            // written here. The property whose internal name matches the translated "Öffentlich"
+            // is never created this way; it falls through to the branch below.
             if (oProp == null && strInternalPropName.ToUpper() != Translator.Translate("Öffentlich", 17, "", "").ToUpper())
             {
-                blnSuccess = frmIPropNeuAnlegen.iPropertyHinzu(inventorApp, oDoc, oCompOcc, oClickedInfo, oNewVal, false) == DialogResult.OK;
+                blnSuccess = ShowNewPropertyDialog(oClickedInfo, oDoc, oCompOcc) == DialogResult.OK;
             }
             else if (oNewVal != null)
             {

@@ -456,11 +456,11 @@ namespace ITiPropertyBrowser2025
             {
                 // Empty text counts as acceptable and enables OK. Only non-empty text that fails
                 // to parse is rejected.
-                if (tbWerte.Text.Length > 0)
+                if (cbWerte.Text.Length > 0)
                 {
-                    if (!Double.TryParse(frmIPropBrowser.FixNumberDecimalSeparator(tbWerte.Text), out _))
+                    if (!Double.TryParse(frmIPropBrowser.FixNumberDecimalSeparator(cbWerte.Text), out _))
                     {
-                        tbWerte.Text = "";
+                        cbWerte.Text = "";
                         MessageBoxEx.Show(this, TR.Translator.Translate(StringTable.GetString(2883), 507, "", ""), StringTable.GetString(2847), MessageBoxButtons.OK);
                         bOK.Enabled = false;
                     }

@@ -15,6 +15,8 @@ namespace Inventor
         {
             this.application = application;
             ControlDefinitions = new ControlDefinitions(this);
+            ControlDefinitions.items.Add(new EditFilesCommand(this, "AddInEditFileInteractivelyCmd", false));
+            ControlDefinitions.items.Add(new EditFilesCommand(this, "AddInEditSelFilesCmd", true));
         }
 
         internal Application Application
@@ -151,6 +153,47 @@ namespace Inventor
 
     public class CommandBar
     {
+    }
+
+    /// <summary>
+    /// The host's commands that check files out for editing: the file of the active document, or
+    /// the files of the selected occurrences, lose their read-only flag.
+    /// </summary>
+    internal class EditFilesCommand : ControlDefinition
+    {
+        private readonly CommandManager manager;
+        private readonly bool selectedFiles;
+
+        internal EditFilesCommand(CommandManager manager, string internalName, bool selectedFiles)
+            : base(manager, internalName, internalName)
+        {
+            this.manager = manager;
+            this.selectedFiles = selectedFiles;
+        }
+
+        internal override void Run(NameValueMap context)
+        {
+            Document active = manager.Application.ActiveDocument;
+            var files = new List<string>();
+            if (selectedFiles)
+            {
+                foreach (object item in active.SelectSet)
+                {
+                    if (item is ComponentOccurrence occurrence)
+                    {
+                        files.Add(occurrence.DefinitionDocument.FullFileName);
+                    }
+                }
+            }
+            else
+            {
+                files.Add(active.FullFileName);
+            }
+            foreach (string file in files)
+            {
+                new System.IO.FileInfo(file).IsReadOnly = false;
+            }
+        }
     }
 
     /// <summary>
