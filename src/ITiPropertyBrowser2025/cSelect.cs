@@ -144,9 +144,9 @@ namespace ITiPropertyBrowser2025
 				((Inventor.MiniToolbarObject)m_miniToolbar).Visible = true;
 				return;
 			}
-			// Only counts above one move the toolbar. A single pick leaves it hidden, since it was
-			// set invisible at the start of this handler.
-			if (((Inventor.SelectEventsObject)m_SelectEvents).SelectedEntities.Count > 1)
+			// After every pick the toolbar is shown again near the pointer, so Continue and Cancel
+			// stay available.
+			if (((Inventor.SelectEventsObject)m_SelectEvents).SelectedEntities.Count > 0)
 			{
 				((Inventor.MiniToolbarObject)m_miniToolbar).Visible = true;
 				//Try to put the mini toolbar where the pointer is at

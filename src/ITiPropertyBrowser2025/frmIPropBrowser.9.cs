@@ -420,10 +420,9 @@ namespace ITiPropertyBrowser2025
 		private void ToggleCellValue(object sender, DataGridViewCellEventArgs e)
 		{
 			DataGridViewRow senderRow = this.PropertyValueGrid.Rows[e.RowIndex];
-			if (!senderRow.ReadOnly)
+			if (!senderRow.ReadOnly && e.ColumnIndex == 1)
 			{
-				// Flips the checkbox on any non-read-only row; the cell value is expected to be a
-				// bool.
+				// Flips the check box (column 1) on any non-read-only row.
 				senderRow.Cells[e.ColumnIndex].Value = !(bool)this.PropertyValueGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
 			}
 		}

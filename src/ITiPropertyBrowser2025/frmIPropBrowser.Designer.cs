@@ -658,7 +658,6 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         this.PropertyValueGrid.Location = new System.Drawing.Point(0, 40);
         this.PropertyValueGrid.MultiSelect = false;
         this.PropertyValueGrid.Name = "PropertyValueGrid";
-        this.PropertyValueGrid.ReadOnly = true;
         this.PropertyValueGrid.RowHeadersVisible = false;
         this.PropertyValueGrid.Size = new System.Drawing.Size(300, 260);
         this.PropertyValueGrid.TabIndex = 1;
