@@ -259,6 +259,41 @@ namespace ITiPropertyBrowser2025
             controller.WatchedKeys.Add(Keys.Enter);
             controller.WatchedKeys.Add(Keys.Escape);
             controller.KeyPressed += new KeyEventHandler(OnValueTextKeyDown);
+            // Host events. The document events belong to one document and follow the active one
+            // (WatchDocumentEvents); the (object, EventArgs) handlers run after their host event.
+            AppEvents = inventorApp.ApplicationEvents;
+            AppEvents.OnOpenDocument += OnDocumentOpened;
+            AppEvents.OnActivateDocument += OnDocumentActivated;
+            AppEvents.OnDeactivateDocument += IgnoreDocumentEvent;
+            AppEvents.OnCloseDocument += OnDocumentEvent;
+            AppEvents.OnSaveDocument += OnDocumentSaved;
+            AppEvents.OnActivateView += OnViewEvent;
+            AppEvents.OnActivateEditObject += HandleOpenDocumentRequest;
+            AppEvents.OnOpenDocument += (Inventor._Document d, Inventor.EventTimingEnum t, Inventor.NameValueMap c, out Inventor.HandlingCodeEnum h) => AfterHostEvent(t, out h, OnDocumentOpened);
+            AppEvents.OnActivateDocument += (Inventor._Document d, Inventor.EventTimingEnum t, Inventor.NameValueMap c, out Inventor.HandlingCodeEnum h) => AfterHostEvent(t, out h, (s, e) => { WatchDocumentEvents((Inventor.Document)d); OnActiveDocumentChanged(s, e); });
+            AppEvents.OnCloseDocument += (Inventor._Document d, string n, Inventor.EventTimingEnum t, Inventor.NameValueMap c, out Inventor.HandlingCodeEnum h) => AfterHostEvent(t, out h, OnDocumentClosed);
+            TransactionWatcher = inventorApp.TransactionManager.TransactionEvents;
+            TransactionWatcher.OnCommit += OnTransactionEnded;
+            TransactionWatcher.OnAbort += OnTransactionRefresh;
+            UserInputWatcher = inventorApp.CommandManager.UserInputEvents;
+            UserInputWatcher.OnActivateCommand += OnCommandClicked;
+            ModelingWatcher = inventorApp.ModelingEvents;
+            ModelingWatcher.OnNewFeature += OnPartFeatureAdded;
+            ModelingWatcher.OnFeatureChange += OnPartFeatureChanged;
+            ModelingWatcher.OnParameterChange += OnParameterChanged;
+            ModelingWatcher.OnDocumentUpdate += OnDocumentUpdateRequested;
+            AssemblyWatcher = inventorApp.AssemblyEvents;
+            AssemblyWatcher.OnOccurrenceChange += OnOccurrenceChanged;
+            StyleWatcher = inventorApp.StyleEvents;
+            StyleWatcher.OnStyleChange += OnDocumentTypeUpdated;
+            ModelStateWatcher = inventorApp.ModelStateEvents;
+            ModelStateWatcher.OnActivateModelState += HandleDocumentModelEvent;
+            ModelStateWatcher.OnNewModelState += HandleModelStateChangeEvent;
+            ModelStateWatcher.OnActivateModelState += (Inventor._Document d, Inventor.ModelState m, Inventor.EventTimingEnum t, Inventor.NameValueMap c, out Inventor.HandlingCodeEnum h) => AfterHostEvent(t, out h, OnModelStateChanged);
+            if (inventorApp.ActiveDocument != null)
+            {
+                WatchDocumentEvents(inventorApp.ActiveDocument);
+            }
             // Started last so no key events arrive before the controls, translations and editors
             // are set up.
             controller.Start();

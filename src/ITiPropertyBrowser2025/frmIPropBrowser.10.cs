@@ -262,6 +262,37 @@ namespace ITiPropertyBrowser2025
         {
             SyncEditAllState();
         }
+        private void OnSelectSetChanged(EventTimingEnum beforeOrAfter, NameValueMap context, out HandlingCodeEnum handlingCode)
+        {
+            AfterHostEvent(beforeOrAfter, out handlingCode, OnSelectionChanged);
+        }
+        /// <summary>
+        /// Runs an (object, EventArgs) handler once the host's change is done (kAfter).
+        /// </summary>
+        private void AfterHostEvent(EventTimingEnum beforeOrAfter, out HandlingCodeEnum handlingCode, EventHandler handler)
+        {
+            handlingCode = HandlingCodeEnum.kEventNotHandled;
+            if (beforeOrAfter == EventTimingEnum.kAfter)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+        /// <summary>
+        /// Moves the document event handlers from the document watched so far to this one.
+        /// </summary>
+        private void WatchDocumentEvents(Inventor.Document document)
+        {
+            if (DocEvents is not null)
+            {
+                DocEvents.OnChangeSelectSet -= OnApplicationEvent;
+                DocEvents.OnChangeSelectSet -= OnSelectSetChanged;
+                DocEvents.OnChange -= HandleDocumentChangeEvent;
+            }
+            DocEvents = document.DocumentEvents;
+            DocEvents.OnChangeSelectSet += OnApplicationEvent;
+            DocEvents.OnChangeSelectSet += OnSelectSetChanged;
+            DocEvents.OnChange += HandleDocumentChangeEvent;
+        }
         /// <summary>
         /// Pulls the checkbox from the document's edit scope after outside changes, the opposite
         /// direction of OnEditAllCheckedChanged. Nothing changes when there is no active document

@@ -450,7 +450,6 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         this.SearchTextBox.Name = "SearchTextBox";
         this.SearchTextBox.Size = new System.Drawing.Size(126, 20);
         this.SearchTextBox.TabIndex = 4;
-        this.SearchTextBox.Visible = false;
         // 
         // GridContextMenu
         // 

@@ -375,9 +375,9 @@ namespace ITiPropertyBrowser2025
         Inventor.EventTimingEnum BeforeOrAfter, Inventor.NameValueMap Context, 
         out Inventor.HandlingCodeEnum HandlingCode)
         {
-            // The dialog reloads only for the kAbort timing. Every other timing just returns
-            // kEventNotHandled. ColumnIndex counts how many times this branch ran.
-            if (BeforeOrAfter == Inventor.EventTimingEnum.kAbort)
+            // The dialog reloads once the activation is done (kAfter). Every other timing just
+            // returns kEventNotHandled. ColumnIndex counts how many times this branch ran.
+            if (BeforeOrAfter == Inventor.EventTimingEnum.kAfter)
             {
                 ColumnIndex++;
                 // DocumentObject is passed as a top-level document, so one with no views is
@@ -391,7 +391,7 @@ namespace ITiPropertyBrowser2025
         private void OnTransactionEnded(Inventor.Transaction context, Inventor.NameValueMap commandsAndContextList, 
         Inventor.EventTimingEnum BeforeOrAfter, out Inventor.HandlingCodeEnum HandlingCode)
         {
-            if (BeforeOrAfter == Inventor.EventTimingEnum.kAbort)
+            if (BeforeOrAfter == Inventor.EventTimingEnum.kAfter)
             {
                 // FourthCount counts how many times this refresh ran.
                 FourthCount++;
@@ -403,7 +403,7 @@ namespace ITiPropertyBrowser2025
         private void OnTransactionRefresh(Inventor.Transaction BusinessObject, Inventor.NameValueMap Context, 
         Inventor.EventTimingEnum BeforeOrAfter, out Inventor.HandlingCodeEnum HandlingCode)
         {
-            if (BeforeOrAfter == Inventor.EventTimingEnum.kAbort)
+            if (BeforeOrAfter == Inventor.EventTimingEnum.kAfter)
             {
                 FifthCount++;
                 // The grid is cleared only when no document is visible and rows are present. With
