@@ -405,7 +405,7 @@ public class PanelTests : IDisposable
         search.Close();
     }
 
-    [Fact(Skip = "frmIPropSync.syncIProperty throws in Load for properties the sample lacks (issue 7)")]
+    [Fact]
     public void SyncButtonOpensTheSyncDialog()
     {
         ShowPart();
