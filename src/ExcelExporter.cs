@@ -24,8 +24,8 @@ internal static class ExcelExporter
         {
             WorksheetPart worksheetPart = s.WorkbookPart.AddNewPart<WorksheetPart>();
             SheetData sheetData = new SheetData();
-            // The worksheet holds only SheetData. Rows carry no CellReference here, unlike
-            // ExportDataTable, so cells are placed by their order.
+            // The worksheet holds only SheetData. Every cell carries its A1-style reference, as in
+            // ExportDataTable, because SpreadsheetReader places each cell by its reference.
             worksheetPart.Worksheet = new Worksheet(new OpenXmlElement[1] { sheetData });
             Sheets firstChild = s.WorkbookPart.Workbook.GetFirstChild<Sheets>();
             string id = s.WorkbookPart.GetIdOfPart(worksheetPart);
@@ -55,6 +55,7 @@ internal static class ExcelExporter
                 list.Add(column.ColumnName);
                 Cell cell = new Cell();
                 cell.DataType = CellValues.String;
+                cell.CellReference = OpenXmlSharedFunctions.GetExcelColumnName(list.Count) + "1";
                 cell.CellValue = new CellValue(column.ColumnName);
                 row.AppendChild(cell);
             }
@@ -66,6 +67,7 @@ internal static class ExcelExporter
                 {
                     Cell cell2 = new Cell();
                     cell2.DataType = CellValues.String;
+                    cell2.CellReference = OpenXmlSharedFunctions.GetExcelColumnName(list.IndexOf(item3) + 1) + (item.Rows.IndexOf(row2) + 2);
                     // Every value, including numbers and dates, is written as string text through
                     // ToString, so DBNull becomes an empty string.
                     cell2.CellValue = new CellValue(row2[item3].ToString());

@@ -182,7 +182,6 @@ namespace ITiPropertyBrowser2025
             // 
             // nudAnzahlZeilen
             // 
-            this.nudAnzahlZeilen.Enabled = false;
             this.nudAnzahlZeilen.Location = new System.Drawing.Point(185, 126);
             this.nudAnzahlZeilen.Maximum = new decimal(new int[] {
             10000,
@@ -190,7 +189,7 @@ namespace ITiPropertyBrowser2025
             0,
             0});
             this.nudAnzahlZeilen.Minimum = new decimal(new int[] {
-            2,
+            1,
             0,
             0,
             0});
@@ -208,7 +207,6 @@ namespace ITiPropertyBrowser2025
             // 
             // nudZeileStart
             // 
-            this.nudZeileStart.Enabled = false;
             this.nudZeileStart.Location = new System.Drawing.Point(112, 126);
             this.nudZeileStart.Maximum = new decimal(new int[] {
             10000,

@@ -140,8 +140,6 @@ namespace ITiPropertyBrowser2025
 
         private void rbPropertyBezeichnung_CheckedChanged(object sender, EventArgs e)
         {
-            nudZeileStart.Enabled = rbPropertyBezeichnung.Checked;
-            nudAnzahlZeilen.Enabled = rbPropertyBezeichnung.Checked;
         }
 
         private void btnVorschau_Click(object sender, EventArgs e)
@@ -182,8 +180,6 @@ namespace ITiPropertyBrowser2025
                             cboSpalte.SelectedItem = frmExcelImportVorschau.Spalte;
                         }
                         
-                        // Checking this radio button enables both row spinners before their values
-                        // are set.
                         rbPropertyBezeichnung.Checked = true;
 
                         // The preview reports 0-based grid rows, so one is added for the 1-based
@@ -248,10 +244,8 @@ namespace ITiPropertyBrowser2025
                     DT.Columns.Remove(Columzname);
                 }
 
-                // The start row can go at most to the second-to-last row, because the end row must
-                // stay above it. A sheet with a single row gives a maximum of 0, which is below
-                // the spinner's Minimum of 1.
-                nudZeileStart.Maximum = DT.Rows.Count - 1;
+                // The start row can go up to the last row, where the end row may equal it.
+                nudZeileStart.Maximum = DT.Rows.Count;
                 nudAnzahlZeilen.Maximum = DT.Rows.Count;
                 ttipAuswahlliste.SetToolTip(nudAnzahlZeilen, Translator.Translate("Schoter Liste.{0,nl} graue Excelhintergründe sind Ungültig.", 213, nudAnzahlZeilen.Maximum.ToString(), ""));
             }
@@ -317,9 +311,9 @@ namespace ITiPropertyBrowser2025
 
         private void nudZeileStart_ValueChanged(object sender, EventArgs e)
         {
-            // Keeps the end row at least one past the start row. Setting Minimum above the current
-            // Value raises Value along with it, so this also moves the end row.
-            nudAnzahlZeilen.Minimum = nudZeileStart.Value + 1;
+            // Keeps the end row at or past the start row. Setting Minimum above the current Value
+            // raises Value along with it, so this also moves the end row.
+            nudAnzahlZeilen.Minimum = nudZeileStart.Value;
         }
     }
 }

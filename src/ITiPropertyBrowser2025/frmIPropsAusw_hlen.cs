@@ -1414,9 +1414,11 @@ public class frmIPropsAuswählen : Form
 
         var SetToDelete = tableComboBox.SelectedItem.ToString();
 
-        tableComboBox.Items.Remove(tableComboBox.SelectedItem);
-        dataSet.Tables.Remove(SetToDelete);
+        // The default preset is selected before the entry goes, so the combo box never raises
+        // SelectedIndexChanged with no selection (Mono does when the selected entry is removed).
         tableComboBox.SelectedIndex = 0;
+        tableComboBox.Items.Remove(SetToDelete);
+        dataSet.Tables.Remove(SetToDelete);
     }
 
     private void txtNamePresetVendor_KeyUp(object sender, KeyEventArgs e)
