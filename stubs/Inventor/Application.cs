@@ -153,10 +153,21 @@ namespace Inventor
     public class UserInterfaceManager
     {
         public DockableWindows DockableWindows { get; } = new DockableWindows();
+
+        /// <summary>
+        /// The host's docking area, into which dockable windows parent their children.
+        /// </summary>
+        public System.Windows.Forms.Control DockFrame
+        {
+            get { return DockableWindows.DockFrame; }
+            set { DockableWindows.DockFrame = value; }
+        }
     }
 
     public class DockableWindows : ItemList<DockableWindow>
     {
+        internal System.Windows.Forms.Control DockFrame;
+
         public DockableWindow this[string InternalName]
         {
             get
@@ -181,7 +192,7 @@ namespace Inventor
                     throw new ArgumentException("Dockable window exists: " + InternalName);
                 }
             }
-            var added = new DockableWindow(ClientId, InternalName, Title);
+            var added = new DockableWindow(ClientId, InternalName, Title) { Frame = DockFrame };
             items.Add(added);
             return added;
         }
@@ -215,8 +226,23 @@ namespace Inventor
         public int MinimumHeight { get; private set; }
         public List<IntPtr> Children { get; } = new List<IntPtr>();
 
+        internal System.Windows.Forms.Control Frame;
+
+        /// <summary>
+        /// Parents the child window into the host's docking frame at once, as a host does, so a form
+        /// is no longer a top-level window when it is shown; its handle changes with that.
+        /// </summary>
         public void AddChild(IntPtr HWND)
         {
+            if (Frame != null && System.Windows.Forms.Control.FromHandle(HWND) is System.Windows.Forms.Form form)
+            {
+                form.TopLevel = false;
+                form.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+                form.Dock = System.Windows.Forms.DockStyle.Fill;
+                Frame.Controls.Add(form);
+                form.BringToFront();
+                HWND = form.Handle;
+            }
             Children.Add(HWND);
         }
 

@@ -145,6 +145,7 @@ namespace InventorHost
             app.MainFrameHWND = Handle.ToInt32();
             app.Left = Left;
             app.Top = Top;
+            app.UserInterfaceManager.DockFrame = dockArea;
             addIn = new ITiPropertyBrowser2025.StandardAddInServer();
             addIn.Activate(new ApplicationAddInSite(app), true);
             foreach (DockableWindow window in app.UserInterfaceManager.DockableWindows)
@@ -195,23 +196,6 @@ namespace InventorHost
             dockTitle.Text = window.Title;
             dockArea.Dock = window.DockingState == DockingStateEnum.kDockLeft ? DockStyle.Left : DockStyle.Right;
             dockArea.Width = Math.Max(Math.Max(window.Width, window.MinimumWidth), 380);
-            foreach (IntPtr handle in window.Children)
-            {
-                Control child = Control.FromHandle(handle);
-                if (child == null)
-                {
-                    continue;
-                }
-                if (child is Form form)
-                {
-                    form.TopLevel = false;
-                    form.FormBorderStyle = FormBorderStyle.None;
-                }
-                child.Dock = DockStyle.Fill;
-                dockArea.Controls.Add(child);
-                child.BringToFront();
-                child.Show();
-            }
             dockArea.Visible = true;
         }
 
