@@ -11,6 +11,7 @@ public class AddInServerTests
     [Fact]
     public void ActivateDocksThePanelWithTheGridDisabled()
     {
+        PanelTables.Clear();
         Application app = SampleModel.Build();
         var server = new StandardAddInServer();
 
@@ -24,5 +25,6 @@ public class AddInServerTests
         // With no saved preset the panel says so and offers the Options dialog.
         Assert.IsType<frmIPropsAuswählen>(dialogs.Last());
         server.Deactivate();
+        PanelTables.Clear();
     }
 }

@@ -29,7 +29,7 @@ public class EditingTests : IDisposable
         part = (PartDocument)app.Documents[1];
         custom = part.PropertySets["Inventor User Defined Properties"];
         part.Activate();
-        ClearPropertyTables();
+        PanelTables.Clear();
         ModalDialogs.Run(() => server.Activate(new ApplicationAddInSite(app), true));
         panel = (frmIPropBrowser)Control.FromHandle(app.UserInterfaceManager.DockableWindows["ITi iProperty-Browser"].Children[0]);
         ModalDialogs.Run(() => panel.OkButton.PerformClick(), form =>
@@ -199,18 +199,7 @@ public class EditingTests : IDisposable
     public void Dispose()
     {
         server.Deactivate();
-        ClearPropertyTables();
-    }
-
-    /// <summary>
-    /// The host loads the add-in once a session; a further panel in this process needs the
-    /// property-name tables emptied first.
-    /// </summary>
-    private static void ClearPropertyTables()
-    {
-        InventorIProperties.DialogLabelToInternalName.Clear();
-        InventorIProperties.InternalNameToDialogLabel.Clear();
-        InventorIProperties.InternalNameToColumnheader.Clear();
+        PanelTables.Clear();
     }
 
     /// <summary>

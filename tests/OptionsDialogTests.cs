@@ -40,7 +40,7 @@ public class OptionsDialogTests : IDisposable
     public void Dispose()
     {
         server?.Deactivate();
-        ClearPropertyTables();
+        PanelTables.Clear();
         Environment.CurrentDirectory = oldDirectory;
         Directory.Delete(folder, true);
         foreach (var setting in oldSettings)
@@ -90,17 +90,9 @@ public class OptionsDialogTests : IDisposable
         }
     }
 
-    /// <summary>The panel fills these once per host session; each test starts a new one.</summary>
-    static void ClearPropertyTables()
-    {
-        InventorIProperties.DialogLabelToInternalName.Clear();
-        InventorIProperties.InternalNameToDialogLabel.Clear();
-        InventorIProperties.InternalNameToColumnheader.Clear();
-    }
-
     frmIPropBrowser StartPanel()
     {
-        ClearPropertyTables();
+        PanelTables.Clear();
         Inventor.Application app = SampleModel.Build();
         server = new StandardAddInServer();
         ModalDialogs.Run(() => server.Activate(new ApplicationAddInSite(app), true));

@@ -33,7 +33,7 @@ public class PanelTests : IDisposable
         Settings.Default.MasseeigenschaftenInBG = 2;
         Settings.Default.KlickAufLinkÖffnetDatei = true;
         Settings.Default.AutoSync = false;
-        ClearPropertyTables();
+        PanelTables.Clear();
         ModalDialogs.Run(() => server.Activate(new ApplicationAddInSite(app), true));
         panel = (frmIPropBrowser)Control.FromHandle(app.UserInterfaceManager.DockableWindows["ITi iProperty-Browser"].Children[0]);
     }
@@ -42,7 +42,7 @@ public class PanelTests : IDisposable
     {
         server.Deactivate();
         panel.Dispose();
-        ClearPropertyTables();
+        PanelTables.Clear();
         // The Options dialog saves its presets beside the current directory.
         string prefix = frmIPropBrowser.GetConfigPath();
         foreach (string entry in Directory.GetFileSystemEntries(".", prefix + "*"))
@@ -56,16 +56,6 @@ public class PanelTests : IDisposable
                 File.Delete(entry);
             }
         }
-    }
-
-    /// <summary>
-    /// The panel fills these tables once per session; each test starts a new session.
-    /// </summary>
-    private static void ClearPropertyTables()
-    {
-        InventorIProperties.DialogLabelToInternalName.Clear();
-        InventorIProperties.InternalNameToDialogLabel.Clear();
-        InventorIProperties.InternalNameToColumnheader.Clear();
     }
 
     private Document Doc(string name)

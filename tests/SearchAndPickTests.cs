@@ -11,25 +11,14 @@ using Application = Inventor.Application;
 
 public class SearchAndPickTests : System.IDisposable
 {
-    /// <summary>
-    /// Each panel fills these process-wide tables and throws if they are filled already, so every
-    /// test here starts and leaves them empty for the next panel built in this run.
-    /// </summary>
-    private static void ClearPropertyTables()
-    {
-        InventorIProperties.InternalNameToDialogLabel.Clear();
-        InventorIProperties.DialogLabelToInternalName.Clear();
-        InventorIProperties.InternalNameToColumnheader.Clear();
-    }
-
     public void Dispose()
     {
-        ClearPropertyTables();
+        PanelTables.Clear();
     }
 
     private static frmIPropBrowser Start(Application app, StandardAddInServer server)
     {
-        ClearPropertyTables();
+        PanelTables.Clear();
         ModalDialogs.Run(() => server.Activate(new ApplicationAddInSite(app), true));
         return (frmIPropBrowser)Control.FromHandle(app.UserInterfaceManager.DockableWindows["ITi iProperty-Browser"].Children[0]);
     }

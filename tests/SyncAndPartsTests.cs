@@ -25,7 +25,7 @@ public class SyncAndPartsTests : IDisposable
 
     public void Dispose()
     {
-        ClearPanelTables();
+        PanelTables.Clear();
     }
 
     [Fact]
@@ -375,15 +375,8 @@ public class SyncAndPartsTests : IDisposable
     /// </summary>
     private static frmIPropBrowser NewPanel(Func<frmIPropBrowser> build)
     {
-        ClearPanelTables();
+        PanelTables.Clear();
         return build();
-    }
-
-    private static void ClearPanelTables()
-    {
-        InventorIProperties.InternalNameToDialogLabel.Clear();
-        InventorIProperties.DialogLabelToInternalName.Clear();
-        InventorIProperties.InternalNameToColumnheader.Clear();
     }
 
     private static frmIPropBrowser Activate(Application app, StandardAddInServer server)
