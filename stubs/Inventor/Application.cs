@@ -172,14 +172,7 @@ namespace Inventor
         {
             get
             {
-                foreach (DockableWindow window in items)
-                {
-                    if (window.InternalName == InternalName)
-                    {
-                        return window;
-                    }
-                }
-                throw new ArgumentException("No dockable window named " + InternalName);
+                return items.Find(window => window.InternalName == InternalName) ?? throw new ArgumentException("No dockable window named " + InternalName);
             }
         }
 

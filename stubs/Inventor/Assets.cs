@@ -17,14 +17,7 @@ namespace Inventor
         /// </summary>
         public AssetLibrary Open(string FullFileName)
         {
-            foreach (AssetLibrary library in items)
-            {
-                if (string.Equals(library.FullFileName, FullFileName, StringComparison.OrdinalIgnoreCase))
-                {
-                    return library;
-                }
-            }
-            throw new ArgumentException("Cannot open asset library " + FullFileName);
+            return items.Find(library => string.Equals(library.FullFileName, FullFileName, StringComparison.OrdinalIgnoreCase)) ?? throw new ArgumentException("Cannot open asset library " + FullFileName);
         }
     }
 
@@ -116,14 +109,7 @@ namespace Inventor
         {
             get
             {
-                foreach (Asset asset in items)
-                {
-                    if (asset.Name == Name || asset.DisplayName == Name)
-                    {
-                        return asset;
-                    }
-                }
-                throw new ArgumentException("No asset named " + Name);
+                return items.Find(asset => asset.Name == Name || asset.DisplayName == Name) ?? throw new ArgumentException("No asset named " + Name);
             }
         }
     }

@@ -80,14 +80,7 @@ namespace Inventor
         {
             get
             {
-                foreach (ControlDefinition definition in items)
-                {
-                    if (definition.InternalName == InternalName)
-                    {
-                        return definition;
-                    }
-                }
-                throw new ArgumentException("No command named " + InternalName);
+                return items.Find(definition => definition.InternalName == InternalName) ?? throw new ArgumentException("No command named " + InternalName);
             }
         }
 

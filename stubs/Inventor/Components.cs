@@ -92,14 +92,7 @@ namespace Inventor
 
         public ComponentOccurrence get_ItemByName(string Name)
         {
-            foreach (ComponentOccurrence occurrence in items)
-            {
-                if (occurrence.Name == Name)
-                {
-                    return occurrence;
-                }
-            }
-            throw new ArgumentException("No occurrence named " + Name);
+            return items.Find(occurrence => occurrence.Name == Name) ?? throw new ArgumentException("No occurrence named " + Name);
         }
 
         /// <summary>

@@ -83,14 +83,7 @@ namespace Inventor
 
         private Document Find(string fullFileName)
         {
-            foreach (Document document in items)
-            {
-                if (string.Equals(document.FullFileName, fullFileName, StringComparison.OrdinalIgnoreCase))
-                {
-                    return document;
-                }
-            }
-            throw new ArgumentException("Document not loaded: " + fullFileName);
+            return items.Find(document => string.Equals(document.FullFileName, fullFileName, StringComparison.OrdinalIgnoreCase)) ?? throw new ArgumentException("Document not loaded: " + fullFileName);
         }
     }
 
@@ -637,14 +630,7 @@ namespace Inventor
         {
             get
             {
-                foreach (BrowserPane pane in items)
-                {
-                    if (pane.Name == Index || pane.InternalName == Index)
-                    {
-                        return pane;
-                    }
-                }
-                throw new ArgumentException("No browser pane named " + Index);
+                return items.Find(pane => pane.Name == Index || pane.InternalName == Index) ?? throw new ArgumentException("No browser pane named " + Index);
             }
         }
     }

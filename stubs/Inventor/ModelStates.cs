@@ -31,14 +31,7 @@ namespace Inventor
         {
             get
             {
-                foreach (ModelState state in items)
-                {
-                    if (state.Name == Name)
-                    {
-                        return state;
-                    }
-                }
-                throw new ArgumentException("No model state named " + Name);
+                return items.Find(state => state.Name == Name) ?? throw new ArgumentException("No model state named " + Name);
             }
         }
 
@@ -155,14 +148,7 @@ namespace Inventor
         {
             get
             {
-                foreach (ModelStateTableColumn column in items)
-                {
-                    if (column.Heading == Heading)
-                    {
-                        return column;
-                    }
-                }
-                throw new ArgumentException("No model state table column " + Heading);
+                return items.Find(column => column.Heading == Heading) ?? throw new ArgumentException("No model state table column " + Heading);
             }
         }
     }

@@ -31,14 +31,7 @@ namespace Inventor
         {
             get
             {
-                foreach (PropertySet set in items)
-                {
-                    if (set.Name == Index || set.DisplayName == Index)
-                    {
-                        return set;
-                    }
-                }
-                throw new ArgumentException("No property set named " + Index);
+                return items.Find(set => set.Name == Index || set.DisplayName == Index) ?? throw new ArgumentException("No property set named " + Index);
             }
         }
 
