@@ -83,7 +83,8 @@ public class SyncAndPartsTests : IDisposable
         bool[] tickedAfterUpdate = null;
         bool updateEnabledAfter = true;
         string firstByName = null;
-        bool[] hints = null;
+        string[] hinted = null;
+        object weightTicked = null;
 
         OpenSync(app, (sync, grid) =>
         {
@@ -94,11 +95,14 @@ public class SyncAndPartsTests : IDisposable
             updateEnabledAfter = sync.btnSync.Enabled;
             HeaderClick(sync, grid, grid.Columns["Name"].Index);
             firstByName = (string)grid.Rows[0].Cells["Name"].Value;
+            Row(grid, "Part-Creator").Cells["Hint"].Value = true;
             Click(sync, "btnOk");
         }, (sync, grid) =>
         {
-            // The hints saved on closing mark the rows for the automatic sync.
-            hints = Rows(grid).Select(r => r.Cells["Hint"].Value is bool b && b).ToArray();
+            // The hints saved on closing mark the rows for the automatic sync; the weight written
+            // in t no longer differs.
+            hinted = Rows(grid).Where(r => r.Cells["Hint"].Value is true).Select(r => (string)r.Cells["ProjectCode"].Value).ToArray();
+            weightTicked = Row(grid, "Weight").Cells["PostDummy"].Value;
         });
 
         Assert.True(ticked.Length > 30 && ticked.All(t => t));
@@ -107,7 +111,8 @@ public class SyncAndPartsTests : IDisposable
         // Two occurrences of 250 cm³ steel (7.85 g/cm³): 3.925 kg.
         Assert.Equal(0.004.ToString("0.###") + " t", drawing.PropertySets[UserDefined]["Assembly-Weight [t]"].Value);
         Assert.Equal("AssemblyOrderGeneratorGroups", firstByName);
-        Assert.True(hints.Length > 30 && hints.All(h => h));
+        Assert.Equal(new[] { "Part-Creator" }, hinted);
+        Assert.NotEqual(true, weightTicked);
         File.Delete(HintsFile(app));
     }
 

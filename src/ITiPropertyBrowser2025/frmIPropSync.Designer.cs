@@ -335,13 +335,11 @@ namespace ITiPropertyBrowser2025
                     var unitsOfMeasure = destinationDoc.UnitsOfMeasure;
                     if (Init)
                     {
-                        obj = frmIPropBrowser.MassFromDocument(destinationDoc, true, false);
+                        frmIPropBrowser.MassFromDocument(destinationDoc, true, false);
                     }
-                    else
-                    {
-                        obj = GetProp(destinationDoc.PropertySets, text);
-                        obj = unitsOfMeasure.GetStringFromValue((double)obj / 1000.0, "t");
-                    }
+
+                    obj = GetProp(destinationDoc.PropertySets, text);
+                    obj = unitsOfMeasure.GetStringFromValue((double)obj / 1000.0, "t");
 
                     obj2 = GetProp(drawDoc.PropertySets, "Assembly-Weight [t]");
                 }
@@ -427,7 +425,7 @@ namespace ITiPropertyBrowser2025
                 foreach (DataRow dataRow3 in dataTable.Rows)
                 {
                     var array = dataTable2.Select(Translator.Translate("ProjectCode", 611, "", "") + "='" + dataRow3[Translator.Translate("ProjectCode", 611, "", "")].ToString().Replace("'", "''") + "'");
-                    dataRow3["Hint"] = array.Length > 0;
+                    dataRow3["Hint"] = array.Length > 0 && array[0]["Hint"] is true;
                 }
             }
 
