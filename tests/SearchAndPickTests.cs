@@ -110,6 +110,43 @@ public class SearchAndPickTests : System.IDisposable
     }
 
     [Fact]
+    public void SearchWithoutPresetFileOffersOperatorsForAListedProperty()
+    {
+        Application app = SampleModel.Build();
+        var server = new StandardAddInServer();
+        frmIPropBrowser panel = Start(app, server);
+        ModalDialogs.Run(() => panel.OkButton.PerformClick(), f =>
+        {
+            if (f is frmIPropsAuswählen)
+            {
+                ((Button)f.Controls.Find(StringTable.GetString(26496), true)[0]).PerformClick();
+            }
+        });
+        // The preset file's path is hidden, so the dialog opens with its "no file" message.
+        Assert.Single(ModalDialogs.Run(() => panel.CancelButton.PerformClick()));
+        frmSuchen search = System.Windows.Forms.Application.OpenForms.OfType<frmSuchen>().Single();
+        // The drop-down reads the occurrences' property set by a hidden name, so the name it
+        // lists and the value type it records are laid in place.
+        var names = (ComboBox)Field(search, "comboBox1");
+        names.Items.Add("Projekt");
+        typeof(frmSuchen).GetField("propertyTypes", BindingFlags.NonPublic | BindingFlags.Instance)
+            .SetValue(search, new Dictionary<string, System.Type> { { "Projekt", typeof(string) } });
+
+        names.SelectedIndex = 0;
+
+        var operators = (ComboBox)Field(search, "comboBox2");
+        Assert.True(operators.Enabled);
+        Assert.Equal(2, operators.Items.Count);
+        search.Close();
+        server.Deactivate();
+    }
+
+    private static object Field(object owner, string name)
+    {
+        return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+    }
+
+    [Fact]
     public void DoSelectionReturnsThePickOnContinue()
     {
         Application app = SampleModel.Build();

@@ -16,7 +16,7 @@ namespace ITiPropertyBrowser2025
     public class frmSuchen : Form
     {
         private Inventor.Application inventorApp = null;
-        private DataSet konfigDaten = null;
+        private DataSet konfigDaten = new DataSet();
         private string aktuelleKonfig;
         public DataTable LetzterAuswahlsatz = null;
 
@@ -69,6 +69,8 @@ namespace ITiPropertyBrowser2025
             button3.Text = Translator.Translate("Bauteile markieren", 706);
             toolTip1.SetToolTip(button1, Translator.Translate("Suchergebnis exportieren", 707));
 
+            aktuelleKonfig = _aktuelleKonfig;
+
             // The path is the config folder, then the Inventor language with '_' turned into '-',
             // then "/", the file name and ".xml". For example "de_DE" becomes the folder "de-DE".
             string cfgFileName = frmIPropBrowser.GetConfigPath()
@@ -84,9 +86,6 @@ namespace ITiPropertyBrowser2025
                 catch
                 {
                     MessageBox.Show(this, Translator.Translate("Die Konfigurationsdatei\n{0}\nkann nicht gelesen werden.", 713, cfgFileName), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    // An early return leaves konfigDaten without usable data and aktuelleKonfig
-                    // unset, yet the form is still created. FindIPropInfo reads both, so every
-                    // later lookup depends on this constructor having run to the end.
                     return;
                 }
             }
@@ -95,8 +94,6 @@ namespace ITiPropertyBrowser2025
                 MessageBox.Show(this, Translator.Translate("Die Konfigurationsdatei\n{0}\nexistiert nicht.", 714, cfgFileName), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-
-            aktuelleKonfig = _aktuelleKonfig;
         }
 
         private void frmSuchen_Load(object sender, EventArgs e)
@@ -313,20 +310,12 @@ namespace ITiPropertyBrowser2025
             dateTimePicker1.Visible = false;
 
             // These operators return with every value control hidden. The search then works from
-            // the operator alone, or from textBox3, which stays hidden.
+            // the operator alone.
             if (comboBox2.SelectedItem.ToString() == Translator.Translate("ist leer", 715))
             {
                 return;
             }
             else if (comboBox2.SelectedItem.ToString() == Translator.Translate("ist nicht leer", 716))
-            {
-                return;
-            }
-            else if (comboBox2.SelectedItem.ToString() == Translator.Translate("Differenz größer", 721))
-            {
-                return;
-            }
-            else if (comboBox2.SelectedItem.ToString() == Translator.Translate("Differenz kleiner", 722))
             {
                 return;
             }
@@ -548,6 +537,10 @@ namespace ITiPropertyBrowser2025
             string searchedIPropName = "";
             if (comboBox1.SelectedItem != null) { searchedIPropName = comboBox1.SelectedItem.ToString(); }
             else { searchedIPropName = comboBox1.Text; }
+            // The value is read from the input that UpdateValueInput shows for the operator.
+            string suchWert = textBox3.Text;
+            if (comboBoxValue.Visible) { suchWert = comboBoxValue.Text; }
+            else if (dateTimePicker1.Visible) { suchWert = dateTimePicker1.Value.ToShortDateString(); }
             AssemblyComponentDefinition asmDef = ((AssemblyDocument)inventorApp.ActiveEditDocument).ComponentDefinition;
 
             // Setting DataSource and changing rows raises SelectionChanged. The flag stops that
@@ -570,7 +563,7 @@ namespace ITiPropertyBrowser2025
                         {
                             foreach (Property prop in invComponentOccurrence.OccurrencePropertySets[StringTable.GetString(6930)])
                             {
-                                if (prop.Name.ToUpper() == searchedIPropName.ToUpper())
+                                if (prop.Name.ToUpper() == searchedIPropName.ToUpper() && prop.Value.ToString() == string.Empty)
                                 {
                                     System.Data.DataRow dataRow = dataGridView1TableSearchResult.NewRow();
                                     dataRow[Translator.Translate("Bauteil", 728)] = invComponentOccurrence.Name;
@@ -585,19 +578,19 @@ namespace ITiPropertyBrowser2025
                     {
                         if (invComponentOccurrence.OccurrencePropertySetsEnabled)
                         {
-                            // The loop stops at the first property whose name matches. A row is
-                            // only added when no such property exists.
+                            // The loop stops at the first property whose name matches and whose value
+                            // is not empty. A row is only added when such a property exists.
                             bool found = false;
                             foreach (Property prop in invComponentOccurrence.OccurrencePropertySets[StringTable.GetString(6930)])
                             {
-                                if (prop.Name.ToUpper() == searchedIPropName.ToUpper())
+                                if (prop.Name.ToUpper() == searchedIPropName.ToUpper() && prop.Value.ToString() != string.Empty)
                                 {
                                     found = true;
                                 }
                                 if (found) break;
                             }
 
-                            if (!found)
+                            if (found)
                             {
                                 DataRow dataRow = dataGridView1TableSearchResult.NewRow();
                                 dataRow[Translator.Translate("Bauteil", 728)] = invComponentOccurrence.Name;
@@ -605,14 +598,6 @@ namespace ITiPropertyBrowser2025
                                 dataRow[Translator.Translate("Wert / Operator", 730)] = Translator.Translate("ist nicht leer", 716);
                                 dataGridView1TableSearchResult.Rows.Add(dataRow);
                             }
-                        }
-                        else
-                        {
-                            DataRow dataRow = dataGridView1TableSearchResult.NewRow();
-                            dataRow[Translator.Translate("Bauteil", 728)] = invComponentOccurrence.Name;
-                            dataRow[Translator.Translate("i-Property", 729)] = searchedIPropName;
-                            dataRow[Translator.Translate("Wert / Operator", 730)] = "ist nicht leer";
-                            dataGridView1TableSearchResult.Rows.Add(dataRow);
                         }
                     }
                     else if (comboBox2.SelectedItem.ToString() == Translator.Translate("gleich", 719))
@@ -623,7 +608,7 @@ namespace ITiPropertyBrowser2025
                             {
                                 if (prop.Name.ToUpper() == searchedIPropName.ToUpper())
                                 {
-                                    if (prop.Value.ToString().ToUpper().Contains(textBox3.Text.ToUpper()))
+                                    if (prop.Value.ToString().ToUpper().Contains(suchWert.ToUpper()))
                                     {
                                         DataRow dataRow = dataGridView1TableSearchResult.NewRow();
                                         dataRow[Translator.Translate("Bauteil", 728)] = invComponentOccurrence.Name;
@@ -644,7 +629,7 @@ namespace ITiPropertyBrowser2025
                             {
                                 if (prop.Name.ToUpper() == searchedIPropName.ToUpper())
                                 {
-                                    if (!prop.Value.ToString().ToUpper().Contains(textBox3.Text.ToUpper()))
+                                    if (!prop.Value.ToString().ToUpper().Contains(suchWert.ToUpper()))
                                     {
                                         DataRow dataRow = dataGridView1TableSearchResult.NewRow();
                                         dataRow[Translator.Translate("Bauteil", 728)] = invComponentOccurrence.Name;
@@ -709,7 +694,7 @@ namespace ITiPropertyBrowser2025
                                 {
                                     if (prop.Value is double)
                                     {
-                                        if (double.TryParse(textBox3.Text, out double d3))
+                                        if (double.TryParse(suchWert, out double d3))
                                         {
                                             // The tolerance is 0.00001. For example, a value of
                                             // 2.000004 matches an input of 2, and 2.00002 does
@@ -739,11 +724,11 @@ namespace ITiPropertyBrowser2025
                             {
                                 if (prop.Value is double)
                                 {
-                                    if (double.TryParse(textBox3.Text, out double d3))
+                                    if (double.TryParse(suchWert, out double d3))
                                     {
                                         // The tolerance here is 0.0001. A match needs a difference
-                                        // above it: 2.0002 against 2 is a hit, 2.00005 is not.
-                                        if (Math.Abs((double)prop.Value - d3) > 0.0001)
+                                        // below it: 2.00005 against 2 is a hit, 2.0002 is not.
+                                        if (Math.Abs((double)prop.Value - d3) < 0.0001)
                                         {
                                             DataRow dataRow = dataGridView1TableSearchResult.NewRow();
                                             dataRow[Translator.Translate("Bauteil", 728)] = invComponentOccurrence.Name;
@@ -769,7 +754,7 @@ namespace ITiPropertyBrowser2025
                                     double d3 = (double)tmpObject;
                                     // Input that cannot be parsed as a double never matches, so it
                                     // yields no rows rather than an error.
-                                    if (double.TryParse(textBox3.Text, out double d4))
+                                    if (double.TryParse(suchWert, out double d4))
                                     {
                                         if (d3 < d4)
                                         {
@@ -795,7 +780,7 @@ namespace ITiPropertyBrowser2025
                                 if (tmpObject is double)
                                 {
                                     double d3 = (double)tmpObject;
-                                    if (double.TryParse(textBox3.Text, out double d4))
+                                    if (double.TryParse(suchWert, out double d4))
                                     {
                                         if (d3 > d4)
                                         {
@@ -839,13 +824,13 @@ namespace ITiPropertyBrowser2025
                             if (needDeleteRow) oldRowList.Add(newRow);
                         }
                     }
-                    // The earlier table becomes the result, and the rows that matched a new hit
-                    // are removed from it. The new hits themselves are not added.
-                    dataGridView1TableSearchResult = resultTable;
+                    // The rows that matched a new hit are removed from the earlier table, and what
+                    // is left of it follows the new hits.
                     foreach (DataRow oldRow in oldRowList)
                     {
-                        dataGridView1TableSearchResult.Rows.Remove(oldRow);
+                        resultTable.Rows.Remove(oldRow);
                     }
+                    dataGridView1TableSearchResult.Merge(resultTable);
                 }
             }
             // With nothing found, one placeholder row is shown. Narrowing is disabled because
