@@ -289,6 +289,26 @@ public class OptionsDialogTests : IDisposable
     }
 
     [Fact]
+    public void SwitchingToAnEmptyPresetShowsAndReturnsItsEmptyList()
+    {
+        frmIPropBrowser panel = StartPanel();
+
+        Options(panel, options =>
+        {
+            Click(options, "btnEditIPropVorlage");
+            Field<System.Windows.Forms.TextBox>(options, "txtNamePresetVendor").Text = "Leer";
+            Click(options, "btnSaveIpropVorlage");
+            options.tableComboBox.SelectedIndex = 0;
+            AddFirstAvailable(options);
+            options.tableComboBox.SelectedItem = "Leer";
+            Assert.Equal(0, Shown(options).Rows.Count);
+            Click(options, "btnOk");
+        });
+
+        Assert.Empty(Field<List<iPropInfo>>(panel, "PropertyInfos"));
+    }
+
+    [Fact]
     public void J24_PresetsExportedToExcelAndChangedThereAreReadBack()
     {
         frmIPropBrowser panel = StartPanel();
@@ -395,8 +415,15 @@ public class OptionsDialogTests : IDisposable
         workbook.Tables.Add(colours);
         string path = Path.Combine(folder, "Farben.xlsx");
         ExcelExporter.ExportDataSet(workbook, path);
+        // A number in the sheet is listed as its text.
+        using (SpreadsheetDocument document = SpreadsheetDocument.Open(path, true))
+        {
+            Cell cell = document.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<Cell>().Single(c => c.CellReference.Value == "B5");
+            cell.DataType = DocumentFormat.OpenXml.Spreadsheet.CellValues.Number;
+            cell.CellValue = new CellValue("4711");
+        }
 
-        Assert.Equal(string.Concat(new[] { "blau", "grün", "rot" }.Select(v => v + Environment.NewLine)), ValueListFromExcel(path, 1, 4));
+        Assert.Equal(string.Concat(new[] { "4711", "grün", "rot" }.Select(v => v + Environment.NewLine)), ValueListFromExcel(path, 1, 4));
         Assert.Equal("grün" + Environment.NewLine, ValueListFromExcel(path, 2, 2));
     }
 

@@ -277,10 +277,7 @@ namespace ITiPropertyBrowser2025
                             DataRow rw = DT.Rows[i - 1];
                             if (!(rw[cboSpalte.SelectedItem.ToString()] is DBNull))
                             {
-                                // A non-null cell that is not a string (a number or date read from
-                                // the sheet) makes this cast throw, and the catch below then shows
-                                // the read error for the whole import.
-                                string Mumpitz = (string)rw[cboSpalte.SelectedItem.ToString()];
+                                string Mumpitz = rw[cboSpalte.SelectedItem.ToString()].ToString();
                                 // Each entry is stored with a trailing newline, so duplicates are
                                 // compared including it. Joining with another newline leaves an
                                 // empty line between the values, and Show drops those empty lines

@@ -249,7 +249,7 @@ namespace ITiPropertyBrowser2025
                     {
                         // Selecting an index raises SelectedIndexChanged, which loads the property
                         // list. The return skips the fallback to the first entry.
-                        ConfigSelector.SelectedIndex = ConfigSelector.FindString(Properties.Settings.Default.iPropKonfig);
+                        ConfigSelector.SelectedIndex = ConfigSelector.Items.IndexOf(Properties.Settings.Default.iPropKonfig);
                         return;
                     }
                 }

@@ -125,15 +125,14 @@ namespace ITiPropertyBrowser2025
                 {
                     if (ip.Eindeutig)
                     {
-                        // Values for which FindOccurrenceWithProperty returns false are joined
-                        // without a separator into cbWerte.Tag. ContainsItemToDiscard then matches
-                        // items as case-insensitive substrings of that joined text. For example,
-                        // with "AB" and "C" joined to "ABC", an item "BC" is also struck out.
-                        string _v = "";
+                        // Values for which FindOccurrenceWithProperty returns false are listed in
+                        // cbWerte.Tag. ContainsItemToDiscard then matches items against that list
+                        // without regard to case.
+                        List<string> _v = new List<string>();
                         foreach (string s in werte)
                         {
                             if (!frmIPropBrowser.FindOccurrenceWithProperty(occ, s, "", out ComponentOccurrence found))
-                                _v += s;
+                                _v.Add(s);
                         }
                         cbWerte.Tag = _v;
                     }
@@ -510,10 +509,10 @@ namespace ITiPropertyBrowser2025
 
         private bool ContainsItemToDiscard(ComboBox cb, int index)
         {
-            // An item is drawn as discarded when its text, uppercased, occurs anywhere in the
-            // uppercased Tag string. A Tag that is not a string discards nothing.
-            if (cb.Tag is string)
-                if (((string)cb.Tag).ToUpper().Contains(cb.Items[index].ToString().ToUpper()))
+            // An item is drawn as discarded when its text is in the Tag list, case ignored. A Tag
+            // that is not a list discards nothing.
+            if (cb.Tag is List<string>)
+                if (((List<string>)cb.Tag).Contains(cb.Items[index].ToString(), StringComparer.CurrentCultureIgnoreCase))
                     return true;
             return false;
         }

@@ -686,9 +686,7 @@ public class frmIPropsAuswählen : Form
             if (!string.IsNullOrEmpty(ITiPropertyBrowser2025.Properties.Settings.Default.iPropKonfig) &&
                 dataSet.Tables.Contains(ITiPropertyBrowser2025.Properties.Settings.Default.iPropKonfig))
             {
-                // FindString matches by prefix, so a saved name that is a prefix of an earlier
-                // entry selects that entry instead.
-                tableComboBox.SelectedIndex = tableComboBox.FindString(ITiPropertyBrowser2025.Properties.Settings.Default.iPropKonfig);
+                tableComboBox.SelectedIndex = tableComboBox.Items.IndexOf(ITiPropertyBrowser2025.Properties.Settings.Default.iPropKonfig);
             }
             else
             {
@@ -1065,10 +1063,8 @@ public class frmIPropsAuswählen : Form
                 DataTable t = ((DataSet)dataGridView1.Tag).Tables[tableComboBox.SelectedItem.ToString()];
                 t.Rows.Add(TabellenZeilenEintrag);
 
-                // The names of the special entries are joined into one string, and membership is
-                // tested with Contains. A name that is a substring of a special name also matches
-                // and gets its flags locked.
-                var itemName = Translate(StringTable.GetString(7739), 17, "", "") + Translate(StringTable.GetString(7735), 20, "", "") + Translate(StringTable.GetString(7726), 25, "", "") + Translate(StringTable.GetString(7704), 26, "", "") + Translate(StringTable.GetString(7698), 27, "", "") + Translate(StringTable.GetString(7683), 29, "", "");
+                // The special entries get their flags locked.
+                var itemName = new List<string> { Translate(StringTable.GetString(7739), 17, "", ""), Translate(StringTable.GetString(7735), 20, "", ""), Translate(StringTable.GetString(7726), 25, "", ""), Translate(StringTable.GetString(7704), 26, "", ""), Translate(StringTable.GetString(7698), 27, "", ""), Translate(StringTable.GetString(7683), 29, "", "") };
 
                 if (itemName.Contains(itemText))
                 {
@@ -1183,9 +1179,7 @@ public class frmIPropsAuswählen : Form
             int spalte = dataGridView1.SelectedCells[0].OwningColumn.Index;
             dataGridView1.Rows[index - 1].Cells[spalte].Selected = true;
 
-            // Unlike the downward move, this name is compared without translation, so the lock may
-            // not be re-applied after moving up.
-            if (name == StringTable.GetString(24948))
+            if (name == Translate(StringTable.GetString(24948), 17, "", ""))
             {
                 dataGridView1.Rows[index - 1].Cells[Translate(StringTable.GetString(24928), 16, "", "")].Value = false;
                 dataGridView1.Rows[index - 1].Cells[Translate(StringTable.GetString(24928), 16, "", "")].ReadOnly = true;
@@ -1339,12 +1333,13 @@ public class frmIPropsAuswählen : Form
         // Column 0 becomes the primary key, so a duplicate property name in the file throws here.
         target.PrimaryKey = pkColumnArray;
 
-        // An empty table is not bound, so the grid keeps the previous preset's data.
+        // Unbound first, so the same table bound again gets its columns back.
+        dataGridView1.DataSource = null;
+        dataGridView1.Columns.Clear();
+        dataGridView1.DataSource = target;
+
         if (target.Rows.Count > 0)
         {
-            dataGridView1.Columns.Clear();
-            dataGridView1.DataSource = target;
-
             foreach (DataRow r in target.Rows)
             {
                 // System flags missing after an upgrade are inferred from the built-in name maps.
@@ -1530,7 +1525,7 @@ public class frmIPropsAuswählen : Form
 
                 if (tableComboBox.Items.Contains(ITiPropertyBrowser2025.Properties.Settings.Default.iPropKonfig))
                 {
-                    tableComboBox.SelectedIndex = tableComboBox.FindString(ITiPropertyBrowser2025.Properties.Settings.Default.iPropKonfig);
+                    tableComboBox.SelectedIndex = tableComboBox.Items.IndexOf(ITiPropertyBrowser2025.Properties.Settings.Default.iPropKonfig);
                 }
                 else
                 {
