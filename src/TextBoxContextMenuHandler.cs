@@ -117,8 +117,8 @@ class TextBoxContextMenuHandler
                 if (m2.Available)
                 {
                     this.label_width.Text = m2.Text;
-                    if (this.label_width.Width > maxwidth)
-                        maxwidth = this.label_width.Width;
+                    if (this.label_width.PreferredWidth > maxwidth)
+                        maxwidth = this.label_width.PreferredWidth;
                     // Items are added to the height only while it is under 500, so the menu stops
                     // growing near that height; separators are always added.
                     if (maxHeight < 500)

@@ -15,7 +15,8 @@ public class AddInServerTests
         Application app = SampleModel.Build();
         var server = new StandardAddInServer();
 
-        var dialogs = ModalDialogs.Run(() => server.Activate(new ApplicationAddInSite(app), true));
+        // Every session after the add-in's first load passes false.
+        var dialogs = ModalDialogs.Run(() => server.Activate(new ApplicationAddInSite(app), false));
 
         DockableWindow window = app.UserInterfaceManager.DockableWindows["ITi iProperty-Browser"];
         Assert.Equal(DockingStateEnum.kDockRight, window.DockingState);

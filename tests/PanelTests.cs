@@ -153,13 +153,16 @@ public class PanelTests : IDisposable
         try
         {
             File.WriteAllText("Pfad_Vault_Kopieren.txt", "alt" + Environment.NewLine + source);
+            // Each load builds a panel of its own, which fills the static tables again.
+            PanelTables.Clear();
             ModalDialogs.Run(() => new StandardAddInServer().Activate(new ApplicationAddInSite(SampleModel.Build()), false));
             Assert.Equal("a", File.ReadAllText("c:/Vault_Kopie/a.txt"));
             Assert.Equal(0, (int)(File.GetAttributes("c:/Vault_Kopie/a.txt") & FileAttributes.ReadOnly));
 
             File.WriteAllText("Pfad_Vault_Kopieren.txt", source + "-fehlt");
+            PanelTables.Clear();
             var dialogs = ModalDialogs.Run(() => new StandardAddInServer().Activate(new ApplicationAddInSite(SampleModel.Build()), false));
-            Assert.Equal("Fehler", Assert.Single(dialogs).Text);
+            Assert.Equal("Fehler", dialogs.First().Text);
         }
         finally
         {

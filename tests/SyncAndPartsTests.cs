@@ -171,7 +171,7 @@ public class SyncAndPartsTests : IDisposable
     }
 
     [Fact]
-    public void NumericUpDownStepsRoundsHalfToEvenLimitsDigitsAndReportsEnter()
+    public void NumericUpDownStepsRoundsHalfAwayFromZeroLimitsDigitsAndReportsEnter()
     {
         var box = new ExtendedNumericUpDown { SmallStep = 0.5, LargeStep = 2, Digits = 1, RundenWert = 10 };
         int changed = 0;
@@ -191,7 +191,7 @@ public class SyncAndPartsTests : IDisposable
             box.RundenAktiviert = true;
             box.Value = "23";
             Click(box, "BtnPlusLarge");
-            Assert.Equal("20", box.Value);
+            Assert.Equal("30", box.Value);
 
             box.Digits = 1;
             box.RundenAktiviert = false;
@@ -256,7 +256,7 @@ public class SyncAndPartsTests : IDisposable
             ColorDefintions.CellStyleURL = new DataGridViewCellStyle();
             ColorDefintions.CellStyleModelStateUnterschiedlich = new DataGridViewCellStyle();
             var grid = new DataGridView { AllowUserToAddRows = false, ColumnCount = 6 };
-            grid.Rows.Add("Projekt", "P-4711", false, "", "", "False\nHalter:1\nRohteil");
+            grid.Rows.Add("Projekt", "P-4711", false, "", "", "True\nHalter:1\nRohteil");
             grid.Rows.Add("Ablage", Path.GetTempPath(), false, "", "", "");
             grid.Rows.Add("Revisionsnummer", "B", false, "", "", "");
             grid.Rows.Add("Gesperrt", "x", true, "", "", "");
@@ -278,26 +278,23 @@ public class SyncAndPartsTests : IDisposable
     }
 
     [Fact]
-    public void TranslationCaptionsThePanelAndBuildsThePropertyTablesButRefusesGerman()
+    public void TranslationCaptionsThePanelAndBuildsThePropertyTablesAlsoInGerman()
     {
         Application app = SampleModel.Build();
         var panel = NewPanel(() => new frmIPropBrowser(app));
 
-        ITiPropertyBrowser2025.Translation.GUI.Apply(panel);
-        Assert.Equal(Translator.Translate(StringTable.GetString(11669), 2, "", ""), panel.ValueColumn.HeaderText);
-        Assert.Equal(Settings.Default.AlleModellzuständeBearbeiten, panel.editAllCheckBox.Checked);
-
-        ITiPropertyBrowser2025.Translation.IProperties.Create();
-        Assert.Equal(32, ITiPropertyBrowser2025.Translation.IProperties.InternalNameToDialogLabel.Count);
-        Assert.Equal("ItProtojahr", ITiPropertyBrowser2025.Translation.IProperties.DialogLabelToInternalName["ItProtojahr"]);
-        Assert.Subset(new HashSet<string>(ITiPropertyBrowser2025.Translation.IProperties.InternalNameToDialogLabel.Keys),
-            new HashSet<string>(ITiPropertyBrowser2025.Translation.IProperties.InternalNameToColumnheader.Keys));
-
         Translator.Initialize("de", StringTable.GetString(12453));
         try
         {
-            Assert.Throws<Exception>(() => ITiPropertyBrowser2025.Translation.GUI.Apply(panel));
-            Assert.Throws<Exception>(() => ITiPropertyBrowser2025.Translation.IProperties.Create());
+            ITiPropertyBrowser2025.Translation.GUI.Apply(panel);
+            Assert.Equal(Translator.Translate(StringTable.GetString(11669), 2, "", ""), panel.ValueColumn.HeaderText);
+            Assert.Equal(Settings.Default.AlleModellzuständeBearbeiten, panel.editAllCheckBox.Checked);
+
+            ITiPropertyBrowser2025.Translation.IProperties.Create();
+            Assert.Equal(32, ITiPropertyBrowser2025.Translation.IProperties.InternalNameToDialogLabel.Count);
+            Assert.Equal("ItProtojahr", ITiPropertyBrowser2025.Translation.IProperties.DialogLabelToInternalName["ItProtojahr"]);
+            Assert.Subset(new HashSet<string>(ITiPropertyBrowser2025.Translation.IProperties.InternalNameToDialogLabel.Keys),
+                new HashSet<string>(ITiPropertyBrowser2025.Translation.IProperties.InternalNameToColumnheader.Keys));
         }
         finally
         {
@@ -335,6 +332,7 @@ public class SyncAndPartsTests : IDisposable
         List<string> listing = AssetManager.AlleBibliothekenAuflisten();
         Assert.Contains("FullFileName: " + library.FullFileName, listing);
         Assert.Contains("Name: Red", listing);
+        Assert.Contains("............Value = True", listing);
     }
 
     [Fact]

@@ -390,7 +390,7 @@ namespace ITiPropertyBrowser2025
                         {
                             // Nested texture values are indented 4 dots deeper, for example 8
                             // becomes 12.
-                            ParameterAuflisten(item, mindestAbstnd + 4);
+                            alleDokumente.AddRange(ParameterAuflisten(item, mindestAbstnd + 4));
                         }
                         break;
                     case AssetValueTypeEnum.kAssetValueTypeBoolean:

@@ -116,23 +116,19 @@ namespace ITiPropertyBrowser2025
 					{
 						occsToSelect.Add(selectedOccs[i]);
 						num = selectedOccs[i].Transformation.Translation;
-						// Coordinates within 0.00099 of the first occurrence count as equal. The
-						// first mismatch stops the comparison, and that field keeps its empty
-						// text.
+						// Coordinates within 0.00099 of the first occurrence count as equal. A
+						// field that differs for any occurrence keeps its empty text.
 						if (Math.Abs(x - num.X) > 0.00099)
 						{
 							xEquals = false;
-							break;
 						}
 						if (Math.Abs(y - num.Y) > 0.00099)
 						{
 							yEquals = false;
-							break;
 						}
 						if (Math.Abs(z - num.Z) > 0.00099)
 						{
 							zEquals = false;
-							break;
 						}
 					}
 				}
@@ -458,8 +454,8 @@ namespace ITiPropertyBrowser2025
 		}
 
 		/// <summary>
-		/// Restricts input to digits, control keys and a single comma. Enter applies the value with
-		/// a negated sign, the same as the minus button.
+		/// Restricts input to digits, control keys and a single comma. Enter applies the value, the
+		/// same as the plus button.
 		/// </summary>
 		void Key(object sender, KeyPressEventArgs e)
 		{
@@ -473,15 +469,15 @@ namespace ITiPropertyBrowser2025
 					double value;
 					if (textBox == txt_X && double.TryParse(txt_X.Text, out value))
 					{
-						MyColor(-value, Axis.X);
+						MyColor(value, Axis.X);
 					}
 					else if (textBox == txt_Y && double.TryParse(txt_Y.Text, out value))
 					{
-						MyColor(-value, Axis.Y);
+						MyColor(value, Axis.Y);
 					}
 					else if (textBox == txt_Z && double.TryParse(txt_Z.Text, out value))
 					{
-						MyColor(-value, Axis.Z);
+						MyColor(value, Axis.Z);
 					}
 				}
 			}

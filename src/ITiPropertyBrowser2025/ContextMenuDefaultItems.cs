@@ -73,12 +73,12 @@ namespace ITiPropertyBrowser2025
                 this._contextMenuStrip.Items[5].Enabled = true;
 
             }
-            // A read-only box also disables undo (0), paste (4), cut (2) and delete (5); copy
-            // stays as set above.
+            // Undo (0) and paste (4) follow the read-only flag; a read-only box also disables cut
+            // (2) and delete (5); copy stays as set above.
+            this._contextMenuStrip.Items[0].Enabled = !this._textBox.ReadOnly;
+            this._contextMenuStrip.Items[4].Enabled = !this._textBox.ReadOnly;
             if (this._textBox.ReadOnly)
             {
-                this._contextMenuStrip.Items[0].Enabled = false;
-                this._contextMenuStrip.Items[4].Enabled = false;
                 this._contextMenuStrip.Items[2].Enabled = false;
                 this._contextMenuStrip.Items[5].Enabled = false;
             }

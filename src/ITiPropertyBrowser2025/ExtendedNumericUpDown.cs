@@ -417,10 +417,10 @@ namespace ITiPropertyBrowser2025
 
                     if (RundenAktiviert == true)
                     {
-                        // Math.Round defaults to round-half-to-even, so the value snaps to the
-                        // nearest multiple of RundenWert. With RundenWert 10: 27 gives 30, 25
-                        // gives 20, and 35 gives 40.
-                        d = Math.Round(d / RundenWert) * RundenWert;
+                        // Halves round away from zero, so the value snaps to the nearest multiple
+                        // of RundenWert. With RundenWert 10: 27 gives 30, 25 gives 30, and 35
+                        // gives 40.
+                        d = Math.Round(d / RundenWert, MidpointRounding.AwayFromZero) * RundenWert;
                     }
 
                     this.TextBox1.Text = this.FormatiertMitNachkommsstellen(d.ToString());

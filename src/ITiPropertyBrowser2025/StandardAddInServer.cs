@@ -39,12 +39,8 @@ namespace ITiPropertyBrowser2025
             {
                 m_inventorApplication = addInSiteObject.Application;
             }
-            if (firstTime == true)
-            {
-                // The dockable window and panel are created only on first load; later activations
-                // reuse nothing here, so forms1 stays null until then.
-                Add_DockableWindows();
-            }
+            // The dockable window and panel are created on every load, not only the first.
+            Add_DockableWindows();
 
         }
         private void Add_DockableWindows()
@@ -162,8 +158,7 @@ namespace ITiPropertyBrowser2025
 
         public void Update()
         {
-            // forms1 is set only when the add-in was first loaded; calling this before that
-            // throws.
+            // forms1 is set when the add-in is loaded; calling this before that throws.
             forms1.UpdateIpropertyBrowser();
         }
         public void SupressUpdate(bool supress)

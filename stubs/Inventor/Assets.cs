@@ -68,6 +68,11 @@ namespace Inventor
             library.AddAppearance(application, "Steel - Satin", "Stahl - satiniert", 160, 160, 165);
             library.AddAppearance(application, "Aluminum - Polished", "Aluminium - poliert", 220, 222, 225);
             library.AddAppearance(application, "Plastic - Black", "Kunststoff - schwarz", 20, 20, 20);
+            library.AddAppearance(application, "Checker", "Schachbrett", 255, 255, 255);
+            // A texture holds values of its own.
+            var checker = new AssetTexture { TextureType = AssetTextureTypeEnum.kTextureTypeChecker };
+            checker.items.Add(new BooleanAssetValue("checker_soften", true));
+            library.assets.Last().values.Add(new TextureAssetValue("generic_diffuse_texture", checker));
             library.AddMaterial(application, DefaultMaterial, "Standard", 1.0, "Generic");
             library.AddMaterial(application, "Steel", "Stahl", 7.85, "Steel - Satin");
             library.AddMaterial(application, "Aluminum 6061", "Aluminium 6061", 2.70, "Aluminum - Polished");

@@ -88,7 +88,7 @@ namespace ITiPropertyBrowser2025.DGV
 
                 if (paths.Length > 2)// Hat pfade definiert, die aussenherum gehen.
                 {
-                    if (paths[0] != true.ToString())
+                    if (paths[0] == true.ToString())
                     {
                         row.DefaultCellStyle = ColorDefintions.CellStyleModelStateUnterschiedlich;
                     }

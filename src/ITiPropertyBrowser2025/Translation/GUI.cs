@@ -15,10 +15,6 @@ namespace ITiPropertyBrowser2025.Translation
 
         public static void Apply(ITiPropertyBrowser2025.frmIPropBrowser frm)
         {
-            // Refuses to run when Inventor reports German, so German users always get an exception
-            // here instead of a translated dialog.
-            if (Translator.InventorLanguage == Language.de.ToString()) { throw new Exception("Denke daran, die richtigen Konstanten anzupassen !"); }
-
             frm.TypeColumn.HeaderText = Translator.Translate(StringTable.GetString(8828), 1, "", "");
             frm.ValueColumn.HeaderText = Translator.Translate(StringTable.GetString(11669), 2, "", "");
             frm.EditableColumn.HeaderText = Translator.Translate(StringTable.GetString(11641), 3, "", "");

@@ -28,9 +28,6 @@ namespace ITiPropertyBrowser2025.Translation
         public static void Create()
         {
 
-            // Same guard as in GUI.Apply: a German Inventor session throws before any table is
-            // filled.
-            if (Translator.InventorLanguage == Language.de.ToString()) { throw new Exception("Denke daran, die richtigen Konstanten anzupassen !"); }
 
 
 

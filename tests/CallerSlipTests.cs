@@ -1,0 +1,100 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Inventor;
+using InventorHost;
+using ITiPropertyBrowser2025;
+using Xunit;
+using Application = Inventor.Application;
+using TextBox = System.Windows.Forms.TextBox;
+
+/// <summary>
+/// The parts offered to callers, used as a caller hosts them: BKS_Dialog (J33) and the value-list
+/// context menu on a text box (J31).
+/// </summary>
+public class CallerSlipTests
+{
+    [Fact]
+    public void BksComparesEveryPositionKeepsAllSelectedAndEnterTurnsLikePlus()
+    {
+        Application app = SampleModel.Build();
+        var assembly = (AssemblyDocument)app.ActiveDocument;
+        ComponentOccurrences occurrences = assembly.ComponentDefinition.Occurrences;
+        Matrix at = app.TransientGeometry.CreateMatrix();
+        at.SetTranslation(app.TransientGeometry.CreateVector(10, 5, 0));
+        // At X 0, X 10 and X 10 Y 5: X differs at the second, Y only at the third.
+        var given = new List<ComponentOccurrence> { occurrences[1], occurrences[2], occurrences.Add(app.Documents[1].FullFileName, at) };
+        var dialog = new BKS_Dialog(app, given);
+        Assert.Equal(new[] { "", "", "0" }, new[] { "num_X", "num_Y", "num_Z" }.Select(n => Field<ExtendedNumericUpDown>(dialog, n).Value));
+        using (Host(dialog))
+        {
+            // Enter with a blank Y moves nothing.
+            var numX = Field<ExtendedNumericUpDown>(dialog, "num_X");
+            numX.Value = "250";
+            KeyPress(Field<TextBox>(numX, "TextBox1"), '\r');
+            Assert.Equal(5.0, given[2].Transformation.Translation.Y, 6);
+
+            var txtZ = Field<TextBox>(dialog, "txt_Z");
+            txtZ.Text = "90";
+            KeyPress(txtZ, '\r');
+            foreach (ComponentOccurrence occurrence in given)
+            {
+                Assert.Equal(1.0, occurrence.Transformation.get_Cell(2, 1), 6);
+                Assert.Contains(occurrence, assembly.SelectSet.Cast<object>());
+            }
+        }
+    }
+
+    [Fact]
+    public void ValueListMenuFitsLongEntriesAndEnablesUndoAndPasteAfterAReadOnlyBox()
+    {
+        string entry = new string('W', 60);
+        var box = new TextBox { ReadOnly = true };
+        using (Host(box))
+        {
+            new TextBoxContextMenuHandler(box, new List<iPropInfo> { new iPropInfo { iPropName = "Werkstoff", Werteliste = "Stahl|" + entry } }, "Werkstoff");
+            ContextMenuStrip menu = box.ContextMenuStrip;
+            Open(menu);
+            Assert.False(menu.Items[0].Enabled);
+
+            box.ReadOnly = false;
+            Open(menu);
+            Assert.True(menu.Items[0].Enabled && menu.Items[4].Enabled);
+            Assert.True(menu.Width > TextRenderer.MeasureText(entry, box.Font).Width);
+        }
+    }
+
+    private static Form Host(Control control)
+    {
+        var form = new Form { ClientSize = new Size(400, 250) };
+        form.Controls.Add(control);
+        form.Show();
+        return form;
+    }
+
+    private static T Field<T>(object owner, string name)
+    {
+        return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+    }
+
+    /// <summary>
+    /// The menu's Opening, where the handler fills and sizes it; its layout stays suspended, as
+    /// Mono's layout would size the menu anew.
+    /// </summary>
+    private static void Open(ContextMenuStrip menu)
+    {
+        menu.SuspendLayout();
+        typeof(ToolStripDropDown).GetMethod("OnOpening", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { new CancelEventArgs() });
+    }
+
+    /// <summary>
+    /// A typed character as the text box receives it.
+    /// </summary>
+    private static void KeyPress(TextBox box, char key)
+    {
+        typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyPressEventArgs(key) });
+    }
+}
