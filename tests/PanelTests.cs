@@ -183,8 +183,7 @@ public class PanelTests : IDisposable
         Assert.Equal("4", Value("Stückzahl"));
         Assert.Equal(12.5.ToString(), Value("Blechdicke"));
         Assert.Equal(new DateTime(2024, 3, 1).ToShortDateString(), Value("Prüfdatum"));
-        // A stored false is shown as "Ja" (the shown text is the inverse of the flag).
-        Assert.Equal("Ja", Value("Zugekauft"));
+        Assert.Equal("Nein", Value("Zugekauft"));
         Assert.Equal("Wert fehlt", Value("Fehlt"));
         Assert.False((bool)Row("Fehlt").Cells[3].Value);
         // An existing folder is shown as a link.
@@ -266,13 +265,13 @@ public class PanelTests : IDisposable
         assembly.SelectSet.Select(occurrence);
         Assert.Equal(12.5.ToString(), Value("Blechdicke"));
 
-        // Hosts above 25 add the occurrence's own properties, as component rows.
+        // Hosts above 25 add component rows only for properties marked per instance; none of
+        // these is.
         app.SoftwareVersion.Major = 26;
         assembly.SelectSet.Clear();
         assembly.SelectSet.Select(occurrence);
-        Assert.Equal(2 * Shown.Length, panel.propertyGrid.Rows.Count);
-        Assert.Same(occurrence, panel.propertyGrid.Rows[0].Tag);
-        Assert.Null(panel.propertyGrid.Rows[Shown.Length].Tag);
+        Assert.Equal(Shown.Length, panel.propertyGrid.Rows.Count);
+        Assert.Null(panel.propertyGrid.Rows[0].Tag);
     }
 
     [Fact]

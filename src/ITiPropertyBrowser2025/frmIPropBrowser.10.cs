@@ -123,9 +123,9 @@ namespace ITiPropertyBrowser2025
             {
                 return;
             }
-            // With one non-occurrence item selected, nothing happens, because the else branch is
-            // only reached when Count is not 1.
-            if (inventorApp.ActiveDocument.SelectSet.Count == 1)
+            // With one non-occurrence item selected, the active document's state is activated
+            // below, as the list shows that document's states.
+            if (inventorApp.ActiveDocument.SelectSet.Count == 1 && inventorApp.ActiveDocument.SelectSet[1] is Inventor.ComponentOccurrence)
             {
                 Inventor.ComponentOccurrence componentOccurrence = inventorApp.ActiveDocument.SelectSet[1] as Inventor.ComponentOccurrence;
                 if (componentOccurrence is object)

@@ -48,6 +48,7 @@ namespace ITiPropertyBrowser2025
                 try
                 {
                     BrowserNode contextBrowserNode = null;
+                    FindSelectedBrowserNode(inventorApp.ActiveDocument.BrowserPanes.ActivePane.TopNode.BrowserNodes, ref contextBrowserNode);
                     if (contextBrowserNode != null)
                     {
                         ComponentOccurrence mcTemp = null;
@@ -432,7 +433,7 @@ namespace ITiPropertyBrowser2025
                     ExportButton.Enabled = daten.Count > custEigenschaften.Count;
 
                     objPropSets = GetTargetPropertySets();
-                    foreach (var item in BuildPropertyRows(objPropSets, IT2023Translate.Translator.Translate("Bezeichnung", 16, "", "")))
+                    foreach (var item in BuildPropertyRows(objPropSets, IT2023Translate.Translator.Translate("Alle (aus Physical)", 16, "", "")))
                         propertyGrid.Rows.Add(item);
                     propertyGrid.Tag = objPropSets;
 
@@ -514,7 +515,7 @@ namespace ITiPropertyBrowser2025
 
                     try
                     {
-                        daten = BuildPropertyRows(oContextOcc.OccurrencePropertySets, IT2023Translate.Translator.Translate("Baugruppe", 15, "", ""));
+                        daten = BuildPropertyRows(oContextOcc.OccurrencePropertySets, IT2023Translate.Translator.Translate("Ausgewählte iProperty", 15, "", ""));
                     }
                     catch
                     {

@@ -219,9 +219,9 @@ namespace ITiPropertyBrowser2025
                         {
                             if (propName == Translator.Translate("Masse", 18))
                             {
-                                // For mass, the " kg / computed" suffix is added only when
-                                // MassIsOverridden reports an override.
-                                if (MassIsOverridden(doc))
+                                // For mass, the " kg / computed" suffix is added only when the
+                                // document is known and MassIsOverridden reports an override.
+                                if (doc != null && MassIsOverridden(doc))
                                     iProp[1] = ((string)val) + " kg" + @" / " + Translator.Translate("berechnet", 19);
                                 else
                                     iProp[1] = (string)val;
@@ -261,9 +261,7 @@ namespace ITiPropertyBrowser2025
                         }
                         else if (val is bool)
                         {
-                            // True is shown as "Nein" and false as "Ja", so the displayed text is
-                            // the inverse of the stored flag.
-                            iProp[1] = (bool)val ? Translator.Translate("Nein", 22) : Translator.Translate("Ja", 23);
+                            iProp[1] = (bool)val ? Translator.Translate("Ja", 22) : Translator.Translate("Nein", 23);
                         }
                         else if (val is int)
                         {

@@ -489,8 +489,8 @@ namespace ITiPropertyBrowser2025
         /// <summary>
         /// Builds one row per variant, keyed by the first table column heading, with one column per
         /// browsed property. It returns null when the document has no variant table or has more
-        /// columns than the configured maximum. Two properties mapping to the same header would
-        /// make Columns.Add throw.
+        /// members (rows) than the configured maximum. Two properties mapping to the same header
+        /// would make Columns.Add throw.
         /// </summary>
         private DataTable BuildPropertyTable ( Inventor.Document document2 )
     {
@@ -535,8 +535,8 @@ namespace ITiPropertyBrowser2025
                 int rowCount = modelStateTable.TableRows.Count;
                 int columnCount = modelStateTable.TableColumns.Count;
                 int maxMembers = Settings.Default.MaxExemplare;
-                // The limit counts table columns, not rows.
-                if (columnCount > maxMembers)
+                // The limit counts members, which are the table's rows.
+                if (rowCount > maxMembers)
                 {
                     return null;
                 }

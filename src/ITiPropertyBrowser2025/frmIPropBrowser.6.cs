@@ -43,9 +43,7 @@ namespace ITiPropertyBrowser2025
             {
                 objOccurrence = (ComponentOccurrence)propertyGrid.Rows[selectedRowIndex].Tag;
                 bool pruefung = true;
-                // ThisDoc is still null on this path, so the key check only matches when the
-                // stored state key is null as well.
-                if (EditDocumentState.Key == ThisDoc)
+                if (EditDocumentState.Key == (Document)objOccurrence.Parent.Document)
                 {
                     pruefung = EditDocumentState.Value;
                 }

@@ -81,9 +81,9 @@ namespace ITiPropertyBrowser2025
                 bool allowEdit = true;
                 bool askConfirmation = true;
 
-                // A remembered answer only counts for the same document; occurrence edits have a
-                // null document, so they match only when the stored key is also null.
-                if (EditDocumentState.Key == document)
+                // A remembered answer only counts for the same document; occurrence edits are
+                // matched against the assembly that holds the occurrence.
+                if (EditDocumentState.Key == (document ?? (Inventor.Document)occurrence.Parent.Document))
                 {
                     askConfirmation = EditDocumentState.Value;
                 }

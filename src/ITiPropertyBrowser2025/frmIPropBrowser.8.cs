@@ -150,8 +150,8 @@ namespace ITiPropertyBrowser2025
                 }
                 else if (valueTextBox.Tag is Int64)
                 {
-                    // Int64, double and the combo box numbers pass through
-                    // FixNumberDecimalSeparator before parsing; Int32 and decimal are parsed raw.
+                    // Int64, double, decimal and the combo box numbers pass through
+                    // FixNumberDecimalSeparator before parsing; Int32 is parsed raw.
                     // A failed parse leaves oNewVal null, so an existing property is not written.
                     if (Int64.TryParse(FixNumberDecimalSeparator(valueTextBox.Text), out var lngVal))
                     {
@@ -167,7 +167,7 @@ namespace ITiPropertyBrowser2025
                 }
                 else if (valueTextBox.Tag is decimal)
                 {
-                    if (decimal.TryParse(valueTextBox.Text, out var decVal))
+                    if (decimal.TryParse(FixNumberDecimalSeparator(valueTextBox.Text), out var decVal))
                     {
                         oNewVal = decVal;
                     }
@@ -187,7 +187,7 @@ namespace ITiPropertyBrowser2025
                             oNewVal = System.IO.Path.GetFileNameWithoutExtension(oDoc.FullFileName);
                         }
                     }
-                    else if (oClickedInfo.iPropName == Translator.Translate("Gewicht", 18, "", ""))
+                    else if (oClickedInfo.iPropName == Translator.Translate("Masse", 18, "", ""))
                     {
                         // Wenn Massewert geändert, dann Massewert ins Dokument schreiben
                         if (valueTextBox.Text.Length > 0)
@@ -278,10 +278,10 @@ namespace ITiPropertyBrowser2025
                     }
                     finally
                     {
-                        // Library editing is reset only for versions above 21 with a minor version
-                        // above 1, while it was switched on above with no version check. On other
-                        // versions it can stay on after the material call.
-                        if (inventorApp.SoftwareVersion.Major > 21 && inventorApp.SoftwareVersion.Minor > 1)
+                        // Library editing is reset from version 22.2 on, while it was switched on
+                        // above with no version check. On older versions it can stay on after the
+                        // material call.
+                        if (inventorApp.SoftwareVersion.Major == 22 && inventorApp.SoftwareVersion.Minor > 1 || inventorApp.SoftwareVersion.Major > 22)
                         {
                             inventorApp._LibraryDocumentModifiable = false;
                         }
@@ -302,7 +302,7 @@ namespace ITiPropertyBrowser2025
                             // Selektion im Absatz "Arbeitselemente" beachten anstatt des Dokumentnamens
                             Inventor.PartDocument oPart = (Inventor.PartDocument)inventorApp.ActiveDocument;
 
-                            if (inventorApp.SoftwareVersion.Major > 21 && inventorApp.SoftwareVersion.Minor > 1)
+                            if (inventorApp.SoftwareVersion.Major == 22 && inventorApp.SoftwareVersion.Minor > 1 || inventorApp.SoftwareVersion.Major > 22)
                             {
                                 if (oPart.IsModifiable == false)
                                 {
@@ -317,7 +317,7 @@ namespace ITiPropertyBrowser2025
 
                             blnSuccess = true;
 
-                            if ((inventorApp.SoftwareVersion.Major > 21) && (inventorApp.SoftwareVersion.Minor > 1))
+                            if (inventorApp.SoftwareVersion.Major == 22 && inventorApp.SoftwareVersion.Minor > 1 || inventorApp.SoftwareVersion.Major > 22)
                             {
                                 inventorApp._LibraryDocumentModifiable = false;
                             }
@@ -327,7 +327,7 @@ namespace ITiPropertyBrowser2025
                             if ((Inventor.DocumentTypeEnum)inventorApp.ActiveEditDocument.DocumentType == DocumentTypeEnum.kPartDocumentObject)
                             {
                                 // Bauteildokument ist bearbeitet (dies ist abwechend zur OcuurenceReference)
-                                if (inventorApp.SoftwareVersion.Major > 21 && inventorApp.SoftwareVersion.Minor > 1)
+                                if (inventorApp.SoftwareVersion.Major == 22 && inventorApp.SoftwareVersion.Minor > 1 || inventorApp.SoftwareVersion.Major > 22)
                                 {
                                     // schreibgeschützt kann sein
                                     if (oDoc != null)
@@ -345,7 +345,7 @@ namespace ITiPropertyBrowser2025
                                 AssetManager.SetAppearance(strMaterialName, (Inventor.PartDocument)inventorApp.ActiveEditDocument, oAppearanceLib, null);
 
                                 blnSuccess = true;
-                                if (inventorApp.SoftwareVersion.Major > 21 && inventorApp.SoftwareVersion.Minor > 1)
+                                if (inventorApp.SoftwareVersion.Major == 22 && inventorApp.SoftwareVersion.Minor > 1 || inventorApp.SoftwareVersion.Major > 22)
                                 {
                                     // schreibgeschützt kann sein
                                     inventorApp._LibraryDocumentModifiable = false;
@@ -358,7 +358,7 @@ namespace ITiPropertyBrowser2025
                         // OccurreneReference hat keine Änderungen interne Parts
                         if (oCompOcc.DefinitionDocumentType == DocumentTypeEnum.kPartDocumentObject)
                         {
-                            if (inventorApp.SoftwareVersion.Major > 21 && inventorApp.SoftwareVersion.Minor > 1)
+                            if (inventorApp.SoftwareVersion.Major == 22 && inventorApp.SoftwareVersion.Minor > 1 || inventorApp.SoftwareVersion.Major > 22)
                             {
                                 // schreibgeschützt kann sein
                                 if (oDoc != null)
@@ -376,7 +376,7 @@ namespace ITiPropertyBrowser2025
                             AssetManager.SetAppearance(strMaterialName, oCompOcc, oAppearanceLib, null);
                             blnSuccess = true;
 
-                            if ((inventorApp.SoftwareVersion.Major > 21) && (inventorApp.SoftwareVersion.Minor > 1))
+                            if (inventorApp.SoftwareVersion.Major == 22 && inventorApp.SoftwareVersion.Minor > 1 || inventorApp.SoftwareVersion.Major > 22)
                             {
                                 // schreibgeschützt kann sein
                                 inventorApp._LibraryDocumentModifiable = false;

@@ -385,17 +385,6 @@ namespace ITiPropertyBrowser2025
 							}
 						}
 					}
-
-					// Successful path: cleans up and returns here, so the original selection is
-					// not restored. The code below only runs after the message or after an
-					// exception.
-					this.LoadingPanel.Visible = false;
-					if (ActiveHighlights != null)
-					{
-						ActiveHighlights.Clear();
-					}
-					frmIPropBrowser.IsInitialized = false;
-					return;
 				}
 				catch { }
 			}

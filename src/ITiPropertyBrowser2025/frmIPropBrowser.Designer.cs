@@ -446,7 +446,7 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         // SearchTextBox
         // 
         this.SearchTextBox.ContextMenuStrip = this.GridContextMenu;
-        this.SearchTextBox.Location = new System.Drawing.Point(102, 24);
+        this.SearchTextBox.Location = new System.Drawing.Point(102, 1);
         this.SearchTextBox.Name = "SearchTextBox";
         this.SearchTextBox.Size = new System.Drawing.Size(126, 20);
         this.SearchTextBox.TabIndex = 4;

@@ -399,10 +399,9 @@ namespace ITiPropertyBrowser2025
                 }
 
                 result = MessageBoxEx.Show(this, IT2023Translate.Translator.Translate(":", 40, System.IO.Path.GetFileName(inventorDoc.FullFileName)) + ":" + IT2023Translate.Translator.Translate("Edit? (No View)", 41), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                // The user's answer is kept with the document before returning, so a No is
-                // recorded as well as a Yes.
-                this.EditDocumentState = new KeyValuePair<Document, bool>(inventorDoc, result == DialogResult.Yes);
                 if (result == DialogResult.No) return false;
+                // Only a Yes is kept with the document, so a No is asked again at the next edit.
+                this.EditDocumentState = new KeyValuePair<Document, bool>(inventorDoc, result == DialogResult.Yes);
 
                 //Edit
                 try

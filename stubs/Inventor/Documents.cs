@@ -633,10 +633,17 @@ namespace Inventor
                 return items.Find(pane => pane.Name == Index || pane.InternalName == Index) ?? throw new ArgumentException("No browser pane named " + Index);
             }
         }
+
+        public BrowserPane ActivePane
+        {
+            get { return items[0]; }
+        }
     }
 
     /// <summary>
-    /// The model tree: the document at the top, the occurrences of an assembly below it.
+    /// The model tree: the document at the top, below it the occurrences of an assembly or the
+    /// models of a drawing's views (with their occurrences). A node is selected while its object
+    /// is in the document's select set.
     /// </summary>
     public class BrowserPane
     {
@@ -712,6 +719,13 @@ namespace Inventor
                     foreach (ComponentOccurrence occurrence in assembly.ComponentDefinition.Occurrences)
                     {
                         nodes.items.Add(new BrowserNode(document, occurrence));
+                    }
+                }
+                else if (NativeObject is DrawingDocument drawing)
+                {
+                    foreach (Document model in drawing.ReferencedDocuments)
+                    {
+                        nodes.items.Add(new BrowserNode(document, model));
                     }
                 }
                 return nodes;
