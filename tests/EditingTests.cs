@@ -202,15 +202,7 @@ public class EditingTests : IDisposable
         PanelTables.Clear();
     }
 
-    /// <summary>
-    /// A click on the value cell of the named row, raised by the grid itself.
-    /// </summary>
-    private List<Form> Click(string name, Action<Form> handle = null)
-    {
-        int row = panel.propertyGrid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == name).Index;
-        return ModalDialogs.Run(() => typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
-            .Invoke(panel.propertyGrid, new object[] { new DataGridViewCellEventArgs(1, row) }), handle);
-    }
+    private List<Form> Click(string name, Action<Form> handle = null) => PanelInput.Click(panel, name, handle);
 
     private void Edit(string name, Action change)
     {
@@ -218,17 +210,7 @@ public class EditingTests : IDisposable
         ModalDialogs.Run(change);
     }
 
-    /// <summary>
-    /// A key press as the message loop hands it to the panel's key filter.
-    /// </summary>
-    private List<Form> Press(Keys key, Action<Form> handle = null)
-    {
-        var message = Message.Create(panel.valueTextBox.Handle, 0x100, (IntPtr)key, IntPtr.Zero);
-        return ModalDialogs.Run(() => ((KeyBindingManager)Field(panel, "controller")).PreFilterMessage(ref message), handle);
-    }
+    private List<Form> Press(Keys key, Action<Form> handle = null) => PanelInput.Press(panel, key, handle);
 
-    private static object Field(object target, string name)
-    {
-        return target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-    }
+    private static object Field(object target, string name) => PanelInput.Field(target, name);
 }

@@ -236,26 +236,9 @@ public class PanelSlipTests : IDisposable
         return (string)Row(name).Cells[1].Value;
     }
 
-    /// <summary>
-    /// A click on the value cell of the named row, raised by the grid itself.
-    /// </summary>
-    private System.Collections.Generic.List<Form> Click(string name, Action<Form> handle = null)
-    {
-        return ModalDialogs.Run(() => typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
-            .Invoke(panel.propertyGrid, new object[] { new DataGridViewCellEventArgs(1, Row(name).Index) }), handle);
-    }
+    private System.Collections.Generic.List<Form> Click(string name, Action<Form> handle = null) => PanelInput.Click(panel, name, handle);
 
-    /// <summary>
-    /// A key press as the message loop hands it to the panel's key filter.
-    /// </summary>
-    private System.Collections.Generic.List<Form> Press(Keys key, Action<Form> handle = null)
-    {
-        var message = Message.Create(panel.valueTextBox.Handle, 0x100, (IntPtr)key, IntPtr.Zero);
-        return ModalDialogs.Run(() => ((KeyBindingManager)Field(panel, "controller")).PreFilterMessage(ref message), handle);
-    }
+    private System.Collections.Generic.List<Form> Press(Keys key, Action<Form> handle = null) => PanelInput.Press(panel, key, handle);
 
-    private static object Field(object target, string name)
-    {
-        return target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-    }
+    private static object Field(object target, string name) => PanelInput.Field(target, name);
 }

@@ -23,6 +23,23 @@ public class SearchAndPickTests : System.IDisposable
         return (frmIPropBrowser)Control.FromHandle(app.UserInterfaceManager.DockableWindows["ITi iProperty-Browser"].Children[0]);
     }
 
+    /// <summary>
+    /// The panel with the wrench's Options dialog closed with OK, which binds a preset that the
+    /// search dialog needs.
+    /// </summary>
+    private static frmIPropBrowser StartWithPreset(Application app, StandardAddInServer server)
+    {
+        frmIPropBrowser panel = Start(app, server);
+        ModalDialogs.Run(() => panel.OkButton.PerformClick(), f =>
+        {
+            if (f is frmIPropsAuswählen)
+            {
+                ((Button)f.Controls.Find(StringTable.GetString(26496), true)[0]).PerformClick();
+            }
+        });
+        return panel;
+    }
+
     private static ComponentOccurrence Occurrence(Application app, int index)
     {
         return ((AssemblyDocument)app.ActiveDocument).ComponentDefinition.Occurrences[index];
@@ -70,15 +87,7 @@ public class SearchAndPickTests : System.IDisposable
     {
         Application app = SampleModel.Build();
         var server = new StandardAddInServer();
-        frmIPropBrowser panel = Start(app, server);
-        // The wrench's Options dialog closed with OK binds a preset, which the search dialog needs.
-        ModalDialogs.Run(() => panel.OkButton.PerformClick(), f =>
-        {
-            if (f is frmIPropsAuswählen)
-            {
-                ((Button)f.Controls.Find(StringTable.GetString(26496), true)[0]).PerformClick();
-            }
-        });
+        frmIPropBrowser panel = StartWithPreset(app, server);
         // A result set kept from an earlier search (a search itself stops at the hidden
         // property-set name, so the kept set is laid in place as the last search left it).
         var kept = new DataTable("Suchresultat");
@@ -114,14 +123,7 @@ public class SearchAndPickTests : System.IDisposable
     {
         Application app = SampleModel.Build();
         var server = new StandardAddInServer();
-        frmIPropBrowser panel = Start(app, server);
-        ModalDialogs.Run(() => panel.OkButton.PerformClick(), f =>
-        {
-            if (f is frmIPropsAuswählen)
-            {
-                ((Button)f.Controls.Find(StringTable.GetString(26496), true)[0]).PerformClick();
-            }
-        });
+        frmIPropBrowser panel = StartWithPreset(app, server);
         // The preset file's path is hidden, so the dialog opens with its "no file" message.
         Assert.Single(ModalDialogs.Run(() => panel.CancelButton.PerformClick()));
         frmSuchen search = System.Windows.Forms.Application.OpenForms.OfType<frmSuchen>().Single();
