@@ -67,6 +67,50 @@ public class CallerSlipTests
         }
     }
 
+    [Fact]
+    public void ValueListMenuDeletesOnlyTheSelection()
+    {
+        var box = new TextBox { Text = "Stahl S235" };
+        using (Host(box))
+        {
+            new TextBoxContextMenuHandler(box, new List<iPropInfo>(), "Werkstoff");
+            Open(box.ContextMenuStrip);
+            box.Select(5, 5);
+            box.ContextMenuStrip.Items[5].PerformClick();
+            Assert.Equal("Stahl", box.Text);
+        }
+    }
+
+    [Fact]
+    public void NumericUpDownStepsByItsDefaultsWithinItsBoundsAndPastesIntoASignedDecimal()
+    {
+        string comma = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+        var box = new ExtendedNumericUpDown { MinValue = 0 };
+        using (Host(box))
+        {
+            box.Value = "1";
+            Field<Button>(box, "BtnPlusSmall").PerformClick();
+            Assert.Equal(1.5.ToString("#,##0.0"), box.Value);
+            Field<Button>(box, "BtnMinusLarge").PerformClick();
+            Assert.Equal(0.0.ToString("#,##0.0"), box.Value);
+
+            box.Value = "4";
+            box.RundenAktiviert = true;
+            Field<Button>(box, "BtnPlusLarge").PerformClick();
+            Assert.Equal(10.0.ToString("#,##0.0"), box.Value);
+            box.RundenWert = 0;
+            Field<Button>(box, "BtnPlusLarge").PerformClick();
+            Assert.Equal(12.0.ToString("#,##0.0"), box.Value);
+
+            TextBox text = Field<TextBox>(box, "TextBox1");
+            box.Value = "-3" + comma + "2";
+            text.SelectionStart = text.Text.Length;
+            Clipboard.SetText("-1" + comma + "5 mm");
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(text, new object[] { new KeyEventArgs(Keys.Control | Keys.V) });
+            Assert.Equal("-3" + comma + "215", box.Value);
+        }
+    }
+
     private static Form Host(Control control)
     {
         var form = new Form { ClientSize = new Size(400, 250) };

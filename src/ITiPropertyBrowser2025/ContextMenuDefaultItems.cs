@@ -90,7 +90,11 @@ namespace ITiPropertyBrowser2025
         }
         public void Mi_Löschen_Click(object sender, EventArgs e)
         {
-            this._textBox.Clear();
+            // A selection is deleted on its own; with nothing selected the whole text is cleared.
+            if (this._textBox.SelectionLength > 0)
+                this._textBox.SelectedText = "";
+            else
+                this._textBox.Clear();
         }
         public void Mi__Einfügen_Click(object sender, EventArgs e)
         {

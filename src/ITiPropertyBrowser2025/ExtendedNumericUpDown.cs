@@ -14,12 +14,12 @@ namespace ITiPropertyBrowser2025
     /// </summary>
     public class ExtendedNumericUpDown : UserControl
     {
-        private double _smallStep;
-        private double _largeStep;
-        private double _min;
-        private double _max;
-        private double _rundenWert;
-        private int _digits;
+        private double _smallStep = 0.5;
+        private double _largeStep = 2;
+        private double _min = double.NegativeInfinity;
+        private double _max = double.PositiveInfinity;
+        private double _rundenWert = 10;
+        private int _digits = 1;
 
         private EventHandler _ValueChanged;
         private EventHandler _EnterPressed;
@@ -54,10 +54,6 @@ namespace ITiPropertyBrowser2025
             ToolTip1.SetToolTip(BtnPlusSmall, "Vergrößert den Wert um " + this.SmallStep.ToString());
             ToolTip1.SetToolTip(BtnPlusLarge, "Vergrößert den Wert um " + this.LargeStep.ToString());
             ToolTip1.SetToolTip(BtnMinusLarge, "Verringert den Wert um " + this.LargeStep.ToString());
-            // Load sets both bounds to infinity, replacing any MinValue or MaxValue assigned
-            // before it.
-            this.MinValue = double.NegativeInfinity;
-            this.MaxValue = double.PositiveInfinity;
         }
 
         public void SetTextBoxToolTip(string tooltipText)
@@ -145,12 +141,17 @@ namespace ITiPropertyBrowser2025
 
                     string eingabe = "";
 
+                    // A comma or minus that the text around the selection already holds is not
+                    // pasted a second time, as when typing.
+                    TextBox textBox = (TextBox)sender;
+                    string bleibt = textBox.Text.Remove(textBox.SelectionStart, textBox.SelectionLength);
+
                     for (int i = 0; i < text.Length; i++)
                     {
                         // Pasted text keeps only digits and the current culture's decimal
                         // separator. Convert.ToChar requires that separator to be exactly one
                         // character.
-                        if (Char.IsDigit(text[i]) || text[i] == Convert.ToChar(System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator))
+                        if (Char.IsDigit(text[i]) || (text[i] == Convert.ToChar(System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator) && bleibt.IndexOf(text[i]) == -1))
                         {
                             eingabe += text[i];
                         }
@@ -158,7 +159,7 @@ namespace ITiPropertyBrowser2025
 
                     // A minus is kept only when it leads the clipboard text. A minus anywhere else
                     // is dropped with the other characters.
-                    if (text.StartsWith("-"))
+                    if (text.StartsWith("-") && bleibt.IndexOf('-') == -1)
                     {
                         eingabe = "-" + eingabe;
                     }
@@ -170,7 +171,6 @@ namespace ITiPropertyBrowser2025
                     {
                         e.SuppressKeyPress = true;
 
-                        TextBox textBox = (TextBox)sender;
                         int selectionStart = textBox.SelectionStart;
                         string neuerText = textBox.Text;
                         neuerText = neuerText.Remove(textBox.SelectionStart, textBox.SelectionLength);
@@ -415,13 +415,16 @@ namespace ITiPropertyBrowser2025
                 {
                     d = d + offset;
 
-                    if (RundenAktiviert == true)
+                    if (RundenAktiviert == true && RundenWert != 0)
                     {
                         // Halves round away from zero, so the value snaps to the nearest multiple
                         // of RundenWert. With RundenWert 10: 27 gives 30, 25 gives 30, and 35
-                        // gives 40.
+                        // gives 40. A RundenWert of 0 leaves the value unrounded.
                         d = Math.Round(d / RundenWert, MidpointRounding.AwayFromZero) * RundenWert;
                     }
+
+                    // The stepped value stays within MinValue and MaxValue.
+                    d = Math.Min(Math.Max(d, MinValue), MaxValue);
 
                     this.TextBox1.Text = this.FormatiertMitNachkommsstellen(d.ToString());
 
@@ -603,7 +606,7 @@ namespace ITiPropertyBrowser2025
             }
         }
 
-        [Category("Daten"), DefaultValue(-10)]
+        [Category("Daten"), DefaultValue(double.NegativeInfinity)]
         public double MinValue
         {
             get
@@ -617,7 +620,7 @@ namespace ITiPropertyBrowser2025
             }
         }
 
-        [Category("Daten"), DefaultValue(10)]
+        [Category("Daten"), DefaultValue(double.PositiveInfinity)]
         public double MaxValue
         {
             get
