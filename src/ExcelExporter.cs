@@ -81,25 +81,26 @@ internal static class ExcelExporter
     /// <summary>
     /// Writes one table as a single sheet with explicit A1-style cell references. The criteria
     /// table and stylesheet must be given together or not at all. The completion message appears
-    /// only after the using block has disposed, and so saved, the document.
+    /// only after the using block has disposed, and so saved, the document; a failure is shown
+    /// with its message.
     /// </summary>
     public static void ExportDataTable(System.Data.DataTable dataTable, string path, System.Data.DataTable criteriaTable = null, Stylesheet stylesheet = null)
     {
         try
         {
+            // Styling needs both a criteria table and a stylesheet: exactly one of them warns and
+            // returns before the file is created. Both null exports plain cells; both set adds
+            // the styles part.
+            if ((criteriaTable == null) != (stylesheet == null))
+            {
+                MessageBoxEx.Show("导出的数据非查询数据,不执行标色操作,禁止输入条件表格和样式", "警告!");
+                return;
+            }
             using (SpreadsheetDocument s = SpreadsheetDocument.Create(path, SpreadsheetDocumentType.Workbook))
             {
                 WorkbookPart workbookPart = s.AddWorkbookPart();
                 s.WorkbookPart.Workbook = new Workbook();
                 s.WorkbookPart.Workbook.Sheets = new Sheets();
-                // Styling needs both a criteria table and a stylesheet: exactly one of them warns
-                // and returns, and only then is the workbook left with no sheets. Both null
-                // exports plain cells; both set adds the styles part.
-                if ((criteriaTable == null) != (stylesheet == null))
-                {
-                    MessageBoxEx.Show("导出的数据非查询数据,不执行标色操作,禁止输入条件表格和样式", "警告!");
-                    return;
-                }
                 if (criteriaTable != null && stylesheet != null)
                 {
                     WorkbookStylesPart workbookStylesPart = workbookPart.AddNewPart<WorkbookStylesPart>();
@@ -162,8 +163,9 @@ internal static class ExcelExporter
             }
             MessageBoxEx.Show("导出结束, 导出至：" + path, "提示");
         }
-        catch
+        catch (System.Exception ex)
         {
+            MessageBoxEx.Show(ex.Message, "警告!");
         }
     }
 

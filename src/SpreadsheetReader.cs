@@ -27,36 +27,38 @@ internal static class SpreadsheetReader
 
         //====================================================================================
         // This function opens the specified excel file and enumerates the worksheets in the 
-        // file.  If any errors occur while accessing the file, this function will just return
-        // the list string that may contain the worksheets up to the point the error occured,
-        // if any at all.
+        // file.  If any errors occur while accessing the file, this function reports them and
+        // returns the list string that may contain the worksheets up to the point the error
+        // occured, if any at all.
         //----------------------------------------------------------------------------
         try
         {
             using (SpreadsheetDocument m_Document = SpreadsheetDocument.Open(e_Path, false))
             {
                 WorkbookPart m_WorkbookPart = m_Document.WorkbookPart;
-                Int32 m_SheetCount = 0;
 
                 //---------------------------------------------------
                 // Enumerate the worksheets.
                 //-------------------------------
                 foreach (WorksheetPart m_WorksheetPart in m_WorkbookPart.WorksheetParts)
                 {
-                    // The sheet name is taken by position, pairing the n-th worksheet part with
-                    // the n-th Sheet entry in the workbook.
-                    m_SheetName = m_WorkbookPart.Workbook.Descendants<Sheet>().ElementAt(m_SheetCount).Name;
-
-                    m_SheetCount++;
+                    // The sheet name is that of the Sheet entry whose Id points at this worksheet
+                    // part, so chart sheets and other sheet types are passed over.
+                    m_SheetName = m_WorkbookPart.Workbook.Descendants<Sheet>().First(s => s.Id.Value == m_WorkbookPart.GetIdOfPart(m_WorksheetPart)).Name;
 
                     m_Worksheets.Add(m_SheetName);
                 }
             }
         }
-        catch { }
+        catch (Exception e_Exception)
+        {
+            MessageBoxEx.Show("An error occurs while trying to read the worksheet names. System error: " + e_Exception.Message,
+                        "Import Data Error",
+                        MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
 
-        // Any error while opening or reading is swallowed, so the caller gets the names gathered
-        // so far, possibly none.
+        // After an error while opening or reading, the caller gets the names gathered so far,
+        // possibly none.
         return (m_Worksheets);
     } // End Function : ReadSheetNames
 
@@ -107,13 +109,19 @@ internal static class SpreadsheetReader
                         {
                             m_HeaderRow = new List<String>();
                             //--------------------------------------------------
-                            // Process the header row.
+                            // Process the header row. Each header goes to the column given by
+                            // its reference; a gap, a cell with no value and every column up to
+                            // the sheet's last used one get an empty header, which the table
+                            // names Column1, Column2 and so on.
                             //------------------------------
                             foreach (Cell m_Cell in m_Row.Elements<Cell>()) // select cell
                             {
                                 m_CurrentCellValue = GetCellText(e_WorkBookPart, m_Cell);
-                                m_HeaderRow.Add(m_CurrentCellValue.Trim());
+                                while (m_HeaderRow.Count < OpenXmlSharedFunctions.GetColumnIndexFromName(OpenXmlSharedFunctions.GetColumnName(m_Cell.CellReference)).Value) { m_HeaderRow.Add(""); }
+                                m_HeaderRow.Add((m_CurrentCellValue ?? "").Trim());
                             }
+                            Int32 m_LastColumn = GetMaxColumnIndex(m_Worksheet);
+                            while (m_HeaderRow.Count <= m_LastColumn) { m_HeaderRow.Add(""); }
                             //-------------------------------
                             // Add the headers to the table.
                             //---------------------------------------

@@ -443,6 +443,40 @@ public class OptionsDialogTests : IDisposable
 
         Assert.Equal(new[] { "Name", "Menge" }, read.Tables["Teile"].Columns.Cast<DataColumn>().Select(c => c.ColumnName));
         Assert.Equal(new object[] { "Halter", "", "Welle", "2" }, read.Tables["Teile"].Rows.Cast<DataRow>().SelectMany(r => r.ItemArray));
+
+        // A file that cannot be written is reported.
+        Assert.Equal("警告!", Assert.Single(ModalDialogs.Run(() => ExcelExporter.ExportDataTable(table, Path.Combine(folder, "fehlt", "Teile.xlsx")))).Text);
+    }
+
+    [Fact]
+    public void J44_SheetWithBlankAndMissingHeadersBesideAChartSheetIsRead()
+    {
+        var table = new DataTable("Teile");
+        table.Columns.Add("Name");
+        table.Columns.Add("Menge");
+        table.Columns.Add("Ort");
+        table.Columns.Add("Nr");
+        table.Columns.Add("Notiz");
+        table.Rows.Add("Halter", "1", "Lager", "7", "neu");
+        string path = Path.Combine(folder, "Teile.xlsx");
+        ModalDialogs.Run(() => ExcelExporter.ExportDataTable(table, path));
+        using (SpreadsheetDocument document = SpreadsheetDocument.Open(path, true))
+        {
+            var cells = document.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<Cell>().ToList();
+            // B1 and E1 are not there, D1 is a cell with no value.
+            cells.Single(c => c.CellReference.Value == "B1").Remove();
+            cells.Single(c => c.CellReference.Value == "D1").CellValue = null;
+            cells.Single(c => c.CellReference.Value == "E1").Remove();
+            ChartsheetPart chart = document.WorkbookPart.AddNewPart<ChartsheetPart>();
+            chart.Chartsheet = new DocumentFormat.OpenXml.Spreadsheet.Chartsheet();
+            document.WorkbookPart.Workbook.Sheets.InsertAt(new DocumentFormat.OpenXml.Spreadsheet.Sheet { Name = "Diagramm", SheetId = 2, Id = document.WorkbookPart.GetIdOfPart(chart) }, 0);
+        }
+
+        var read = new DataSet();
+        Assert.Empty(ModalDialogs.Run(() => SpreadsheetReader.LoadWorkbookIntoDataSet(path, read)));
+
+        Assert.Equal(new[] { "Name", "Column1", "Ort", "Column2", "Column3" }, read.Tables["Teile"].Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+        Assert.Equal(new object[] { "Halter", "1", "Lager", "7", "neu" }, read.Tables["Teile"].Rows.Cast<DataRow>().Single().ItemArray);
     }
 
     [Fact]
