@@ -67,12 +67,12 @@ internal static class FolderSync
     }
 
     /// <summary>
-    /// Mirrors a folder tree recursively. The relative part comes from removing the root text from
-    /// the current path, which also removes any later repeat of that text inside the path.
+    /// Mirrors a folder tree recursively. The relative part is what follows the root text at the
+    /// start of the current path.
     /// </summary>
     private static void CopyDirectory(string apath, string di, string apathnew)
     {
-        string text = System.IO.Path.Combine(apathnew, di.Replace(apath, ""));
+        string text = System.IO.Path.Combine(apathnew, di.Substring(apath.Length));
         if ( !System.IO.Directory.Exists(text) )
         {
             System.IO.Directory.CreateDirectory(text);
@@ -118,14 +118,16 @@ internal static class FolderSync
         {
             System.IO.File.Copy(f1, text, true);
             // Clears the read-only flag so that later copies can overwrite this file. A failed
-            // copy is swallowed and the loop moves on to the next file.
+            // copy is reported and the loop moves on to the next file.
             if ( ( System.IO.File.GetAttributes(text) & System.IO.FileAttributes.ReadOnly ) == System.IO.FileAttributes.ReadOnly )
             {
                 System.IO.File.SetAttributes(text, System.IO.File.GetAttributes(text) & ~System.IO.FileAttributes.ReadOnly);
             }
         }
-        catch
+        catch (System.Exception ex)
         {
+            MessageBoxEx.Show(ex.Message, "Fehler", System.Windows.Forms.MessageBoxButtons.OK,
+                              System.Windows.Forms.MessageBoxIcon.Error);
         }
     }
 }

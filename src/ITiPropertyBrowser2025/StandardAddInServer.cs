@@ -125,10 +125,10 @@ namespace ITiPropertyBrowser2025
             }
             m_inventorApplication = null;
 
-            // Waiting for finalizers first lets released COM wrappers finish before the final
-            // collection.
-            GC.WaitForPendingFinalizers();
+            // The collection queues the released COM wrappers, and waiting for finalizers lets
+            // them finish before unload ends.
             GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
 
         public void ExecuteCommand(int commandID)

@@ -60,7 +60,7 @@ namespace ITiPropertyBrowser2025.DGV
             foreach (DataGridViewRow row in dataGridView.Rows)
             {
                 if (row.Cells[0].Value == null)
-                    return;
+                    continue;
                 var value = row.Cells[0].Value.ToString();
                 if (IstLinkOderExistierenderPfad(row.Cells[1].Value.ToString()))
                 {

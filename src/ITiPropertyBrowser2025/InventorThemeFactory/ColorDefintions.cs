@@ -159,6 +159,13 @@ namespace ITiPropertyBrowser2025.InventorThemeFactory
         {
             _inventorTheme = inventorTheme;
 
+            // Both themes use the same fonts; they are made once and kept, as the controls and cell
+            // styles given them earlier still use them.
+            FontNormal ??= new Font("Tahoma", 8.25F, FontStyle.Regular);
+            FontBold ??= new Font("Tahoma", 8.25F, FontStyle.Bold);
+            FontDisabled ??= new Font("Tahoma", 8.25F, FontStyle.Strikeout);
+            FontUnderline ??= new Font("Tahoma", 8.25F, FontStyle.Underline);
+
             if (_inventorTheme == InventorTheme.Dunkel)
             {
                 Dunkel = Color.FromArgb(59, 68, 83);
@@ -174,11 +181,6 @@ namespace ITiPropertyBrowser2025.InventorThemeFactory
 
                 BrushBackgrHighlighted = new SolidBrush(Hell);
                 BrushTextHighlighted = new SolidBrush(TextForeColor);
-
-                FontNormal = new Font("Tahoma", 8.25F, FontStyle.Regular);
-                FontBold = new Font("Tahoma", 8.25F, FontStyle.Bold);
-                FontDisabled = new Font("Tahoma", 8.25F, FontStyle.Strikeout);
-                FontUnderline = new Font("Tahoma", 8.25F, FontStyle.Underline);
 
                 form.BackColor = Dunkel;
                 // This builds a new Font from the form's current family and size and changes only
