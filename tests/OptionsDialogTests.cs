@@ -251,6 +251,40 @@ public class OptionsDialogTests : IDisposable
     }
 
     [Fact]
+    public void ALockedFileCellIgnoresTheClick()
+    {
+        frmIPropBrowser panel = StartPanel();
+
+        Options(panel, options =>
+        {
+            AddFirstAvailable(options);
+            // The lock that the special entries get (their names are hidden strings).
+            Field<DataGridView>(options, "dataGridView1").Rows[0].Cells[5].ReadOnly = true;
+            ClickCell(options, 5, 0);
+            Assert.Equal(true, Shown(options).Rows[0][5]);
+            Click(options, "btnAbbruch");
+        });
+    }
+
+    [Fact]
+    public void AFailingOkIsShown()
+    {
+        frmIPropBrowser panel = StartPanel();
+        string caption = null;
+
+        var seen = Options(panel, options =>
+        {
+            caption = options.Text;
+            AddFirstAvailable(options);
+            // A row with no type, as an imported sheet with an empty type cell leaves it.
+            Shown(options).Rows[0][1] = DBNull.Value;
+            Click(options, "btnOk");
+        });
+
+        Assert.Single(seen, f => f is not frmIPropsAuswählen && f.Text == caption);
+    }
+
+    [Fact]
     public void J23_PresetsAreMadeDeletedAndSavedAsXmlWithSchemaAndBackup()
     {
         frmIPropBrowser panel = StartPanel();

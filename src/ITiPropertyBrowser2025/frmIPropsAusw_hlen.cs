@@ -108,8 +108,8 @@ public class frmIPropsAuswählen : Form
     {
         InitializeComponent();
 
-        // The result starts as OK and only changes when the licence check fails. Buttons that
-        // carry their own DialogResult override it when clicked.
+        // The result starts as OK. ShowDialog sets it back to None, so btnOk_Click sets OK again
+        // and a close without a result gives Cancel; a failed licence check gives No.
         DialogResult = DialogResult.OK;
         ThisApplication = app;
 
@@ -323,9 +323,9 @@ public class frmIPropsAuswählen : Form
         {
             // WM_NCHITTEST packs the cursor's screen position into LParam: the low 16 bits hold X
             // and the next 16 bits hold Y. For example, LParam 0x012C00C8 gives X = 200 and Y =
-            // 300. Masking with 0xFFFF drops the sign, so a position left of or above a primary
-            // monitor reads as a large positive number instead of a negative one.
-            var mousePos = new Point((int)m.LParam & 0xFFFF, (int)m.LParam >> 16 & 0xFFFF);
+            // 300. Each half is read as a signed short, so a position left of or above a primary
+            // monitor stays negative.
+            var mousePos = new Point((short)((long)m.LParam & 0xFFFF), (short)((long)m.LParam >> 16 & 0xFFFF));
 
             mousePos = PointToClient(mousePos);
             // The checks are nested so a corner wins over a plain edge. With a 998 x 571 client
@@ -577,19 +577,21 @@ public class frmIPropsAuswählen : Form
 
                 rückgabeListe.Add(neuerEintragLEerlauf);
             }
-            // The empty catch means that a failing row or a failing save still closes the dialog.
-            // In that case rückgabeListe may be only partly filled.
+            // A failing row or a failing save is shown and still closes the dialog. In that case
+            // rückgabeListe may be only partly filled.
             SaveKonfig(nameKonfigDateiOhneEndung);
 
         }
-        catch
+        catch (Exception ex)
         {
+            MessageBoxEx.Show(this, ex.Message, this.Text);
         }
 
         ITiPropertyBrowser2025.Properties.Settings.Default.MitEingabetasteWeiter = chkMitEingabetasteWeiter.Checked;
 
 
         ITiPropertyBrowser2025.Properties.Settings.Default.Save();
+        DialogResult = DialogResult.OK;
         Close();
     }
 
@@ -961,6 +963,13 @@ public class frmIPropsAuswählen : Form
 
             else if (e.ColumnIndex == 5)
             {
+                // Rows whose file cell was locked by setAppearance, by a move or when added ignore
+                // the click.
+                if (dataGridView1.Rows[e.RowIndex].Cells[5].ReadOnly)
+                {
+                    return;
+                }
+
                 // This column toggles on click. A missing value counts as false, so the first
                 // click sets the flag to true.
                 Tab.Rows[e.RowIndex][5] = !((Tab.Rows[e.RowIndex][5] is not DBNull) ? (bool)Tab.Rows[e.RowIndex][5] : false);
@@ -1055,10 +1064,10 @@ public class frmIPropsAuswählen : Form
                 TabellenZeilenEintrag[5] = wertTyp.Length == 0;
                 TabellenZeilenEintrag[6] = false;
                 TabellenZeilenEintrag[7] = false;
-                // Items moved over from the list are always flagged as system properties. In
-                // contrast, btnWertAutomatischANachFuellen_Click adds properties with the system
-                // flag set to false.
-                TabellenZeilenEintrag[8] = true;
+                // Items first listed are flagged as system properties. An item put back by
+                // btnVariableEntfernen_Click keeps its row's flag in its Tag, so a property added
+                // by btnWertAutomatischANachFuellen_Click stays a non-system property.
+                TabellenZeilenEintrag[8] = selItem.Tag ?? true;
 
                 DataTable t = ((DataSet)dataGridView1.Tag).Tables[tableComboBox.SelectedItem.ToString()];
                 t.Rows.Add(TabellenZeilenEintrag);
@@ -1098,17 +1107,18 @@ public class frmIPropsAuswählen : Form
     {
         if (dataGridView1.SelectedRows.Count == 1)
         {
-            // The grid index is used directly as the table row index. This only holds while the
-            // rows shown keep the table's order, and deleted rows are left out.
+            // The grid index is used directly as the table row index. This holds while the rows
+            // shown keep the table's order, so the removed row leaves the table at once.
             DataRow row = ((DataTable)dataGridView1.DataSource).Rows[dataGridView1.SelectedRows[0].Index];
 
             ListViewItem item = new ListViewItem((string)row[0]);
             // The value list travels in the Tag of the type sub-item, so adding the item back
             // restores it.
             item.SubItems.Add((string)row[1]).Tag = row[Translate(StringTable.GetString(25007), 412, "", "")];
+            item.Tag = row[8];
             lstLetzteAuswahl.Items.Add(item);
 
-            row.Delete();
+            row.Table.Rows.Remove(row);
         }
     }
 
@@ -1492,15 +1502,15 @@ public class frmIPropsAuswählen : Form
 
                             // Only the first eight columns are copied, so the system flag stays
                             // DBNull and is inferred later in
-                            // cmbKonfiguration_SelectedIndexChanged. Bool cells must be the text
-                            // "true" or "false" without regard to case, and any other text becomes
-                            // false.
+                            // cmbKonfiguration_SelectedIndexChanged. Bool cells must read as
+                            // "true" or "false" without regard to case, and any other cell, empty
+                            // ones included, becomes false.
                             while (spalte < 8)
                             {
                                 if (Standardeinstellungen.Columns[spalte].DataType == typeof(string))
                                     neueZeile[spalte] = zeileAus[spalte];
                                 else if (Standardeinstellungen.Columns[spalte].DataType == typeof(bool))
-                                    if (bool.TryParse((string)zeileAus[spalte], out auslesen) == true)
+                                    if (bool.TryParse(zeileAus[spalte].ToString(), out auslesen) == true)
                                         neueZeile[spalte] = auslesen;
                                     else
                                         neueZeile[spalte] = false;
