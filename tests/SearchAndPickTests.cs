@@ -139,6 +139,10 @@ public class SearchAndPickTests : System.IDisposable
         var operators = (ComboBox)Field(search, "comboBox2");
         Assert.True(operators.Enabled);
         Assert.Equal(2, operators.Items.Count);
+        // The operators that take a value are listed by hidden type names, so one is laid in place.
+        operators.Items.Add("beinhaltet");
+        operators.SelectedItem = "beinhaltet";
+        Assert.True(((Control)Field(search, "tableLayoutValue")).Enabled);
         search.Close();
         server.Deactivate();
     }

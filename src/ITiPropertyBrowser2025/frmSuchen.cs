@@ -23,6 +23,7 @@ namespace ITiPropertyBrowser2025
         private HighlightSet highlightSet = null;
         private ObjectCollection selectedObjects = null;
         private Dictionary<string, Type> propertyTypes;
+        private iPropInfo operatorIPropInfo = null;
         private bool isSearching = false;
         private IContainer components;
         private Label lblIProperty;
@@ -234,6 +235,7 @@ namespace ITiPropertyBrowser2025
         {
             // The list is rebuilt on every call, so operators from an earlier property never
             // remain. The first two entries are always there, whatever the value type.
+            operatorIPropInfo = piI;
             comboBox2.Items.Clear();
             // alle Operationen:
             comboBox2.Items.Add(Translator.Translate("ohne Operation", 715));
@@ -289,6 +291,11 @@ namespace ITiPropertyBrowser2025
             {
                 ipi = FindIPropInfo(comboBox1.Text);
             }
+            // A name that only the model has takes the description its operators were listed for.
+            if (ipi == null)
+            {
+                ipi = operatorIPropInfo;
+            }
             if (ipi == null)
             {
                 return;
@@ -311,11 +318,11 @@ namespace ITiPropertyBrowser2025
 
             // These operators return with every value control hidden. The search then works from
             // the operator alone.
-            if (comboBox2.SelectedItem.ToString() == Translator.Translate("ist leer", 715))
+            if (comboBox2.SelectedItem.ToString() == Translator.Translate("ist leer", 725))
             {
                 return;
             }
-            else if (comboBox2.SelectedItem.ToString() == Translator.Translate("ist nicht leer", 716))
+            else if (comboBox2.SelectedItem.ToString() == Translator.Translate("ist nicht leer", 726))
             {
                 return;
             }
@@ -499,8 +506,8 @@ namespace ITiPropertyBrowser2025
 
         private void checkBox1_CheckedChanged(object sender, EventArgs e)
         {
-            // While narrowing, the new search replaces the grid, so the choice between appending
-            // and taking over does not apply and is locked.
+            // While narrowing, the new hits among the earlier rows replace the grid, so the choice
+            // between appending and taking over does not apply and is locked.
             radioButton1.Enabled = !checkBox1.Checked;
             radioButton2.Enabled = !checkBox1.Checked;
         }
@@ -557,7 +564,7 @@ namespace ITiPropertyBrowser2025
             {
                 try
                 {
-                    if (comboBox2.SelectedItem.ToString() == Translator.Translate("ist leer", 715))
+                    if (comboBox2.SelectedItem.ToString() == Translator.Translate("ist leer", 725))
                     {
                         if (invComponentOccurrence.OccurrencePropertySetsEnabled)
                         {
@@ -574,7 +581,7 @@ namespace ITiPropertyBrowser2025
                             }
                         }
                     }
-                    else if (comboBox2.SelectedItem.ToString() == Translator.Translate("ist nicht leer", 716))
+                    else if (comboBox2.SelectedItem.ToString() == Translator.Translate("ist nicht leer", 726))
                     {
                         if (invComponentOccurrence.OccurrencePropertySetsEnabled)
                         {
@@ -595,7 +602,7 @@ namespace ITiPropertyBrowser2025
                                 DataRow dataRow = dataGridView1TableSearchResult.NewRow();
                                 dataRow[Translator.Translate("Bauteil", 728)] = invComponentOccurrence.Name;
                                 dataRow[Translator.Translate("i-Property", 729)] = searchedIPropName;
-                                dataRow[Translator.Translate("Wert / Operator", 730)] = Translator.Translate("ist nicht leer", 716);
+                                dataRow[Translator.Translate("Wert / Operator", 730)] = Translator.Translate("ist nicht leer", 726);
                                 dataGridView1TableSearchResult.Rows.Add(dataRow);
                             }
                         }
@@ -650,7 +657,7 @@ namespace ITiPropertyBrowser2025
                             {
                                 if (prop.Name.ToUpper() == searchedIPropName.ToUpper())
                                 {
-                                    if (prop.Value is string && (string)prop.Value == string.Empty)
+                                    if (prop.Value.ToString().ToUpper().Contains(suchWert.ToUpper()))
                                     {
                                         DataRow dataRow = dataGridView1TableSearchResult.NewRow();
                                         dataRow[Translator.Translate("Bauteil", 728)] = invComponentOccurrence.Name;
@@ -831,6 +838,19 @@ namespace ITiPropertyBrowser2025
                         resultTable.Rows.Remove(oldRow);
                     }
                     dataGridView1TableSearchResult.Merge(resultTable);
+                }
+            }
+            else if (this.dataGridView1.DataSource is System.Data.DataTable earlierTable)
+            {
+                // Narrowing keeps only the new hits whose part is among the earlier rows.
+                foreach (DataRow productRow in dataGridView1TableSearchResult.Select())
+                {
+                    bool earlierHit = false;
+                    foreach (DataRow oldRow in earlierTable.Rows)
+                    {
+                        if (oldRow[0].Equals(productRow[0])) { earlierHit = true; break; }
+                    }
+                    if (!earlierHit) dataGridView1TableSearchResult.Rows.Remove(productRow);
                 }
             }
             // With nothing found, one placeholder row is shown. Narrowing is disabled because
