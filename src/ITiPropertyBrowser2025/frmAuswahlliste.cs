@@ -92,9 +92,9 @@ namespace ITiPropertyBrowser2025
             {
                 try
                 {
-                    FileStream Stream = File.Open(OpenfileDialog.FileName, FileMode.Open, FileAccess.Read);
+                    using FileStream Stream = File.Open(OpenfileDialog.FileName, FileMode.Open, FileAccess.Read);
 
-                    IExcelDataReader Reader = ExcelReaderFactory.CreateOpenXmlReader(Stream);
+                    using IExcelDataReader Reader = ExcelReaderFactory.CreateOpenXmlReader(Stream);
 
                     // No header row is used, so the first sheet row stays a data row and row
                     // numbers match the sheet.
@@ -152,6 +152,7 @@ namespace ITiPropertyBrowser2025
                 {
                     DT = ((DataTableCollection)cboTab.Tag)[cboTab.SelectedItem.ToString()];
 
+                    frmExcelImportVorschau?.Dispose();
                     frmExcelImportVorschau = new frmExcelImportVorschau();
                     frmExcelImportVorschau.Spalte = "";
 
