@@ -840,9 +840,10 @@ namespace ITiPropertyBrowser2025
                     dataGridView1TableSearchResult.Merge(resultTable);
                 }
             }
-            else if (this.dataGridView1.DataSource is System.Data.DataTable earlierTable)
+            else if (checkBox1.Enabled && this.dataGridView1.DataSource is System.Data.DataTable earlierTable)
             {
-                // Narrowing keeps only the new hits whose part is among the earlier rows.
+                // Narrowing, enabled only while earlier hits are shown, keeps the new hits whose part
+                // is among them.
                 foreach (DataRow productRow in dataGridView1TableSearchResult.Select())
                 {
                     bool earlierHit = false;
