@@ -129,6 +129,19 @@ public class PanelSlipTests : IDisposable
     }
 
     [Fact]
+    public void TheReadOnlyRowWithATextValueSelectsThatEntry()
+    {
+        string name = StringTable.GetString(30014);
+        part.PropertySets["Inventor User Defined Properties"].Add(StringTable.GetString(29707), name);
+        part.Activate();
+        Choose(new[] { name });
+
+        Click(name);
+
+        Assert.Equal(StringTable.GetString(29707), panel.valueComboBox.SelectedItem);
+    }
+
+    [Fact]
     public void PickingAStateWithAFeatureSelectedActivatesIt()
     {
         part.Activate();
@@ -188,6 +201,13 @@ public class PanelSlipTests : IDisposable
         drawing.BrowserPanes.ActivePane.TopNode.BrowserNodes[1].BrowserNodes[1].DoSelect();
 
         Assert.Equal(12.5.ToString(), Value("Blechdicke"));
+
+        // A virtual component shows its own properties, not the drawing's.
+        ComponentOccurrence screw = assembly.ComponentDefinition.Occurrences.AddVirtual("Schraube", app.TransientGeometry.CreateMatrix());
+        ((VirtualComponentDefinition)screw.Definition).PropertySets["Inventor User Defined Properties"].Add(3.5, "Blechdicke");
+        drawing.SelectSet.Clear();
+        drawing.BrowserPanes.ActivePane.TopNode.BrowserNodes[1].BrowserNodes[3].DoSelect();
+        Assert.Equal(3.5.ToString(), Value("Blechdicke"));
     }
 
     /// <summary>

@@ -242,6 +242,7 @@ public class PanelTests : IDisposable
             () => part.ActiveAppearance = app.ActiveAppearanceLibrary.AppearanceAssets["Red"].CopyTo(part),
             () => part.Update(),
             () => part.Save(),
+            () => app.CommandManager.ControlDefinitions.AddButtonDefinition("Leerlauf", "Inventor::Idle").Execute(),
         })
         {
             Custom(SampleModel.PartName)["Projekt"].Value = "P-" + ++n;
@@ -328,6 +329,27 @@ public class PanelTests : IDisposable
         }
     }
 
+    [Fact]
+    public void ALinkThatCannotBeOpenedIsReported()
+    {
+        Custom(SampleModel.PartName)["Ablageordner"].Value = "http://example.invalid/ablage";
+        ShowPart();
+        // With no program to open it on the path, the shell cannot open the link.
+        string bin = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "empty-" + Guid.NewGuid().ToString("N"))).FullName;
+        string path = Environment.GetEnvironmentVariable("PATH");
+        Environment.SetEnvironmentVariable("PATH", bin);
+        try
+        {
+            var dialogs = ModalDialogs.Run(() => InvokeGrid("OnCellContentClick", new DataGridViewCellEventArgs(0, Row("Ablageordner").Index)));
+            Assert.Equal("ITi iProperty-Browser", Assert.Single(dialogs).Text);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("PATH", path);
+            Directory.Delete(bin);
+        }
+    }
+
     private void InvokeGrid(string method, object args)
     {
         typeof(DataGridView).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { args.GetType() }, null)
@@ -384,6 +406,17 @@ public class PanelTests : IDisposable
         Assert.Equal(all ? MemberEditScopeEnum.kEditActiveMember : MemberEditScopeEnum.kEditAllMembers, states.MemberEditScope);
         panel.editAllCheckBox.Checked = !panel.editAllCheckBox.Checked;
         Assert.Equal(all ? MemberEditScopeEnum.kEditAllMembers : MemberEditScopeEnum.kEditActiveMember, states.MemberEditScope);
+
+        // With an occurrence selected, the box shows and switches the scope of its document.
+        var assembly = (AssemblyDocument)Doc(SampleModel.AssemblyName);
+        assembly.Activate();
+        states.MemberEditScope = MemberEditScopeEnum.kEditAllMembers;
+        assembly.ComponentDefinition.ModelStates.MemberEditScope = MemberEditScopeEnum.kEditActiveMember;
+        assembly.SelectSet.Select(assembly.ComponentDefinition.Occurrences[1]);
+        Assert.True(panel.editAllCheckBox.Enabled && panel.editAllCheckBox.Checked);
+        panel.editAllCheckBox.Checked = false;
+        Assert.Equal(MemberEditScopeEnum.kEditActiveMember, states.MemberEditScope);
+        Assert.Equal(MemberEditScopeEnum.kEditActiveMember, assembly.ComponentDefinition.ModelStates.MemberEditScope);
     }
 
     [Fact]

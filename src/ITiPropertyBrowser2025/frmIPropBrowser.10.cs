@@ -212,7 +212,8 @@ namespace ITiPropertyBrowser2025
             {
                 return;
             }
-            if (!TryGetModelStates(inventorApp.ActiveDocument, out Inventor.ModelStates modelStates))
+            Inventor.Document document = inventorApp.ActiveDocument.SelectSet.Count == 1 && inventorApp.ActiveDocument.SelectSet[1] is Inventor.ComponentOccurrence occurrence ? (Inventor.Document)occurrence.Definition.Document : inventorApp.ActiveDocument;
+            if (!TryGetModelStates(document, out Inventor.ModelStates modelStates))
             {
                 return;
             }
@@ -300,7 +301,7 @@ namespace ITiPropertyBrowser2025
         /// </summary>
         private void SyncEditAllState()
         {
-            if (inventorApp.ActiveDocument is null || !TryGetModelStates(inventorApp.ActiveDocument, out Inventor.ModelStates modelStates))
+            if (inventorApp.ActiveDocument is null || !TryGetModelStates(inventorApp.ActiveDocument.SelectSet.Count == 1 && inventorApp.ActiveDocument.SelectSet[1] is Inventor.ComponentOccurrence occurrence ? (Inventor.Document)occurrence.Definition.Document : inventorApp.ActiveDocument, out Inventor.ModelStates modelStates))
             {
                 return;
             }

@@ -282,9 +282,9 @@ namespace ITiPropertyBrowser2025
             else if (topApplicationEvent == "Inventor::Idle")
             {
                 RefreshPropertyGrid();
-                oDrawingDoc = (DrawingDocument)inventorApp.ActiveDocument;
-                dView = oDrawingDoc.ActiveSheet.DrawingViews;
-                if (dView.Count > 0)
+                oDrawingDoc = inventorApp.ActiveDocument as DrawingDocument;
+                dView = oDrawingDoc?.ActiveSheet.DrawingViews;
+                if (dView?.Count > 0)
                 {
                     oDrawingDoc.SelectSet.Select(dView[dView.Count]);
                 }

@@ -89,7 +89,7 @@ namespace ITiPropertyBrowser2025
             {
                 if (sProperty == Translator.Translate("Alle (aus Physical)", 16))
                 {
-                    doc = (Inventor.Document)iProps.Parent;
+                    doc = iProps.Parent as Inventor.Document;
                     iMateTable = BuildPropertyTable(doc);
                 }
             }

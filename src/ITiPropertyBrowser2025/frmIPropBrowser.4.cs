@@ -139,7 +139,7 @@ namespace ITiPropertyBrowser2025
                                         }
                                         else
                                         {
-                                            result = ( ( Inventor.VirtualComponentDefinition ) ( componentOccurrence2.Definition ) ).PropertySets;
+                                            return ( ( Inventor.VirtualComponentDefinition ) ( componentOccurrence2.Definition ) ).PropertySets;
                                         }
                                     }
                                     catch

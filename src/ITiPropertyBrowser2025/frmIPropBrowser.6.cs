@@ -321,9 +321,8 @@ namespace ITiPropertyBrowser2025
                     valueComboBox.Items.Add(StringTable.GetString(29718));
                     valueComboBox.Items.Add(StringTable.GetString(29707));
                     valueComboBox.Visible = true;
-                    // This cast expects a bool, but this branch only runs when the value is a
-                    // string, so it throws here.
-                    string newVal = ((bool)iPValue) ? StringTable.GetString(29718) : StringTable.GetString(29707);
+                    // This branch only runs for a text value, which names the entry to select.
+                    string newVal = (string)iPValue;
 
                     valueComboBox.SelectedIndex = valueComboBox.FindString(newVal);
                     PositionEditor(valueComboBox, row);

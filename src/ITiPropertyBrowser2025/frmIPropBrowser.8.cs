@@ -52,7 +52,8 @@ namespace ITiPropertyBrowser2025
             if (oDoc == null && oCompOcc == null)
             {
                 // Arbeitsdokument hat den Vorzug
-                oPropertySets = inventorApp.ActiveDocument.PropertySets;
+                oDoc = inventorApp.ActiveDocument;
+                oPropertySets = oDoc.PropertySets;
             }
             else if (oCompOcc == null)
             {

@@ -54,7 +54,14 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
                 }
             }
 
-            Process.Start(new ProcessStartInfo(linkPath) { UseShellExecute = true });
+            try
+            {
+                Process.Start(new ProcessStartInfo(linkPath) { UseShellExecute = true });
+            }
+            catch (Exception ex)
+            {
+                MessageBoxEx.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             return;
         }
 

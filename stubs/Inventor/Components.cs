@@ -117,6 +117,18 @@ namespace Inventor
                 () => items.Add(occurrence));
             return occurrence;
         }
+
+        /// <summary>
+        /// Places a virtual component, which stands on the assembly and has no file of its own.
+        /// </summary>
+        public ComponentOccurrence AddVirtual(string ComponentName, Matrix Position)
+        {
+            var assembly = (AssemblyDocument)parent.document;
+            var occurrence = new ComponentOccurrence(parent, assembly, ComponentName, Position.Copy()) { VirtualDefinition = new VirtualComponentDefinition(assembly) };
+            Raise.Around(t => assembly.application.AssemblyEvents.NewOccurrence(assembly, occurrence, t, assembly.application.Context(assembly)),
+                () => items.Add(occurrence));
+            return occurrence;
+        }
     }
 
     /// <summary>
@@ -145,6 +157,7 @@ namespace Inventor
         }
 
         internal Document DefinitionDocument { get; }
+        internal VirtualComponentDefinition VirtualDefinition { get; set; }
 
         public string Name { get; }
 
@@ -162,6 +175,10 @@ namespace Inventor
         {
             get
             {
+                if (VirtualDefinition != null)
+                {
+                    return VirtualDefinition;
+                }
                 if (DefinitionDocument is PartDocument part)
                 {
                     return part.ComponentDefinition;
