@@ -57,13 +57,13 @@ namespace ITiPropertyBrowser2025
                     {
                         if (componentOccurrence is null)
                         {
-                            ScopeComboBox.SelectedIndex = ScopeComboBox.FindString(modelStates.ActiveModelState.Name);
+                            ScopeComboBox.SelectedIndex = ScopeComboBox.FindStringExact(modelStates.ActiveModelState.Name);
                         }
                         else
                         {
                             // For an occurrence, the state shown is the one the occurrence uses,
                             // not the one active in its own document.
-                            ScopeComboBox.SelectedIndex = ScopeComboBox.FindString(componentOccurrence.ActiveModelState);
+                            ScopeComboBox.SelectedIndex = ScopeComboBox.FindStringExact(componentOccurrence.ActiveModelState);
                         }
                         ScopeComboBox.Enabled = true;
                         editAllCheckBox.Enabled = true;
@@ -106,7 +106,7 @@ namespace ITiPropertyBrowser2025
                         ScopeComboBox.Items.Add(referencedDocument.ModelStateName);
                         ScopeComboBox.SelectedIndex = 0;
                         editAllCheckBox.Checked = false;
-                        editAllCheckBox.Image = Resources.BearbeitenAktive;
+                        editAllCheckBox.Image = Theme == InventorTheme.Dunkel ? Resources.BearbeitenAktive_DM : Resources.BearbeitenAktive;
                     }
                 }
             }
@@ -150,12 +150,13 @@ namespace ITiPropertyBrowser2025
                 IsInitialized = true;
                 try
                 {
-                    // Any failure to activate the named state is ignored and the list keeps the
-                    // user's pick.
+                    // A failure to activate the named state is shown and the list is read again.
                     modelStates[ScopeComboBox.SelectedItem.ToString()].Activate();
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBoxEx.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    RefreshModelStateList();
                 }
                 IsInitialized = false;
             }
@@ -228,7 +229,7 @@ namespace ITiPropertyBrowser2025
                     Settings.Default.AlleModellzuständeBearbeiten = editAllCheckBox.Checked;
                     Settings.Default.Save();
                     ToolTip.SetToolTip(editAllCheckBox, Translator.Translate(StringTable.GetString(32104), 61, "", ""));
-                    editAllCheckBox.Image = Resources.BearbeitenAktive;
+                    editAllCheckBox.Image = Theme == InventorTheme.Dunkel ? Resources.BearbeitenAktive_DM : Resources.BearbeitenAktive;
                     IsInitialized = false;
                 }
             }
@@ -239,7 +240,7 @@ namespace ITiPropertyBrowser2025
                 Settings.Default.AlleModellzuständeBearbeiten = editAllCheckBox.Checked;
                 Settings.Default.Save();
                 ToolTip.SetToolTip(editAllCheckBox, Translator.Translate(StringTable.GetString(32033), 62, "", ""));
-                editAllCheckBox.Image = Resources.BearbeitenAlle;
+                editAllCheckBox.Image = Theme == InventorTheme.Dunkel ? Resources.BearbeitenAlle_DM : Resources.BearbeitenAlle;
                 IsInitialized = false;
             }
         }
@@ -316,7 +317,7 @@ namespace ITiPropertyBrowser2025
                     Settings.Default.AlleModellzuständeBearbeiten = editAllCheckBox.Checked;
                     Settings.Default.Save();
                     ToolTip.SetToolTip(editAllCheckBox, Translator.Translate(StringTable.GetString(31983), 62, "", ""));
-                    editAllCheckBox.Image = Resources.BearbeitenAlle;
+                    editAllCheckBox.Image = Theme == InventorTheme.Dunkel ? Resources.BearbeitenAlle_DM : Resources.BearbeitenAlle;
                     IsInitialized = false;
                 }
             }
@@ -327,7 +328,7 @@ namespace ITiPropertyBrowser2025
                 Settings.Default.AlleModellzuständeBearbeiten = editAllCheckBox.Checked;
                 Settings.Default.Save();
                 ToolTip.SetToolTip(editAllCheckBox, Translator.Translate(StringTable.GetString(31917), 61, "", ""));
-                editAllCheckBox.Image = Resources.BearbeitenAktive;
+                editAllCheckBox.Image = Theme == InventorTheme.Dunkel ? Resources.BearbeitenAktive_DM : Resources.BearbeitenAktive;
                 IsInitialized = false;
             }
         }

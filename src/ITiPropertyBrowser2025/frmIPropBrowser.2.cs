@@ -441,7 +441,10 @@ namespace ITiPropertyBrowser2025
                     ApplyCellStyles();
                     ApplyComponentStyles();
                     ApplyToolTips();
-                    propertyGrid.Rows[0].Cells[0].Selected = false;
+                    if (propertyGrid.Rows.Count > 0)
+                    {
+                        propertyGrid.Rows[0].Cells[0].Selected = false;
+                    }
                     ColumnsResized = true;
                     propertyGrid.Columns[1].Width = propertyGrid.Width - 6 - propertyGrid.Columns[0].Width;
                     if (HasVisibleControls())
@@ -452,8 +455,9 @@ namespace ITiPropertyBrowser2025
 
                     RefreshModelStateList();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBoxEx.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }

@@ -370,7 +370,7 @@ namespace ITiPropertyBrowser2025
                                 object obj;
                                 // A value in the variant table overrides the part's active
                                 // material. This makes each variant show its own material.
-                                string text3 = this.TryGetColumnValue( document , dynPropTable , plength , StringTable.GetString( 28828 ) , out obj ) ? ( ( string ) ( obj ) ) : ( document as Inventor.PartDocument ).ActiveMaterial.DisplayName;
+                                string text3 = this.TryGetColumnValue( document , dynPropTable , plength , StringTable.GetString( 28828 ) , out obj ) && obj is string ? ( ( string ) ( obj ) ) : ( document as Inventor.PartDocument ).ActiveMaterial.DisplayName;
                                 if ( text3 == StringTable.GetString( 28823 ) )
                                 {
                                     return IT2023Translate.Translator.Translate( StringTable.GetString( 28815 ) , 28 , "" , "" );
@@ -654,7 +654,7 @@ namespace ITiPropertyBrowser2025
         /// </summary>
         private bool TrySetColumnValue ( Inventor.Document originaldocument , string memberName , string prop_name , object value )
     {
-        bool result = true;
+        bool result = false;
         try
         {
             string text;
@@ -672,6 +672,7 @@ namespace ITiPropertyBrowser2025
                 // The column is looked up by header text. It must match the table exactly, in the
                 // same form BuildPropertyTable produces.
                 Inventor.ModelStateTableColumn modelStateTableColumn = modelStateTable.TableColumns[text];
+                result = string.IsNullOrEmpty(memberName);
                 for (int i = 1; i <= modelStateTableColumn.Count; i++)
                 {
                     try
@@ -721,6 +722,10 @@ namespace ITiPropertyBrowser2025
             return;
         }
         this.FindSelectedBrowserNode( browserNode.BrowserNodes , ref browserNodeFound );
+        if ( browserNodeFound != null )
+        {
+            return;
+        }
     }
     }
     }

@@ -386,7 +386,10 @@ namespace ITiPropertyBrowser2025
 						}
 					}
 				}
-				catch { }
+				catch (Exception ex)
+				{
+					MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}
 			}
 
 			this.LoadingPanel.Visible = false;
@@ -534,7 +537,10 @@ namespace ITiPropertyBrowser2025
 						}
 					}
 				}
-				catch { }
+				catch (Exception ex)
+				{
+					MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}
 			}
 		}
 

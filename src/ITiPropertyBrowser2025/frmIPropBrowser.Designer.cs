@@ -20,7 +20,7 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
                     return;
                 }
 
-                if (m.Y <= SearchTextBox.Top + SearchTextBox.Height)
+                if (m.Y >= SearchTextBox.Top && m.Y <= SearchTextBox.Top + SearchTextBox.Height)
                     return;
             }
 
@@ -125,6 +125,7 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         }
 
         DialogResult result = newPropertyDialog.ShowDialog();
+        newPropertyDialog.Dispose();
         if ((result == DialogResult.OK))
         {
             UpdateIpropertyBrowser();
