@@ -20,7 +20,7 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
                     return;
                 }
 
-                if (m.Y <= SearchTextBox.Top + SearchTextBox.Height)
+                if (m.Y >= SearchTextBox.Top && m.Y <= SearchTextBox.Top + SearchTextBox.Height)
                     return;
             }
 
@@ -54,7 +54,14 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
                 }
             }
 
-            Process.Start(new ProcessStartInfo(linkPath) { UseShellExecute = true });
+            try
+            {
+                Process.Start(new ProcessStartInfo(linkPath) { UseShellExecute = true });
+            }
+            catch (Exception ex)
+            {
+                MessageBoxEx.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             return;
         }
 
@@ -118,6 +125,7 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         }
 
         DialogResult result = newPropertyDialog.ShowDialog();
+        newPropertyDialog.Dispose();
         if ((result == DialogResult.OK))
         {
             UpdateIpropertyBrowser();
