@@ -117,6 +117,34 @@ public class SyncAndPartsTests : IDisposable
     }
 
     [Fact]
+    public void SyncOfAModelThatLacksTheListedPropertiesSkipsThemAndWritesOneFoundByDisplayName()
+    {
+        Application app = SampleModel.Build();
+        PartDocument part = Document<PartDocument>(app);
+        Document<DrawingDocument>(app).Close();
+        var drawing = (DrawingDocument)app.Documents.Add(DocumentTypeEnum.kDrawingDocumentObject, Path.ChangeExtension(part.FullFileName, ".idw"));
+        drawing.ActiveSheet.DrawingViews.AddBaseView(part, app.TransientGeometry.CreatePoint2d(15, 12), 0.5);
+        part.PropertySets["Projekt"]["Description"].DisplayName = "Sheet-VTR";
+        File.Delete(HintsFile(app));
+        object ticked = null;
+
+        OpenSync(app, (sync, grid) =>
+        {
+            // Missing in the part and in the drawing: equal, so not ticked.
+            ticked = Row(grid, "Part-Creator").Cells["PostDummy"].Value;
+            Row(grid, "Part-Creator").Cells["PostDummy"].Value = true;
+            Row(grid, "Sheet-VTR").Cells["Source"].Value = "Halter";
+            Assert.Empty(ModalDialogs.Run(() => sync.btnSync.PerformClick()));
+            Click(sync, "btnOk");
+        });
+
+        Assert.NotEqual(true, ticked);
+        Assert.Equal("Halter", part.PropertySets["Projekt"]["Description"].Value);
+        Assert.Equal("P-4711", drawing.PropertySets[UserDefined]["Projekt"].Value);
+        File.Delete(HintsFile(app));
+    }
+
+    [Fact]
     public void BksMovesToAnAbsolutePositionAndAlignsAndRotatesAPickedOccurrence()
     {
         Application app = SampleModel.Build();

@@ -349,6 +349,11 @@ namespace ITiPropertyBrowser2025
                     obj2 = GetProp(drawDoc.PropertySets, text);
                 }
 
+                if (obj == null)
+                {
+                    obj = Translator.Translate("MISSING", 21, "", "");
+                }
+
                 if (obj2 == null)
                 {
                     obj2 = Translator.Translate("MISSING", 21, "", "");
@@ -515,100 +520,114 @@ namespace ITiPropertyBrowser2025
                 text = "Hint";
             }
 
-            foreach (DataRow dataRow in dataTable.Rows)
+            try
             {
-                if (!(dataRow[text] is DBNull) && (bool)dataRow[text])
+                foreach (DataRow dataRow in dataTable.Rows)
                 {
-                    var text2 = (string)dataRow[Translator.Translate("Name", 501, "", "")];
-                    var text3 = (string)dataRow[Translator.Translate("ProjectCode", 611, "", "")];
-                    var prop = GetProp(destinationDoc.PropertySets, text2, text3);
-                    var text4 = (string)dataRow[Translator.Translate("Source", 609, "", "")];
-                    if (prop.Value is string)
+                    if (!(dataRow[text] is DBNull) && (bool)dataRow[text])
                     {
-                        if ((string)prop.Value != text4)
+                        var text2 = (string)dataRow[Translator.Translate("Name", 501, "", "")];
+                        var text3 = (string)dataRow[Translator.Translate("ProjectCode", 611, "", "")];
+                        var prop = GetProp(destinationDoc.PropertySets, text2, text3);
+                        if (prop == null)
                         {
-                            prop.Value = text4;
+                            continue;
                         }
-                    }
-                    else if (prop.Value is DateTime && DateTime.TryParse(text4, out var dateTime))
-                    {
-                        if (Math.Abs(((DateTime)prop.Value - dateTime).TotalSeconds) > 2.0)
-                        {
-                            prop.Value = dateTime;
-                        }
-                    }
 
-                    if (text3 == "Weight")
-                    {
-                        var prop3 = destinationDoc.PropertySets[3]["Weight"];
-                        var assemblyWeight = unitsOfMeasure.GetStringFromValue((double)prop3.Value / 1000.0, "t");
-                        try
+                        var text4 = (string)dataRow[Translator.Translate("Source", 609, "", "")];
+                        if (prop.Value is string)
                         {
-                            var prop4 = drawDoc.PropertySets["Inventor User Defined Properties"]["Assembly-Weight" + Translator.Translate(" [t]", 18, "", "")];
-                            prop4.Value = assemblyWeight;
-                        }
-                        catch
-                        {
-                            var prop5 = drawDoc.PropertySets["Inventor User Defined Properties"].Add(assemblyWeight, "Assembly-Weight" + Translator.Translate(" [t]", 18, "", ""));
-                            if (prop5.DisplayName != "Assembly-Weight" + Translator.Translate(" [t]", 18, "", ""))
+                            if ((string)prop.Value != text4)
                             {
-                                prop5.DisplayName = "Assembly-Weight" + Translator.Translate(" [t]", 18, "", "");
+                                prop.Value = text4;
+                            }
+                        }
+                        else if (prop.Value is DateTime && DateTime.TryParse(text4, out var dateTime))
+                        {
+                            if (Math.Abs(((DateTime)prop.Value - dateTime).TotalSeconds) > 2.0)
+                            {
+                                prop.Value = dateTime;
                             }
                         }
 
-                        continue;
-                    }
+                        if (text3 == "Weight")
+                        {
+                            var prop3 = destinationDoc.PropertySets[3]["Weight"];
+                            var assemblyWeight = unitsOfMeasure.GetStringFromValue((double)prop3.Value / 1000.0, "t");
+                            try
+                            {
+                                var prop4 = drawDoc.PropertySets["Inventor User Defined Properties"]["Assembly-Weight" + Translator.Translate(" [t]", 18, "", "")];
+                                prop4.Value = assemblyWeight;
+                            }
+                            catch
+                            {
+                                var prop5 = drawDoc.PropertySets["Inventor User Defined Properties"].Add(assemblyWeight, "Assembly-Weight" + Translator.Translate(" [t]", 18, "", ""));
+                                if (prop5.DisplayName != "Assembly-Weight" + Translator.Translate(" [t]", 18, "", ""))
+                                {
+                                    prop5.DisplayName = "Assembly-Weight" + Translator.Translate(" [t]", 18, "", "");
+                                }
+                            }
 
-                    if (text3 == Translator.Translate("ShortModelname", 20, "", ""))
-                    {
-                        var prop3 = destinationDoc.PropertySets[3][Translator.Translate("ShortModelname", 20, "", "")];
-                        try
-                        {
-                            var prop6 = drawDoc.PropertySets["Inventor User Defined Properties"][Translator.Translate("ShortModelname", 20, "", "")];
-                            if ((string)prop6.Value != (string)prop3.Value)
-                            {
-                                prop6.Value = (string)prop3.Value;
-                            }
-                        }
-                        catch
-                        {
-                            var prop7 = drawDoc.PropertySets["Inventor User Defined Properties"].Add(prop3.Value, text3);
-                            if (prop7.DisplayName != text2)
-                            {
-                                prop7.DisplayName = text2;
-                            }
+                            continue;
                         }
 
-                        continue;
-                    }
+                        if (text3 == Translator.Translate("ShortModelname", 20, "", ""))
+                        {
+                            var prop3 = destinationDoc.PropertySets[3][Translator.Translate("ShortModelname", 20, "", "")];
+                            try
+                            {
+                                var prop6 = drawDoc.PropertySets["Inventor User Defined Properties"][Translator.Translate("ShortModelname", 20, "", "")];
+                                if ((string)prop6.Value != (string)prop3.Value)
+                                {
+                                    prop6.Value = (string)prop3.Value;
+                                }
+                            }
+                            catch
+                            {
+                                var prop7 = drawDoc.PropertySets["Inventor User Defined Properties"].Add(prop3.Value, text3);
+                                if (prop7.DisplayName != text2)
+                                {
+                                    prop7.DisplayName = text2;
+                                }
+                            }
 
-                    var prop11 = GetProp(drawDoc.PropertySets, text2, text3);
-                    if (prop11 == null)
-                    {
-                        drawDoc.PropertySets["Inventor User Defined Properties"].Add(prop.Value, prop.Name);
-                    }
-                    else if (prop.Value is string && prop11.Value is string)
-                    {
-                        if ((string)prop.Value != (string)prop11.Value)
+                            continue;
+                        }
+
+                        var prop11 = GetProp(drawDoc.PropertySets, text2, text3);
+                        if (prop11 == null)
+                        {
+                            drawDoc.PropertySets["Inventor User Defined Properties"].Add(prop.Value, prop.Name);
+                        }
+                        else if (prop.Value is string && prop11.Value is string)
+                        {
+                            if ((string)prop.Value != (string)prop11.Value)
+                            {
+                                prop11.Value = prop.Value;
+                            }
+                        }
+                        else if (prop.Value is DateTime && prop11.Value is DateTime && ((DateTime)prop.Value != (DateTime)prop11.Value))
                         {
                             prop11.Value = prop.Value;
                         }
                     }
-                    else if (prop.Value is DateTime && prop11.Value is DateTime && ((DateTime)prop.Value != (DateTime)prop11.Value))
-                    {
-                        prop11.Value = prop.Value;
-                    }
+                }
+
+                var prop12 = GetProp(drawDoc.PropertySets, "", Translator.Translate("SyncDate", 60, "", ""));
+                if (prop12 == null)
+                {
+                    drawDoc.PropertySets["Inventor User Defined Properties"].Add(DateTime.Now, Translator.Translate("SyncDate", 60, "", ""));
+                }
+                else
+                {
+                    prop12.Value = DateTime.Now;
                 }
             }
-
-            var prop12 = GetProp(drawDoc.PropertySets, "", Translator.Translate("SyncDate", 60, "", ""));
-            if (prop12 == null)
+            catch (Exception ex)
             {
-                drawDoc.PropertySets["Inventor User Defined Properties"].Add(destinationDoc.ModelStateName, Translator.Translate("SyncDate", 60, "", ""));
-            }
-            else if ((string)prop12.Value != destinationDoc.ModelStateName)
-            {
-                prop12.Value = destinationDoc.ModelStateName;
+                transaction.Abort();
+                MessageBoxEx.Show(ex.Message, Text);
+                return;
             }
 
             transaction.End();
@@ -676,7 +695,7 @@ namespace ITiPropertyBrowser2025
                 var p = oPropSets;
                 foreach (Inventor.Property iPropset in p[num])
                 {
-                    if (!(iPropset.Name.ToUpper() != text))
+                    if (iPropset.Name.ToUpper() == text || iPropset.DisplayName.ToUpper() == text)
                     {
                         autoProp = iPropset;
                         break;
