@@ -159,6 +159,8 @@ public class EditingTests : IDisposable
             menu = values.ContextMenuStrip.Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
             values.ContextMenuStrip.Close();
             Assert.Equal("Neu", ((TextBox)Field(dialog, "tbName")).Text);
+            // The five value types and the yes/no pair, each once.
+            Assert.Equal(new[] { 5, 2 }, new[] { "cbWertetypen", "cbWerte" }.Select(n => ((ComboBox)Field(dialog, n)).Items.Count));
             ((Button)Field(dialog, "bCancel")).PerformClick();
         });
 

@@ -52,6 +52,7 @@ namespace ITiPropertyBrowser2025
             Text = TR.Translator.Translate(StringTable.GetString(10542), 102, "", "");
             label5.Text = TR.Translator.Translate(StringTable.GetString(13508), 501, "", "");
             label3.Text = TR.Translator.Translate(StringTable.GetString(13431), 105, "", "");
+            cbWertetypen.Items.Clear();
             cbWertetypen.Items.AddRange(new object[] {
             TR.Translator.Translate(StringTable.GetString(13408), 106, "", ""),
             TR.Translator.Translate(StringTable.GetString(13396), 107, "", ""),
@@ -59,6 +60,7 @@ namespace ITiPropertyBrowser2025
             TR.Translator.Translate(StringTable.GetString(13377), 109, "", ""),
             TR.Translator.Translate(StringTable.GetString(13382), 110, "", "")});
             label2.Text = TR.Translator.Translate(StringTable.GetString(13522), 502, "", "");
+            cbWerte.Items.Clear();
             cbWerte.Items.AddRange(new object[] {
             TR.Translator.Translate(StringTable.GetString(13461), 22, "", ""),
             TR.Translator.Translate(StringTable.GetString(13424), 23, "", "")});
@@ -299,7 +301,7 @@ namespace ITiPropertyBrowser2025
         /// its value. frmIPropBrowser.IsInitialized is set to true for the duration of the write
         /// and then set back to the value saved in kompInhalt. Retry, and Abort from the uniqueness
         /// prompt, tell the caller to keep the dialog open or stop. After a write attempt, the
-        /// result is always OK, even when Add failed and the error message was shown.
+        /// result is always OK, even when the write failed and the error message was shown.
         /// </summary>
         public static DialogResult iPropertyHinzu(Inventor.Application invApp, Document doc, ComponentOccurrence occ, iPropInfo propInfo, object val, bool checkUnique = true)
         {
@@ -405,8 +407,15 @@ namespace ITiPropertyBrowser2025
             }
             else
             {
-                p.Value = val;
-                eingetragen = true;
+                try
+                {
+                    p.Value = val;
+                    eingetragen = true;
+                }
+                catch
+                {
+                    eingetragen = false;
+                }
             }
 
             if (bbEditChange) invApp._LibraryDocumentModifiable = false;
@@ -495,7 +504,8 @@ namespace ITiPropertyBrowser2025
             if (ContainsItemToDiscard(cb, e.Index))
             {
                 e.Graphics.FillRectangle(SystemBrushes.Window, e.Bounds);
-                e.Graphics.DrawString(cb.Items[e.Index].ToString(), new Font(cb.Font, FontStyle.Strikeout), Brushes.LightSlateGray, e.Bounds);
+                using (Font font = new Font(cb.Font, FontStyle.Strikeout))
+                    e.Graphics.DrawString(cb.Items[e.Index].ToString(), font, Brushes.LightSlateGray, e.Bounds);
                 return;
             }
             e.DrawBackground();
