@@ -83,6 +83,8 @@ public class SyncAndPartsTests : IDisposable
         bool[] tickedAfterUpdate = null;
         bool updateEnabledAfter = true;
         string firstByName = null;
+        string lastByName = null;
+        bool codeShown = true;
         string[] hinted = null;
         object weightTicked = null;
 
@@ -95,6 +97,9 @@ public class SyncAndPartsTests : IDisposable
             updateEnabledAfter = sync.btnSync.Enabled;
             HeaderClick(sync, grid, grid.Columns["Name"].Index);
             firstByName = (string)grid.Rows[0].Cells["Name"].Value;
+            HeaderClick(sync, grid, grid.Columns["Name"].Index);
+            lastByName = (string)grid.Rows[0].Cells["Name"].Value;
+            codeShown = grid.Columns["ProjectCode"].Visible;
             Row(grid, "Part-Creator").Cells["Hint"].Value = true;
             Click(sync, "btnOk");
         }, (sync, grid) =>
@@ -111,6 +116,9 @@ public class SyncAndPartsTests : IDisposable
         // Two occurrences of 250 cm³ steel (7.85 g/cm³): 3.925 kg.
         Assert.Equal(0.004.ToString("0.###") + " t", drawing.PropertySets[UserDefined]["Assembly-Weight [t]"].Value);
         Assert.Equal("AssemblyOrderGeneratorGroups", firstByName);
+        // A second click sorts the other way; the hidden column stays hidden.
+        Assert.Equal("VersionTimestamp", lastByName);
+        Assert.False(codeShown);
         Assert.Equal(new[] { "Part-Creator" }, hinted);
         Assert.NotEqual(true, weightTicked);
         File.Delete(HintsFile(app));

@@ -251,6 +251,16 @@ namespace ITiPropertyBrowser2025
 
                 dataTable = dataTable.DefaultView.ToTable();
                 dataGridView1.DataSource = dataTable;
+                // The new table's columns are made anew, so the sort order and the settings of
+                // syncIProperty are set on them again.
+                dataGridView1.Columns[e.ColumnIndex].Tag = dataGridViewColumn.Tag;
+                dataGridView1.Columns[Translator.Translate("Name", 501, "", "")].ReadOnly = true;
+                dataGridView1.Columns[Translator.Translate("Target", 610, "", "")].ReadOnly = true;
+                dataGridView1.Columns[Translator.Translate("ProjectCode", 611, "", "")].Visible = false;
+                foreach (DataGridViewColumn column in dataGridView1.Columns)
+                {
+                    column.SortMode = DataGridViewColumnSortMode.Programmatic;
+                }
                 foreach (var dataGridViewRow in dataGridView1.Rows.Cast<DataGridViewRow>())
                 {
                     if (!((string)dataGridViewRow.Cells[3].Value == (string)dataGridViewRow.Cells[4].Value))
