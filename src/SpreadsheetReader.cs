@@ -117,7 +117,8 @@ internal static class SpreadsheetReader
                             foreach (Cell m_Cell in m_Row.Elements<Cell>()) // select cell
                             {
                                 m_CurrentCellValue = GetCellText(e_WorkBookPart, m_Cell);
-                                while (m_HeaderRow.Count < OpenXmlSharedFunctions.GetColumnIndexFromName(OpenXmlSharedFunctions.GetColumnName(m_Cell.CellReference)).Value) { m_HeaderRow.Add(""); }
+                                Int32 m_HeaderIndex = OpenXmlSharedFunctions.GetColumnIndexFromName(OpenXmlSharedFunctions.GetColumnName(m_Cell.CellReference)).Value;
+                                while (m_HeaderRow.Count < m_HeaderIndex) { m_HeaderRow.Add(""); }
                                 m_HeaderRow.Add((m_CurrentCellValue ?? "").Trim());
                             }
                             Int32 m_LastColumn = GetMaxColumnIndex(m_Worksheet);

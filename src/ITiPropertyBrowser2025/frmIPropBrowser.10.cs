@@ -203,6 +203,14 @@ namespace ITiPropertyBrowser2025
             }
         }
         /// <summary>
+        /// The document whose states the scope list shows: the single selected occurrence's
+        /// document, else the active document.
+        /// </summary>
+        private Inventor.Document EditTargetDocument()
+        {
+            return inventorApp.ActiveDocument.SelectSet.Count == 1 && inventorApp.ActiveDocument.SelectSet[1] is Inventor.ComponentOccurrence occurrence ? (Inventor.Document)occurrence.Definition.Document : inventorApp.ActiveDocument;
+        }
+        /// <summary>
         /// Writes the checkbox choice into the document's edit scope and remembers it in the user
         /// settings. The scope is written only when it differs, so a checkbox already in step with
         /// the document causes no model change.
@@ -213,8 +221,7 @@ namespace ITiPropertyBrowser2025
             {
                 return;
             }
-            Inventor.Document document = inventorApp.ActiveDocument.SelectSet.Count == 1 && inventorApp.ActiveDocument.SelectSet[1] is Inventor.ComponentOccurrence occurrence ? (Inventor.Document)occurrence.Definition.Document : inventorApp.ActiveDocument;
-            if (!TryGetModelStates(document, out Inventor.ModelStates modelStates))
+            if (!TryGetModelStates(EditTargetDocument(), out Inventor.ModelStates modelStates))
             {
                 return;
             }
@@ -302,7 +309,7 @@ namespace ITiPropertyBrowser2025
         /// </summary>
         private void SyncEditAllState()
         {
-            if (inventorApp.ActiveDocument is null || !TryGetModelStates(inventorApp.ActiveDocument.SelectSet.Count == 1 && inventorApp.ActiveDocument.SelectSet[1] is Inventor.ComponentOccurrence occurrence ? (Inventor.Document)occurrence.Definition.Document : inventorApp.ActiveDocument, out Inventor.ModelStates modelStates))
+            if (inventorApp.ActiveDocument is null || !TryGetModelStates(EditTargetDocument(), out Inventor.ModelStates modelStates))
             {
                 return;
             }
