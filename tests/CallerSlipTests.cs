@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -8,6 +7,7 @@ using Inventor;
 using InventorHost;
 using ITiPropertyBrowser2025;
 using Xunit;
+using static SyncAndPartsTests;
 using Application = Inventor.Application;
 using TextBox = System.Windows.Forms.TextBox;
 
@@ -111,19 +111,6 @@ public class CallerSlipTests
         }
     }
 
-    private static Form Host(Control control)
-    {
-        var form = new Form { ClientSize = new Size(400, 250) };
-        form.Controls.Add(control);
-        form.Show();
-        return form;
-    }
-
-    private static T Field<T>(object owner, string name)
-    {
-        return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-    }
-
     /// <summary>
     /// The menu's Opening, where the handler fills and sizes it; its layout stays suspended, as
     /// Mono's layout would size the menu anew.
@@ -132,13 +119,5 @@ public class CallerSlipTests
     {
         menu.SuspendLayout();
         typeof(ToolStripDropDown).GetMethod("OnOpening", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { new CancelEventArgs() });
-    }
-
-    /// <summary>
-    /// A typed character as the text box receives it.
-    /// </summary>
-    private static void KeyPress(TextBox box, char key)
-    {
-        typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyPressEventArgs(key) });
     }
 }

@@ -495,7 +495,7 @@ public class SyncAndPartsTests : IDisposable
         return app.Documents.Cast<Document>().OfType<T>().Single();
     }
 
-    private static Form Host(Control control)
+    internal static Form Host(Control control)
     {
         var form = new Form { ClientSize = new Size(400, 250) };
         form.Controls.Add(control);
@@ -503,7 +503,7 @@ public class SyncAndPartsTests : IDisposable
         return form;
     }
 
-    private static T Field<T>(object owner, string name)
+    internal static T Field<T>(object owner, string name)
     {
         return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
     }
@@ -517,7 +517,7 @@ public class SyncAndPartsTests : IDisposable
     /// <summary>
     /// A typed character as the text box receives it; true when the box refuses it.
     /// </summary>
-    private static bool KeyPress(TextBox box, char key)
+    internal static bool KeyPress(TextBox box, char key)
     {
         var args = new KeyPressEventArgs(key);
         typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { args });
