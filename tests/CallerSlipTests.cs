@@ -12,8 +12,8 @@ using Application = Inventor.Application;
 using TextBox = System.Windows.Forms.TextBox;
 
 /// <summary>
-/// The parts offered to callers, used as a caller hosts them: BKS_Dialog (J33) and the value-list
-/// context menu on a text box (J31).
+/// The parts offered to callers, used as a caller hosts them: BKS_Dialog and the value-list
+/// context menu on a text box.
 /// </summary>
 public class CallerSlipTests
 {

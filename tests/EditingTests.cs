@@ -12,8 +12,8 @@ using Application = Inventor.Application;
 using TextBox = System.Windows.Forms.TextBox;
 
 /// <summary>
-/// Editing in the panel (J9, J10), the new-property dialog (J30), the value-list context menu
-/// (J31) and the asset calls behind them (J38). The panel is made editable through the Options
+/// Editing in the panel, the new-property dialog, the value-list context menu and the asset
+/// calls behind them. The panel is made editable through the Options
 /// dialog as a user does it: user-defined properties of the sample part are added and OK pressed.
 /// </summary>
 public class EditingTests : IDisposable

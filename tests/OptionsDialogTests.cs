@@ -193,7 +193,7 @@ public class OptionsDialogTests : IDisposable
     }
 
     [Fact]
-    public void J22_WrenchOpensOptionsAndOkHandsTheChosenPropertiesToThePanel()
+    public void WrenchOpensOptionsAndOkHandsTheChosenPropertiesToThePanel()
     {
         frmIPropBrowser panel = StartPanel();
         var chosen = new List<string>();
@@ -285,7 +285,7 @@ public class OptionsDialogTests : IDisposable
     }
 
     [Fact]
-    public void J23_PresetsAreMadeDeletedAndSavedAsXmlWithSchemaAndBackup()
+    public void PresetsAreMadeDeletedAndSavedAsXmlWithSchemaAndBackup()
     {
         frmIPropBrowser panel = StartPanel();
 
@@ -343,7 +343,7 @@ public class OptionsDialogTests : IDisposable
     }
 
     [Fact]
-    public void J24_PresetsExportedToExcelAndChangedThereAreReadBack()
+    public void PresetsExportedToExcelAndChangedThereAreReadBack()
     {
         frmIPropBrowser panel = StartPanel();
         DataSet presets = null;
@@ -375,7 +375,7 @@ public class OptionsDialogTests : IDisposable
     }
 
     [Fact]
-    public void J25_SettingsOnTheDialogAreWrittenAndReadBackOnTheNextOpening()
+    public void SettingsOnTheDialogAreWrittenAndReadBackOnTheNextOpening()
     {
         frmIPropBrowser panel = StartPanel();
         bool autoUpdate = !Settings.Default.AutoCheckForUpdates;
@@ -399,7 +399,7 @@ public class OptionsDialogTests : IDisposable
     }
 
     [Fact]
-    public void J26_RefusedLicenceClosesWithNoAndDisablesTheGrid()
+    public void RefusedLicenceClosesWithNoAndDisablesTheGrid()
     {
         frmIPropBrowser panel = StartPanel();
         Options(panel, options => Click(options, "btnOk"));
@@ -417,7 +417,7 @@ public class OptionsDialogTests : IDisposable
     }
 
     [Fact]
-    public void J27_UpdateCheckWithoutServerSaysSo()
+    public void UpdateCheckWithoutServerSaysSo()
     {
         frmIPropBrowser panel = StartPanel();
 
@@ -431,7 +431,7 @@ public class OptionsDialogTests : IDisposable
     }
 
     [Fact]
-    public void J28_ValueListTypedAsLinesOrTakenFromAnExcelSheet()
+    public void ValueListTypedAsLinesOrTakenFromAnExcelSheet()
     {
         string typed = "rot" + Environment.NewLine + Environment.NewLine + "blau";
         var editor = new frmAuswahlliste();
@@ -462,7 +462,7 @@ public class OptionsDialogTests : IDisposable
     }
 
     [Fact]
-    public void J44_ExportDataTableIsReadBackByLoadWorkbookIntoDataSet()
+    public void ExportDataTableIsReadBackByLoadWorkbookIntoDataSet()
     {
         var table = new DataTable("Teile");
         table.Columns.Add("Name");
@@ -483,7 +483,7 @@ public class OptionsDialogTests : IDisposable
     }
 
     [Fact]
-    public void J44_SheetWithBlankAndMissingHeadersBesideAChartSheetIsRead()
+    public void SheetWithBlankAndMissingHeadersBesideAChartSheetIsRead()
     {
         var table = new DataTable("Teile");
         table.Columns.Add("Name");
@@ -524,7 +524,7 @@ public class OptionsDialogTests : IDisposable
     }
 
     [Fact]
-    public void J41_MoveListViewItemsMovesItemsAndWrapsAtTheEnds()
+    public void MoveListViewItemsMovesItemsAndWrapsAtTheEnds()
     {
         var list = new ListView();
         list.Items.AddRange(new[] { "a", "b", "c" }.Select(t => new ListViewItem(t)).ToArray());

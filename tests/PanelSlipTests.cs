@@ -12,7 +12,7 @@ using Xunit;
 using Application = Inventor.Application;
 
 /// <summary>
-/// The main panel's rules for what it shows and writes (issue 10): the properties are chosen in
+/// The main panel's rules for what it shows and writes: the properties are chosen in
 /// the Options dialog as a user does it, with their flags and value lists set in its table.
 /// </summary>
 public class PanelSlipTests : IDisposable
