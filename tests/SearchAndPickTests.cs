@@ -74,7 +74,7 @@ public class SearchAndPickTests : System.IDisposable
         timer.Start();
         try
         {
-            return selector.DoSelection(new List<SelectionFilterEnum> { (SelectionFilterEnum)16640 }, false, true, true, "", "", null, out aborted);
+            return selector.DoSelection(new List<SelectionFilterEnum> { SelectionFilterEnum.kAssemblyOccurrenceFilter }, false, true, true, "", "", null, out aborted);
         }
         finally
         {
