@@ -84,7 +84,7 @@ public class CallerSlipTests
     [Fact]
     public void NumericUpDownStepsByItsDefaultsWithinItsBoundsAndPastesIntoASignedDecimal()
     {
-        string comma = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+        string separator = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
         var box = new ExtendedNumericUpDown { MinValue = 0 };
         using (Host(box))
         {
@@ -103,11 +103,11 @@ public class CallerSlipTests
             Assert.Equal(12.0.ToString("#,##0.0"), box.Value);
 
             TextBox text = Field<TextBox>(box, "TextBox1");
-            box.Value = "-3" + comma + "2";
+            box.Value = "-3" + separator + "2";
             text.SelectionStart = text.Text.Length;
-            Clipboard.SetText("-1" + comma + "5 mm");
+            Clipboard.SetText("-1" + separator + "5 mm");
             typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(text, new object[] { new KeyEventArgs(Keys.Control | Keys.V) });
-            Assert.Equal("-3" + comma + "215", box.Value);
+            Assert.Equal("-3" + separator + "215", box.Value);
         }
     }
 
