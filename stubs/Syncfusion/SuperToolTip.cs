@@ -70,8 +70,7 @@ namespace Syncfusion.Windows.Forms.Tools
 
         public ToolTipInfo GetToolTip(Control control)
         {
-            ToolTipInfo info;
-            return infos.TryGetValue(control, out info) ? info : null;
+            return infos.TryGetValue(control, out ToolTipInfo info) ? info : null;
         }
 
         public void SetToolTip(Control control, ToolTipInfo info)
