@@ -55,8 +55,8 @@ public class frmIPropsAuswählen : Form
     private CheckBox ChkBibliotheksordnerEdit;
     private Panel pnlTitle;
     private Label lblVersion;
-    private Button PictureBox1;
-    private Button PictureBox2;
+    private Button btnMinimieren;
+    private Button btnSchließen;
     private Label LblTitle;
     private LinkLabel linkLabelHilfe;
     private Panel pnlUnten;
@@ -270,13 +270,13 @@ public class frmIPropsAuswählen : Form
         LblTitle.MouseMove += PnlTitle_MouseMove;
         LblTitle.MouseUp += PnlTitle_MouseUp;
 
-        PictureBox2.MouseEnter += PictureBox2_MouseEnter;
-        PictureBox2.MouseLeave += PictureBox2_MouseLeave;
-        PictureBox2.Click += PictureBox2_Click;
+        btnSchließen.MouseEnter += btnSchließen_MouseEnter;
+        btnSchließen.MouseLeave += btnSchließen_MouseLeave;
+        btnSchließen.Click += btnSchließen_Click;
 
-        PictureBox1.MouseEnter += PictureBox1_MouseEnter;
-        PictureBox1.MouseLeave += PictureBox1_MouseLeave;
-        PictureBox1.Click += PictureBox1_Click;
+        btnMinimieren.MouseEnter += btnMinimieren_MouseEnter;
+        btnMinimieren.MouseLeave += btnMinimieren_MouseLeave;
+        btnMinimieren.Click += btnMinimieren_Click;
 
         linkLabelHilfe.Click += linkLabelHilfe_Click;
 
@@ -383,36 +383,36 @@ public class frmIPropsAuswählen : Form
         MouseIsDown = false;
     }
 
-    private void PictureBox1_MouseEnter(object sender, EventArgs e)
+    private void btnMinimieren_MouseEnter(object sender, EventArgs e)
     {
-        PictureBox1.BackColor = SystemColors.GradientActiveCaption;
-        PictureBox1.ForeColor = Color.DarkRed;
+        btnMinimieren.BackColor = SystemColors.GradientActiveCaption;
+        btnMinimieren.ForeColor = Color.DarkRed;
     }
 
-    private void PictureBox1_MouseLeave(object sender, EventArgs e)
+    private void btnMinimieren_MouseLeave(object sender, EventArgs e)
     {
-        PictureBox1.BackColor = SystemColors.Control;
-        PictureBox1.ForeColor = SystemColors.ControlText;
+        btnMinimieren.BackColor = SystemColors.Control;
+        btnMinimieren.ForeColor = SystemColors.ControlText;
     }
 
-    private void PictureBox1_Click(object sender, EventArgs e)
+    private void btnMinimieren_Click(object sender, EventArgs e)
     {
         WindowState = FormWindowState.Minimized;
     }
 
-    private void PictureBox2_MouseEnter(object sender, EventArgs e)
+    private void btnSchließen_MouseEnter(object sender, EventArgs e)
     {
-        PictureBox2.ForeColor = Color.White;
-        PictureBox2.BackColor = Color.DarkRed;
+        btnSchließen.ForeColor = Color.White;
+        btnSchließen.BackColor = Color.DarkRed;
     }
 
-    private void PictureBox2_MouseLeave(object sender, EventArgs e)
+    private void btnSchließen_MouseLeave(object sender, EventArgs e)
     {
-        PictureBox2.ForeColor = SystemColors.ControlText;
-        PictureBox2.BackColor = SystemColors.Control;
+        btnSchließen.ForeColor = SystemColors.ControlText;
+        btnSchließen.BackColor = SystemColors.Control;
     }
 
-    private void PictureBox2_Click(object sender, EventArgs e)
+    private void btnSchließen_Click(object sender, EventArgs e)
     {
         Close();
     }
@@ -1642,8 +1642,8 @@ public class frmIPropsAuswählen : Form
         ChkBibliotheksordnerEdit = new CheckBox();
         pnlTitle = new Panel();
         lblVersion = new Label();
-        PictureBox1 = new Button();
-        PictureBox2 = new Button();
+        btnMinimieren = new Button();
+        btnSchließen = new Button();
         LblTitle = new Label();
         linkLabelHilfe = new LinkLabel();
         pnlUnten = new Panel();
@@ -1924,8 +1924,8 @@ public class frmIPropsAuswählen : Form
         // 
         pnlTitle.BackColor = SystemColors.Control;
         pnlTitle.Controls.Add(lblVersion);
-        pnlTitle.Controls.Add(PictureBox1);
-        pnlTitle.Controls.Add(PictureBox2);
+        pnlTitle.Controls.Add(btnMinimieren);
+        pnlTitle.Controls.Add(btnSchließen);
         pnlTitle.Controls.Add(LblTitle);
         pnlTitle.Controls.Add(linkLabelHilfe);
         pnlTitle.Dock = DockStyle.Top;
@@ -1943,32 +1943,32 @@ public class frmIPropsAuswählen : Form
         lblVersion.TabIndex = 3;
         lblVersion.Text = StringTable.GetString(27572);
         // 
-        // PictureBox1
+        // btnMinimieren
         // 
-        PictureBox1.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-        PictureBox1.FlatAppearance.BorderSize = 0;
-        PictureBox1.FlatStyle = FlatStyle.Flat;
-        PictureBox1.Font = new Font(StringTable.GetString(26752), 9.75F, FontStyle.Bold, GraphicsUnit.Point, 0);
-        PictureBox1.Location = new Point(944, 3);
-        PictureBox1.Name = StringTable.GetString(26737);
-        PictureBox1.Size = new Size(24, 24);
-        PictureBox1.TabIndex = 1;
-        PictureBox1.Text = StringTable.GetString(26721);
-        PictureBox1.UseVisualStyleBackColor = true;
+        btnMinimieren.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+        btnMinimieren.FlatAppearance.BorderSize = 0;
+        btnMinimieren.FlatStyle = FlatStyle.Flat;
+        btnMinimieren.Font = new Font(StringTable.GetString(26752), 9.75F, FontStyle.Bold, GraphicsUnit.Point, 0);
+        btnMinimieren.Location = new Point(944, 3);
+        btnMinimieren.Name = StringTable.GetString(26737);
+        btnMinimieren.Size = new Size(24, 24);
+        btnMinimieren.TabIndex = 1;
+        btnMinimieren.Text = StringTable.GetString(26721);
+        btnMinimieren.UseVisualStyleBackColor = true;
         // 
-        // PictureBox2
+        // btnSchließen
         // 
-        PictureBox2.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-        PictureBox2.DialogResult = DialogResult.Cancel;
-        PictureBox2.FlatAppearance.BorderSize = 0;
-        PictureBox2.FlatStyle = FlatStyle.Flat;
-        PictureBox2.Font = new Font(StringTable.GetString(26752), 9.75F, FontStyle.Bold, GraphicsUnit.Point, 0);
-        PictureBox2.Location = new Point(971, 3);
-        PictureBox2.Name = StringTable.GetString(26725);
-        PictureBox2.Size = new Size(24, 24);
-        PictureBox2.TabIndex = 2;
-        PictureBox2.Text = StringTable.GetString(26698);
-        PictureBox2.UseVisualStyleBackColor = true;
+        btnSchließen.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+        btnSchließen.DialogResult = DialogResult.Cancel;
+        btnSchließen.FlatAppearance.BorderSize = 0;
+        btnSchließen.FlatStyle = FlatStyle.Flat;
+        btnSchließen.Font = new Font(StringTable.GetString(26752), 9.75F, FontStyle.Bold, GraphicsUnit.Point, 0);
+        btnSchließen.Location = new Point(971, 3);
+        btnSchließen.Name = StringTable.GetString(26725);
+        btnSchließen.Size = new Size(24, 24);
+        btnSchließen.TabIndex = 2;
+        btnSchließen.Text = StringTable.GetString(26698);
+        btnSchließen.UseVisualStyleBackColor = true;
         // 
         // LblTitle
         // 
