@@ -38,7 +38,7 @@ public class EditingTests : IDisposable
             // Name and type index in frmBenDefIpropDefinieren: text, date, number, yes/no.
             foreach (var (name, type) in new[] { ("Projekt", 0), ("Blechdicke", 2), ("Prüfdatum", 1), ("Zugekauft", 3), ("Neu", 0) })
             {
-                ModalDialogs.Run(() => ((Button)Field(options, "btnWertAutomatischANachFuellen")).PerformClick(), input =>
+                ModalDialogs.Run(() => ((Button)Field(options, "btnBenDefIPropHinzufügen")).PerformClick(), input =>
                 {
                     if (input is frmBenDefIpropDefinieren)
                     {

@@ -205,7 +205,7 @@ public class OptionsDialogTests : IDisposable
                 chosen.Add(Field<ListView>(options, "lstLetzteAuswahl").Items[0].Text);
                 AddFirstAvailable(options);
             }
-            Click(options, "btnWertAutomatischANachFuellen");
+            Click(options, "btnBenDefIPropHinzufügen");
             ClickCell(options, 6, 3);
             ClickCell(options, 7, 3);
             Click(options, "btnOk");

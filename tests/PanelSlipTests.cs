@@ -225,7 +225,7 @@ public class PanelSlipTests : IDisposable
             }
             foreach (string name in names)
             {
-                ModalDialogs.Run(() => ((Button)Field(options, "btnWertAutomatischANachFuellen")).PerformClick(), input =>
+                ModalDialogs.Run(() => ((Button)Field(options, "btnBenDefIPropHinzufügen")).PerformClick(), input =>
                 {
                     if (input is frmBenDefIpropDefinieren)
                     {

@@ -97,7 +97,7 @@ public class PanelTests : IDisposable
                 {
                     foreach (string name in Shown)
                     {
-                        Field<Button>(options, "btnWertAutomatischANachFuellen").PerformClick();
+                        Field<Button>(options, "btnBenDefIPropHinzufügen").PerformClick();
                     }
                     Field<Button>(options, "btnOk").PerformClick();
                 }));

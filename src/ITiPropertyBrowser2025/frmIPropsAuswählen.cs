@@ -39,7 +39,7 @@ public class frmIPropsAuswählen : Form
     private Button btnAbbruch;
     private Button btnOk;
     private Label lblVerfügbareIProperties;
-    private Button btnWertAutomatischANachFuellen;
+    private Button btnBenDefIPropHinzufügen;
     private Button btnListeneintragLöschen;
     private ColumnHeader columnHeader2;
     private Label lblGewählteIProperties;
@@ -121,7 +121,7 @@ public class frmIPropsAuswählen : Form
         btnOk.Text = Translate(StringTable.GetString(2842), 103, "", "");
 
         lblVerfügbareIProperties.Text = Translate(StringTable.GetString(654), 401, "", "");
-        btnWertAutomatischANachFuellen.Text = Translate(StringTable.GetString(616), 402, "", "");
+        btnBenDefIPropHinzufügen.Text = Translate(StringTable.GetString(616), 402, "", "");
 
         btnListeneintragLöschen.Text = Translate(StringTable.GetString(1624), 403, "", "");
         lblGewählteIProperties.Text = Translate(StringTable.GetString(3065), 404, "", "");
@@ -425,7 +425,7 @@ public class frmIPropsAuswählen : Form
     /// <summary>
     /// Einlesen des Benutzerdefenierten Inventor IProperty
     /// </summary>
-    private void btnWertAutomatischANachFuellen_Click(object sender, EventArgs e)
+    private void btnBenDefIPropHinzufügen_Click(object sender, EventArgs e)
     {
         // The property name is compared to the existing rows without regard to case, so a name
         // that differs only in capitals is rejected as a duplicate. Every row is assumed to have a
@@ -1066,7 +1066,7 @@ public class frmIPropsAuswählen : Form
                 TabellenZeilenEintrag[7] = false;
                 // Items first listed are flagged as system properties. An item put back by
                 // btnVariableEntfernen_Click keeps its row's flag in its Tag, so a property added
-                // by btnWertAutomatischANachFuellen_Click stays a non-system property.
+                // by btnBenDefIPropHinzufügen_Click stays a non-system property.
                 TabellenZeilenEintrag[8] = selItem.Tag ?? true;
 
                 DataTable t = ((DataSet)dataGridView1.Tag).Tables[tableComboBox.SelectedItem.ToString()];
@@ -1619,7 +1619,7 @@ public class frmIPropsAuswählen : Form
         btnAbbruch = new Button();
         btnOk = new Button();
         lblVerfügbareIProperties = new Label();
-        btnWertAutomatischANachFuellen = new Button();
+        btnBenDefIPropHinzufügen = new Button();
         btnListeneintragLöschen = new Button();
         lblGewählteIProperties = new Label();
         btnVariableHinzufügen = new Button();
@@ -1726,16 +1726,16 @@ public class frmIPropsAuswählen : Form
         lblVerfügbareIProperties.TabIndex = 3;
         lblVerfügbareIProperties.Text = StringTable.GetString(27219);
         // 
-        // btnWertAutomatischANachFuellen
+        // btnBenDefIPropHinzufügen
         // 
-        btnWertAutomatischANachFuellen.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-        btnWertAutomatischANachFuellen.Location = new Point(93, 292);
-        btnWertAutomatischANachFuellen.Name = StringTable.GetString(27197);
-        btnWertAutomatischANachFuellen.Size = new Size(240, 23);
-        btnWertAutomatischANachFuellen.TabIndex = 4;
-        btnWertAutomatischANachFuellen.Text = StringTable.GetString(27177);
-        btnWertAutomatischANachFuellen.UseVisualStyleBackColor = true;
-        btnWertAutomatischANachFuellen.Click += btnWertAutomatischANachFuellen_Click;
+        btnBenDefIPropHinzufügen.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+        btnBenDefIPropHinzufügen.Location = new Point(93, 292);
+        btnBenDefIPropHinzufügen.Name = StringTable.GetString(27197);
+        btnBenDefIPropHinzufügen.Size = new Size(240, 23);
+        btnBenDefIPropHinzufügen.TabIndex = 4;
+        btnBenDefIPropHinzufügen.Text = StringTable.GetString(27177);
+        btnBenDefIPropHinzufügen.UseVisualStyleBackColor = true;
+        btnBenDefIPropHinzufügen.Click += btnBenDefIPropHinzufügen_Click;
         // 
         // btnListeneintragLöschen
         // 
@@ -2202,7 +2202,7 @@ public class frmIPropsAuswählen : Form
         pnlHaupt.Controls.Add(tableComboBox);
         pnlHaupt.Controls.Add(lblVerfügbareIProperties);
         pnlHaupt.Controls.Add(lstLetzteAuswahl);
-        pnlHaupt.Controls.Add(btnWertAutomatischANachFuellen);
+        pnlHaupt.Controls.Add(btnBenDefIPropHinzufügen);
         pnlHaupt.Controls.Add(dataGridView1);
         pnlHaupt.Controls.Add(btnNachOben);
         pnlHaupt.Controls.Add(btnListeneintragLöschen);
