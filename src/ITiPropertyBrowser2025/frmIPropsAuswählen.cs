@@ -232,7 +232,7 @@ public class frmIPropsAuswählen : Form
         chkCustomResetOfAppearance.Checked = ITiPropertyBrowser2025.Properties.Settings.Default.ResetAppearance;
 
         // The setting values 1, 2 and 3 map to Radio2, Radio1 and Radio3 in that order, not 1 to
-        // 1. frmEigenschaften_FormClosing writes the same mapping back, so both places must change
+        // 1. frmIPropsAuswählen_FormClosing writes the same mapping back, so both places must change
         // together.
         Radio2MasseEigenschaftenInBG.Checked = ITiPropertyBrowser2025.Properties.Settings.Default.MasseeigenschaftenInBG == 1;
         Radio1MasseEigenschaftenInBG.Checked = ITiPropertyBrowser2025.Properties.Settings.Default.MasseeigenschaftenInBG == 2;
@@ -493,89 +493,89 @@ public class frmIPropsAuswählen : Form
 
             foreach (DataGridViewRow row in dataGridView1.Rows)
             {
-                var neuerEintragLEerlauf = new iPropInfo();
+                var neuerEintrag = new iPropInfo();
 
-                neuerEintragLEerlauf.iPropName = (string)row.Cells[0].Value;
-                neuerEintragLEerlauf.iPropWerteTyp = (string)row.Cells[1].Value;
+                neuerEintrag.iPropName = (string)row.Cells[0].Value;
+                neuerEintrag.iPropWerteTyp = (string)row.Cells[1].Value;
 
                 // Cells can hold DBNull when the table was read from XML or imported. Each flag
                 // therefore falls back to a default. "File" defaults to true, and every other flag
                 // defaults to false.
                 if (row.Cells[2].Value is bool)
                 {
-                    neuerEintragLEerlauf.NurLesen = (bool)row.Cells[2].Value;
+                    neuerEintrag.NurLesen = (bool)row.Cells[2].Value;
                 }
                 else
                 {
-                    neuerEintragLEerlauf.NurLesen = false;
+                    neuerEintrag.NurLesen = false;
                 }
 
                 if (row.Cells[3].Value is string)
                 {
-                    neuerEintragLEerlauf.Werteliste = (string)row.Cells[3].Value;
+                    neuerEintrag.Werteliste = (string)row.Cells[3].Value;
                 }
                 else
                 {
-                    neuerEintragLEerlauf.Werteliste = "";
+                    neuerEintrag.Werteliste = "";
                 }
 
                 if (row.Cells[4].Value is bool)
                 {
-                    neuerEintragLEerlauf.Fix = (bool)row.Cells[4].Value;
+                    neuerEintrag.Fix = (bool)row.Cells[4].Value;
                 }
                 else
                 {
-                    neuerEintragLEerlauf.Fix = false;
+                    neuerEintrag.Fix = false;
                 }
 
                 if (row.Cells[5].Value is bool)
                 {
-                    neuerEintragLEerlauf.Datei = (bool)row.Cells[5].Value;
+                    neuerEintrag.Datei = (bool)row.Cells[5].Value;
                 }
                 else
                 {
-                    neuerEintragLEerlauf.Datei = true;
+                    neuerEintrag.Datei = true;
                 }
 
                 if (row.Cells[6].Value is bool)
                 {
-                    neuerEintragLEerlauf.Exemplar = (bool)row.Cells[6].Value;
+                    neuerEintrag.Exemplar = (bool)row.Cells[6].Value;
                 }
                 else
                 {
-                    neuerEintragLEerlauf.Exemplar = false;
+                    neuerEintrag.Exemplar = false;
                 }
 
                 if (row.Cells[7].Value is bool)
                 {
-                    neuerEintragLEerlauf.Eindeutig = (bool)row.Cells[7].Value;
+                    neuerEintrag.Eindeutig = (bool)row.Cells[7].Value;
                 }
                 else
                 {
-                    neuerEintragLEerlauf.Eindeutig = false;
+                    neuerEintrag.Eindeutig = false;
                 }
 
                 if (row.Cells[8].Value is bool)
                 {
-                    neuerEintragLEerlauf.IstSystem = (bool)row.Cells[8].Value;
+                    neuerEintrag.IstSystem = (bool)row.Cells[8].Value;
                 }
                 else
                 {
                     // If the system flag is missing, it is inferred from the built-in property
                     // maps. The name counts as a system property if it matches either a dialog
                     // label or an internal name.
-                    if (InventorIProperties.DialogLabelToInternalName.ContainsKey(neuerEintragLEerlauf.iPropName) ||
-                        InventorIProperties.InternalNameToColumnheader.ContainsKey(neuerEintragLEerlauf.iPropName))
+                    if (InventorIProperties.DialogLabelToInternalName.ContainsKey(neuerEintrag.iPropName) ||
+                        InventorIProperties.InternalNameToColumnheader.ContainsKey(neuerEintrag.iPropName))
                     {
-                        neuerEintragLEerlauf.IstSystem = true;
+                        neuerEintrag.IstSystem = true;
                     }
                     else
                     {
-                        neuerEintragLEerlauf.IstSystem = false;
+                        neuerEintrag.IstSystem = false;
                     }
                 }
 
-                rückgabeListe.Add(neuerEintragLEerlauf);
+                rückgabeListe.Add(neuerEintrag);
             }
             // A failing row or a failing save is shown and still closes the dialog. In that case
             // rückgabeListe may be only partly filled.
@@ -603,21 +603,21 @@ public class frmIPropsAuswählen : Form
     /// <summary>
     /// Die Eigenschaften aus der "... .ini" laden und im Form darstellen
     /// </summary>
-    private void LadeKonfig(string neueEinstellung) 
+    private void LadeKonfig(string Datei) 
     {
         DataTable Konfig;
         // The settings file lives in a subfolder per Inventor language. The folder name comes from
         // the language code with '_' turned into '-'.
         string KonfigFile = frmIPropBrowser.GetConfigPath()
             + IT2023Translate.Translator.InventorLanguage.Replace('_', '-')
-            + StringTable.GetString(6370) + neueEinstellung
+            + StringTable.GetString(6370) + Datei
             + StringTable.GetString(6358);
 
         // With no file yet, an empty table with all nine columns is built. It is kept as the
         // DataSet in the grid's Tag, which every later preset operation reads from.
         if (!File.Exists(KonfigFile))
         {
-            var dataSet = new DataSet(neueEinstellung);
+            var dataSet = new DataSet(Datei);
             var DataT = new DataTable(Translate(StringTable.GetString(6254), 426, "", ""));
 
             DataT.Columns.Add(Translate(StringTable.GetString(6234), 427, "", ""), typeof(string));
@@ -699,7 +699,7 @@ public class frmIPropsAuswählen : Form
         catch (Exception)
         {
             MessageBoxEx.Show(this.Parent,
-                Translate(StringTable.GetString(6193), 429, neueEinstellung, ""),
+                Translate(StringTable.GetString(6193), 429, Datei, ""),
                 this.Text,
                 MessageBoxButtons.OK,
                 MessageBoxIcon.Information);
@@ -911,19 +911,18 @@ public class frmIPropsAuswählen : Form
         {
             btnVariableEntfernen.Enabled = true;
 
-            DataTable Tab;
-            Tab = (DataTable)dataGridView1.DataSource;
-            bool Editierbar = false;
+            DataTable Tab = (DataTable)dataGridView1.DataSource;
+            bool nurLesen = false;
 
             // Auswahlliste
             if (e.ColumnIndex == 3)
             {
                 if (Tab.Rows[e.RowIndex][Translate(StringTable.GetString(7973), 428, "", "")] is bool)
                 {
-                    Editierbar = (bool)Tab.Rows[e.RowIndex][Translate(StringTable.GetString(7973), 428, "", "")];
+                    nurLesen = (bool)Tab.Rows[e.RowIndex][Translate(StringTable.GetString(7973), 428, "", "")];
                 }
 
-                if (!Editierbar)
+                if (!nurLesen)
                 {
                     // Value-list editing is skipped when the row is read-only or has the excluded
                     // type. The list's separator is swapped before and after the editor so the
@@ -1280,7 +1279,7 @@ public class frmIPropsAuswählen : Form
     /// This runs on every close, including Cancel and the title-bar close button, so these settings
     /// are saved even when the edited properties are discarded.
     /// </summary>
-    private void frmEigenschaften_FormClosing(object sender, FormClosingEventArgs e)
+    private void frmIPropsAuswählen_FormClosing(object sender, FormClosingEventArgs e)
     {
 
         // Masseeigenschaften im Hintergrund setzen:
@@ -1324,8 +1323,7 @@ public class frmIPropsAuswählen : Form
         ITiPropertyBrowser2025.Properties.Settings.Default.iPropKonfig = tableComboBox.SelectedItem.ToString();
         ITiPropertyBrowser2025.Properties.Settings.Default.Save();
 
-        DataTable target;
-        target = ((DataSet)dataGridView1.Tag).Tables[tableComboBox.SelectedItem.ToString()];
+        DataTable target = ((DataSet)dataGridView1.Tag).Tables[tableComboBox.SelectedItem.ToString()];
 
         // Spalten evtl. hinzufügen:
         if (target.Columns.Count == 7)
@@ -1525,7 +1523,7 @@ public class frmIPropsAuswählen : Form
                     }
                 }
 
-                dataGridView1.Tag = (object)target;
+                dataGridView1.Tag = target;
 
                 tableComboBox.Items.Clear();
                 foreach (DataTable Tabelle in target.Tables)
@@ -2382,7 +2380,7 @@ public class frmIPropsAuswählen : Form
         StartPosition = FormStartPosition.CenterParent;
         Text = StringTable.GetString(26453);
         HelpButtonClicked += frmIPropsAuswählen_HelpButtonClicked;
-        FormClosing += frmEigenschaften_FormClosing;
+        FormClosing += frmIPropsAuswählen_FormClosing;
         Load += Form_Load;
         HelpRequested += frmIPropsAuswählen_HelpRequested;
         ((ISupportInitialize)dataGridView1).EndInit();
