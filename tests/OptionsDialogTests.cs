@@ -162,7 +162,7 @@ public class OptionsDialogTests : IDisposable
             {
                 Field<RadioButton>(editor, "rbAusExcel").Checked = true;
                 // In the default mode the row spinners take input too.
-                Assert.True(Field<NumericUpDown>(editor, "nudZeileStart").Enabled && Field<NumericUpDown>(editor, "nudAnzahlZeilen").Enabled);
+                Assert.True(Field<NumericUpDown>(editor, "nudZeileStart").Enabled && Field<NumericUpDown>(editor, "nudZeileEnde").Enabled);
                 Click(editor, "btnExcelAuswahl");
                 Click(editor, "btnVorschau");
                 Click(editor, "btnOK");

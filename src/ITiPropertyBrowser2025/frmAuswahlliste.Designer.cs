@@ -18,7 +18,7 @@ namespace ITiPropertyBrowser2025
         {
             this.components = new System.ComponentModel.Container();
             this.txtAuswahlliste = new System.Windows.Forms.TextBox();
-            this.txt = new System.Windows.Forms.TextBox();
+            this.txtHinweis = new System.Windows.Forms.TextBox();
             this.btnOK = new System.Windows.Forms.Button();
             this.btnExcelAuswahl = new System.Windows.Forms.Button();
             this.txtDateiname = new System.Windows.Forms.TextBox();
@@ -29,14 +29,14 @@ namespace ITiPropertyBrowser2025
             this.rbColumn = new System.Windows.Forms.RadioButton();
             this.cboTab = new System.Windows.Forms.ComboBox();
             this.pnlExcelAuswahl = new System.Windows.Forms.Panel();
-            this.nudAnzahlZeilen = new System.Windows.Forms.NumericUpDown();
+            this.nudZeileEnde = new System.Windows.Forms.NumericUpDown();
             this.nudZeileStart = new System.Windows.Forms.NumericUpDown();
             this.btnVorschau = new System.Windows.Forms.Button();
             this.cboSpalte = new System.Windows.Forms.ComboBox();
             this.lblTabelle = new System.Windows.Forms.Label();
             this.ttipAuswahlliste = new System.Windows.Forms.ToolTip(this.components);
             this.pnlExcelAuswahl.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.nudAnzahlZeilen)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudZeileEnde)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.nudZeileStart)).BeginInit();
             this.SuspendLayout();
             // 
@@ -52,16 +52,16 @@ namespace ITiPropertyBrowser2025
             this.txtAuswahlliste.Size = new System.Drawing.Size(325, 161);
             this.txtAuswahlliste.TabIndex = 6;
             // 
-            // txt
+            // txtHinweis
             // 
-            this.txt.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this.txt.Location = new System.Drawing.Point(23, 216);
-            this.txt.Multiline = true;
-            this.txt.Name = "txt";
-            this.txt.ReadOnly = true;
-            this.txt.Size = new System.Drawing.Size(325, 23);
-            this.txt.TabIndex = 5;
-            this.txt.Text = "Optionsliste (jeder Eintrag muss sich auf einer eigenen Zeile befinden):";
+            this.txtHinweis.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.txtHinweis.Location = new System.Drawing.Point(23, 216);
+            this.txtHinweis.Multiline = true;
+            this.txtHinweis.Name = "txtHinweis";
+            this.txtHinweis.ReadOnly = true;
+            this.txtHinweis.Size = new System.Drawing.Size(325, 23);
+            this.txtHinweis.TabIndex = 5;
+            this.txtHinweis.Text = "Optionsliste (jeder Eintrag muss sich auf einer eigenen Zeile befinden):";
             // 
             // btnOK
             // 
@@ -163,7 +163,7 @@ namespace ITiPropertyBrowser2025
             // 
             // pnlExcelAuswahl
             // 
-            this.pnlExcelAuswahl.Controls.Add(this.nudAnzahlZeilen);
+            this.pnlExcelAuswahl.Controls.Add(this.nudZeileEnde);
             this.pnlExcelAuswahl.Controls.Add(this.nudZeileStart);
             this.pnlExcelAuswahl.Controls.Add(this.btnVorschau);
             this.pnlExcelAuswahl.Controls.Add(this.cboTab);
@@ -180,30 +180,30 @@ namespace ITiPropertyBrowser2025
             this.pnlExcelAuswahl.Size = new System.Drawing.Size(325, 151);
             this.pnlExcelAuswahl.TabIndex = 3;
             // 
-            // nudAnzahlZeilen
+            // nudZeileEnde
             // 
-            this.nudAnzahlZeilen.Location = new System.Drawing.Point(185, 126);
-            this.nudAnzahlZeilen.Maximum = new decimal(new int[] {
+            this.nudZeileEnde.Location = new System.Drawing.Point(185, 126);
+            this.nudZeileEnde.Maximum = new decimal(new int[] {
             10000,
             0,
             0,
             0});
-            this.nudAnzahlZeilen.Minimum = new decimal(new int[] {
+            this.nudZeileEnde.Minimum = new decimal(new int[] {
             1,
             0,
             0,
             0});
-            this.nudAnzahlZeilen.Name = "nudAnzahlZeilen";
-            this.nudAnzahlZeilen.Size = new System.Drawing.Size(67, 22);
-            this.nudAnzahlZeilen.TabIndex = 7;
-            this.nudAnzahlZeilen.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.ttipAuswahlliste.SetToolTip(this.nudAnzahlZeilen, "Bis Zeile");
-            this.nudAnzahlZeilen.Value = new decimal(new int[] {
+            this.nudZeileEnde.Name = "nudZeileEnde";
+            this.nudZeileEnde.Size = new System.Drawing.Size(67, 22);
+            this.nudZeileEnde.TabIndex = 7;
+            this.nudZeileEnde.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+            this.ttipAuswahlliste.SetToolTip(this.nudZeileEnde, "Bis Zeile");
+            this.nudZeileEnde.Value = new decimal(new int[] {
             2,
             0,
             0,
             0});
-            this.nudAnzahlZeilen.ValueChanged += new System.EventHandler(this.nudAnzahlZeilen_ValueChanged);
+            this.nudZeileEnde.ValueChanged += new System.EventHandler(this.nudZeileEnde_ValueChanged);
             // 
             // nudZeileStart
             // 
@@ -270,7 +270,7 @@ namespace ITiPropertyBrowser2025
             this.Controls.Add(this.rbAusExcel);
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.txtAuswahlliste);
-            this.Controls.Add(this.txt);
+            this.Controls.Add(this.txtHinweis);
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
@@ -280,7 +280,7 @@ namespace ITiPropertyBrowser2025
             this.Text = "Optionsliste";
             this.pnlExcelAuswahl.ResumeLayout(false);
             this.pnlExcelAuswahl.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.nudAnzahlZeilen)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudZeileEnde)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.nudZeileStart)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
@@ -293,7 +293,7 @@ namespace ITiPropertyBrowser2025
 
         private System.Windows.Forms.TextBox txtAuswahlliste;
 
-        private System.Windows.Forms.TextBox txt;
+        private System.Windows.Forms.TextBox txtHinweis;
 
         private System.Windows.Forms.Button btnOK;
 
@@ -325,6 +325,6 @@ namespace ITiPropertyBrowser2025
 
         private System.Windows.Forms.NumericUpDown nudZeileStart;
 
-        private System.Windows.Forms.NumericUpDown nudAnzahlZeilen;
+        private System.Windows.Forms.NumericUpDown nudZeileEnde;
     }
 }

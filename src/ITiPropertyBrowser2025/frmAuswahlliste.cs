@@ -17,7 +17,7 @@ namespace ITiPropertyBrowser2025
             //
             InitializeComponent();
 
-            txt.Text = Translator.Translate("Optionsliste (jeder Eintrag muss sich auf einer eigenen Zeile befinden):", 201, "", "");
+            txtHinweis.Text = Translator.Translate("Optionsliste (jeder Eintrag muss sich auf einer eigenen Zeile befinden):", 201, "", "");
             btnOK.Text = Translator.Translate("OK", 103, "", "");
             ttipAuswahlliste.SetToolTip(btnExcelAuswahl, Translator.Translate("Datei auswählen", 202, "", ""));
             rbAusExcel.Text = Translator.Translate("Optionsliste aus einer Excel Datei übernehmen", 203, "", "");
@@ -28,7 +28,7 @@ namespace ITiPropertyBrowser2025
             ttipAuswahlliste.SetToolTip(btnVorschau, Translator.Translate("Vorschau der gültigen Werte", 208, "", ""));
             lblDateiname.Text = Translator.Translate("Datei", 209, "", "");
             ttipAuswahlliste.SetToolTip(nudZeileStart, Translator.Translate("Von Zeile", 210, "", ""));
-            ttipAuswahlliste.SetToolTip(nudAnzahlZeilen, Translator.Translate("Bis Zeile", 211, "", ""));
+            ttipAuswahlliste.SetToolTip(nudZeileEnde, Translator.Translate("Bis Zeile", 211, "", ""));
             Text = Translator.Translate("Optionsliste", 212, "", "");
         }
 
@@ -188,7 +188,7 @@ namespace ITiPropertyBrowser2025
                         // ranges set in cboTab_SelectedIndexChanged must already allow it.
                         nudZeileStart.Value = frmExcelImportVorschau.VonZeile + 1;
                         
-                        nudAnzahlZeilen.Value = frmExcelImportVorschau.BisZeile + 1;
+                        nudZeileEnde.Value = frmExcelImportVorschau.BisZeile + 1;
                     }
                 }
             }
@@ -202,27 +202,27 @@ namespace ITiPropertyBrowser2025
                 // by its name.
                 DataTable DT = ((DataTableCollection)cboTab.Tag)[cboTab.SelectedItem.ToString()];
 
-                List<string> lstExcelColumns = new List<string>();
+                List<string> lstLeereSpalten = new List<string>();
 
                 cboSpalte.Items.Clear();
 
-                bool istVorlageMitColumns;
+                bool spalteHatWert;
 
                 for (int x = 0; x < DT.Columns.Count; x++)
                 {
-                    istVorlageMitColumns = false;
+                    spalteHatWert = false;
 
                     // Prüfen, ob die Spalte mindestens einen Wert enthält
                     foreach (DataRow ListRow in DT.Rows)
                     {
                         if (!(ListRow[x] is DBNull))
                         {
-                            istVorlageMitColumns = true;
+                            spalteHatWert = true;
                             break;
                         }
                     }
 
-                    if (istVorlageMitColumns)
+                    if (spalteHatWert)
                     {    
                         // Column x gets the spreadsheet letter name for the 1-based position x +
                         // 1. btnOK_Click looks up cells by this name, which cboSpalte holds.
@@ -235,20 +235,20 @@ namespace ITiPropertyBrowser2025
                         // Names of all-empty columns are gathered here and removed after the loop,
                         // because removing them inside the loop would shift the indices x still
                         // walks.
-                        lstExcelColumns.Add(DT.Columns[x].ColumnName);
+                        lstLeereSpalten.Add(DT.Columns[x].ColumnName);
                     }
                 }
 
                 // Leere Spalten entfernen
-                foreach (string Columzname in lstExcelColumns)
+                foreach (string Columzname in lstLeereSpalten)
                 {
                     DT.Columns.Remove(Columzname);
                 }
 
                 // The start row can go up to the last row, where the end row may equal it.
                 nudZeileStart.Maximum = DT.Rows.Count;
-                nudAnzahlZeilen.Maximum = DT.Rows.Count;
-                ttipAuswahlliste.SetToolTip(nudAnzahlZeilen, Translator.Translate("Schoter Liste.{0,nl} graue Excelhintergründe sind Ungültig.", 213, nudAnzahlZeilen.Maximum.ToString(), ""));
+                nudZeileEnde.Maximum = DT.Rows.Count;
+                ttipAuswahlliste.SetToolTip(nudZeileEnde, Translator.Translate("Schoter Liste.{0,nl} graue Excelhintergründe sind Ungültig.", 213, nudZeileEnde.Maximum.ToString(), ""));
             }
         }
 
@@ -271,21 +271,21 @@ namespace ITiPropertyBrowser2025
                         List<String> Schonmaleingetragen = new List<String>();
                         DT = ((DataTableCollection)cboTab.Tag)[cboTab.SelectedItem.ToString()];
                         i = (int)nudZeileStart.Value;
-                        for (; i <= (int)nudAnzahlZeilen.Value; i++)
+                        for (; i <= (int)nudZeileEnde.Value; i++)
                         {
                             // The spinners are 1-based and DT.Rows is 0-based. From 3 to 5 reads
                             // rows 2, 3 and 4, and both ends are included.
                             DataRow rw = DT.Rows[i - 1];
                             if (!(rw[cboSpalte.SelectedItem.ToString()] is DBNull))
                             {
-                                string Mumpitz = rw[cboSpalte.SelectedItem.ToString()].ToString();
+                                string wert = rw[cboSpalte.SelectedItem.ToString()].ToString();
                                 // Each entry is stored with a trailing newline, so duplicates are
                                 // compared including it. Joining with another newline leaves an
                                 // empty line between the values, and Show drops those empty lines
                                 // after the dialog closes.
-                                if (!Schonmaleingetragen.Contains(Mumpitz + Environment.NewLine))
+                                if (!Schonmaleingetragen.Contains(wert + Environment.NewLine))
                                 {
-                                    Schonmaleingetragen.Add(Mumpitz + Environment.NewLine);
+                                    Schonmaleingetragen.Add(wert + Environment.NewLine);
                                 }
                             }
                         }
@@ -303,7 +303,7 @@ namespace ITiPropertyBrowser2025
             Close();
         }
 
-        private void nudAnzahlZeilen_ValueChanged(object sender, EventArgs e)
+        private void nudZeileEnde_ValueChanged(object sender, EventArgs e)
         {
         }
 
@@ -311,7 +311,7 @@ namespace ITiPropertyBrowser2025
         {
             // Keeps the end row at or past the start row. Setting Minimum above the current Value
             // raises Value along with it, so this also moves the end row.
-            nudAnzahlZeilen.Minimum = nudZeileStart.Value;
+            nudZeileEnde.Minimum = nudZeileStart.Value;
         }
     }
 }
