@@ -162,7 +162,7 @@ public class OptionsDialogTests : IDisposable
             {
                 Field<RadioButton>(editor, "rbAusExcel").Checked = true;
                 // In the default mode the row spinners take input too.
-                Assert.True(Field<NumericUpDown>(editor, "nudZeileStart").Enabled && Field<NumericUpDown>(editor, "nudAnzahlZeilen").Enabled);
+                Assert.True(Field<NumericUpDown>(editor, "nudZeileStart").Enabled && Field<NumericUpDown>(editor, "nudZeileEnde").Enabled);
                 Click(editor, "btnExcelAuswahl");
                 Click(editor, "btnVorschau");
                 Click(editor, "btnOK");
@@ -205,7 +205,7 @@ public class OptionsDialogTests : IDisposable
                 chosen.Add(Field<ListView>(options, "lstLetzteAuswahl").Items[0].Text);
                 AddFirstAvailable(options);
             }
-            Click(options, "btnWertAutomatischANachFuellen");
+            Click(options, "btnBenDefIPropHinzufügen");
             ClickCell(options, 6, 3);
             ClickCell(options, 7, 3);
             Click(options, "btnOk");

@@ -39,7 +39,7 @@ public class frmIPropsAuswählen : Form
     private Button btnAbbruch;
     private Button btnOk;
     private Label lblVerfügbareIProperties;
-    private Button btnWertAutomatischANachFuellen;
+    private Button btnBenDefIPropHinzufügen;
     private Button btnListeneintragLöschen;
     private ColumnHeader columnHeader2;
     private Label lblGewählteIProperties;
@@ -55,8 +55,8 @@ public class frmIPropsAuswählen : Form
     private CheckBox ChkBibliotheksordnerEdit;
     private Panel pnlTitle;
     private Label lblVersion;
-    private Button PictureBox1;
-    private Button PictureBox2;
+    private Button btnMinimieren;
+    private Button btnSchließen;
     private Label LblTitle;
     private LinkLabel linkLabelHilfe;
     private Panel pnlUnten;
@@ -121,7 +121,7 @@ public class frmIPropsAuswählen : Form
         btnOk.Text = Translate(StringTable.GetString(2842), 103, "", "");
 
         lblVerfügbareIProperties.Text = Translate(StringTable.GetString(654), 401, "", "");
-        btnWertAutomatischANachFuellen.Text = Translate(StringTable.GetString(616), 402, "", "");
+        btnBenDefIPropHinzufügen.Text = Translate(StringTable.GetString(616), 402, "", "");
 
         btnListeneintragLöschen.Text = Translate(StringTable.GetString(1624), 403, "", "");
         lblGewählteIProperties.Text = Translate(StringTable.GetString(3065), 404, "", "");
@@ -232,7 +232,7 @@ public class frmIPropsAuswählen : Form
         chkCustomResetOfAppearance.Checked = ITiPropertyBrowser2025.Properties.Settings.Default.ResetAppearance;
 
         // The setting values 1, 2 and 3 map to Radio2, Radio1 and Radio3 in that order, not 1 to
-        // 1. frmEigenschaften_FormClosing writes the same mapping back, so both places must change
+        // 1. frmIPropsAuswählen_FormClosing writes the same mapping back, so both places must change
         // together.
         Radio2MasseEigenschaftenInBG.Checked = ITiPropertyBrowser2025.Properties.Settings.Default.MasseeigenschaftenInBG == 1;
         Radio1MasseEigenschaftenInBG.Checked = ITiPropertyBrowser2025.Properties.Settings.Default.MasseeigenschaftenInBG == 2;
@@ -270,13 +270,13 @@ public class frmIPropsAuswählen : Form
         LblTitle.MouseMove += PnlTitle_MouseMove;
         LblTitle.MouseUp += PnlTitle_MouseUp;
 
-        PictureBox2.MouseEnter += PictureBox2_MouseEnter;
-        PictureBox2.MouseLeave += PictureBox2_MouseLeave;
-        PictureBox2.Click += PictureBox2_Click;
+        btnSchließen.MouseEnter += btnSchließen_MouseEnter;
+        btnSchließen.MouseLeave += btnSchließen_MouseLeave;
+        btnSchließen.Click += btnSchließen_Click;
 
-        PictureBox1.MouseEnter += PictureBox1_MouseEnter;
-        PictureBox1.MouseLeave += PictureBox1_MouseLeave;
-        PictureBox1.Click += PictureBox1_Click;
+        btnMinimieren.MouseEnter += btnMinimieren_MouseEnter;
+        btnMinimieren.MouseLeave += btnMinimieren_MouseLeave;
+        btnMinimieren.Click += btnMinimieren_Click;
 
         linkLabelHilfe.Click += linkLabelHilfe_Click;
 
@@ -383,36 +383,36 @@ public class frmIPropsAuswählen : Form
         MouseIsDown = false;
     }
 
-    private void PictureBox1_MouseEnter(object sender, EventArgs e)
+    private void btnMinimieren_MouseEnter(object sender, EventArgs e)
     {
-        PictureBox1.BackColor = SystemColors.GradientActiveCaption;
-        PictureBox1.ForeColor = Color.DarkRed;
+        btnMinimieren.BackColor = SystemColors.GradientActiveCaption;
+        btnMinimieren.ForeColor = Color.DarkRed;
     }
 
-    private void PictureBox1_MouseLeave(object sender, EventArgs e)
+    private void btnMinimieren_MouseLeave(object sender, EventArgs e)
     {
-        PictureBox1.BackColor = SystemColors.Control;
-        PictureBox1.ForeColor = SystemColors.ControlText;
+        btnMinimieren.BackColor = SystemColors.Control;
+        btnMinimieren.ForeColor = SystemColors.ControlText;
     }
 
-    private void PictureBox1_Click(object sender, EventArgs e)
+    private void btnMinimieren_Click(object sender, EventArgs e)
     {
         WindowState = FormWindowState.Minimized;
     }
 
-    private void PictureBox2_MouseEnter(object sender, EventArgs e)
+    private void btnSchließen_MouseEnter(object sender, EventArgs e)
     {
-        PictureBox2.ForeColor = Color.White;
-        PictureBox2.BackColor = Color.DarkRed;
+        btnSchließen.ForeColor = Color.White;
+        btnSchließen.BackColor = Color.DarkRed;
     }
 
-    private void PictureBox2_MouseLeave(object sender, EventArgs e)
+    private void btnSchließen_MouseLeave(object sender, EventArgs e)
     {
-        PictureBox2.ForeColor = SystemColors.ControlText;
-        PictureBox2.BackColor = SystemColors.Control;
+        btnSchließen.ForeColor = SystemColors.ControlText;
+        btnSchließen.BackColor = SystemColors.Control;
     }
 
-    private void PictureBox2_Click(object sender, EventArgs e)
+    private void btnSchließen_Click(object sender, EventArgs e)
     {
         Close();
     }
@@ -425,7 +425,7 @@ public class frmIPropsAuswählen : Form
     /// <summary>
     /// Einlesen des Benutzerdefenierten Inventor IProperty
     /// </summary>
-    private void btnWertAutomatischANachFuellen_Click(object sender, EventArgs e)
+    private void btnBenDefIPropHinzufügen_Click(object sender, EventArgs e)
     {
         // The property name is compared to the existing rows without regard to case, so a name
         // that differs only in capitals is rejected as a duplicate. Every row is assumed to have a
@@ -493,89 +493,89 @@ public class frmIPropsAuswählen : Form
 
             foreach (DataGridViewRow row in dataGridView1.Rows)
             {
-                var neuerEintragLEerlauf = new iPropInfo();
+                var neuerEintrag = new iPropInfo();
 
-                neuerEintragLEerlauf.iPropName = (string)row.Cells[0].Value;
-                neuerEintragLEerlauf.iPropWerteTyp = (string)row.Cells[1].Value;
+                neuerEintrag.iPropName = (string)row.Cells[0].Value;
+                neuerEintrag.iPropWerteTyp = (string)row.Cells[1].Value;
 
                 // Cells can hold DBNull when the table was read from XML or imported. Each flag
                 // therefore falls back to a default. "File" defaults to true, and every other flag
                 // defaults to false.
                 if (row.Cells[2].Value is bool)
                 {
-                    neuerEintragLEerlauf.NurLesen = (bool)row.Cells[2].Value;
+                    neuerEintrag.NurLesen = (bool)row.Cells[2].Value;
                 }
                 else
                 {
-                    neuerEintragLEerlauf.NurLesen = false;
+                    neuerEintrag.NurLesen = false;
                 }
 
                 if (row.Cells[3].Value is string)
                 {
-                    neuerEintragLEerlauf.Werteliste = (string)row.Cells[3].Value;
+                    neuerEintrag.Werteliste = (string)row.Cells[3].Value;
                 }
                 else
                 {
-                    neuerEintragLEerlauf.Werteliste = "";
+                    neuerEintrag.Werteliste = "";
                 }
 
                 if (row.Cells[4].Value is bool)
                 {
-                    neuerEintragLEerlauf.Fix = (bool)row.Cells[4].Value;
+                    neuerEintrag.Fix = (bool)row.Cells[4].Value;
                 }
                 else
                 {
-                    neuerEintragLEerlauf.Fix = false;
+                    neuerEintrag.Fix = false;
                 }
 
                 if (row.Cells[5].Value is bool)
                 {
-                    neuerEintragLEerlauf.Datei = (bool)row.Cells[5].Value;
+                    neuerEintrag.Datei = (bool)row.Cells[5].Value;
                 }
                 else
                 {
-                    neuerEintragLEerlauf.Datei = true;
+                    neuerEintrag.Datei = true;
                 }
 
                 if (row.Cells[6].Value is bool)
                 {
-                    neuerEintragLEerlauf.Exemplar = (bool)row.Cells[6].Value;
+                    neuerEintrag.Exemplar = (bool)row.Cells[6].Value;
                 }
                 else
                 {
-                    neuerEintragLEerlauf.Exemplar = false;
+                    neuerEintrag.Exemplar = false;
                 }
 
                 if (row.Cells[7].Value is bool)
                 {
-                    neuerEintragLEerlauf.Eindeutig = (bool)row.Cells[7].Value;
+                    neuerEintrag.Eindeutig = (bool)row.Cells[7].Value;
                 }
                 else
                 {
-                    neuerEintragLEerlauf.Eindeutig = false;
+                    neuerEintrag.Eindeutig = false;
                 }
 
                 if (row.Cells[8].Value is bool)
                 {
-                    neuerEintragLEerlauf.IstSystem = (bool)row.Cells[8].Value;
+                    neuerEintrag.IstSystem = (bool)row.Cells[8].Value;
                 }
                 else
                 {
                     // If the system flag is missing, it is inferred from the built-in property
                     // maps. The name counts as a system property if it matches either a dialog
                     // label or an internal name.
-                    if (InventorIProperties.DialogLabelToInternalName.ContainsKey(neuerEintragLEerlauf.iPropName) ||
-                        InventorIProperties.InternalNameToColumnheader.ContainsKey(neuerEintragLEerlauf.iPropName))
+                    if (InventorIProperties.DialogLabelToInternalName.ContainsKey(neuerEintrag.iPropName) ||
+                        InventorIProperties.InternalNameToColumnheader.ContainsKey(neuerEintrag.iPropName))
                     {
-                        neuerEintragLEerlauf.IstSystem = true;
+                        neuerEintrag.IstSystem = true;
                     }
                     else
                     {
-                        neuerEintragLEerlauf.IstSystem = false;
+                        neuerEintrag.IstSystem = false;
                     }
                 }
 
-                rückgabeListe.Add(neuerEintragLEerlauf);
+                rückgabeListe.Add(neuerEintrag);
             }
             // A failing row or a failing save is shown and still closes the dialog. In that case
             // rückgabeListe may be only partly filled.
@@ -603,21 +603,21 @@ public class frmIPropsAuswählen : Form
     /// <summary>
     /// Die Eigenschaften aus der "... .ini" laden und im Form darstellen
     /// </summary>
-    private void LadeKonfig(string neueEinstellung) 
+    private void LadeKonfig(string Datei) 
     {
         DataTable Konfig;
         // The settings file lives in a subfolder per Inventor language. The folder name comes from
         // the language code with '_' turned into '-'.
         string KonfigFile = frmIPropBrowser.GetConfigPath()
             + IT2023Translate.Translator.InventorLanguage.Replace('_', '-')
-            + StringTable.GetString(6370) + neueEinstellung
+            + StringTable.GetString(6370) + Datei
             + StringTable.GetString(6358);
 
         // With no file yet, an empty table with all nine columns is built. It is kept as the
         // DataSet in the grid's Tag, which every later preset operation reads from.
         if (!File.Exists(KonfigFile))
         {
-            var dataSet = new DataSet(neueEinstellung);
+            var dataSet = new DataSet(Datei);
             var DataT = new DataTable(Translate(StringTable.GetString(6254), 426, "", ""));
 
             DataT.Columns.Add(Translate(StringTable.GetString(6234), 427, "", ""), typeof(string));
@@ -699,7 +699,7 @@ public class frmIPropsAuswählen : Form
         catch (Exception)
         {
             MessageBoxEx.Show(this.Parent,
-                Translate(StringTable.GetString(6193), 429, neueEinstellung, ""),
+                Translate(StringTable.GetString(6193), 429, Datei, ""),
                 this.Text,
                 MessageBoxButtons.OK,
                 MessageBoxIcon.Information);
@@ -911,19 +911,18 @@ public class frmIPropsAuswählen : Form
         {
             btnVariableEntfernen.Enabled = true;
 
-            DataTable Tab;
-            Tab = (DataTable)dataGridView1.DataSource;
-            bool Editierbar = false;
+            DataTable Tab = (DataTable)dataGridView1.DataSource;
+            bool nurLesen = false;
 
             // Auswahlliste
             if (e.ColumnIndex == 3)
             {
                 if (Tab.Rows[e.RowIndex][Translate(StringTable.GetString(7973), 428, "", "")] is bool)
                 {
-                    Editierbar = (bool)Tab.Rows[e.RowIndex][Translate(StringTable.GetString(7973), 428, "", "")];
+                    nurLesen = (bool)Tab.Rows[e.RowIndex][Translate(StringTable.GetString(7973), 428, "", "")];
                 }
 
-                if (!Editierbar)
+                if (!nurLesen)
                 {
                     // Value-list editing is skipped when the row is read-only or has the excluded
                     // type. The list's separator is swapped before and after the editor so the
@@ -1066,7 +1065,7 @@ public class frmIPropsAuswählen : Form
                 TabellenZeilenEintrag[7] = false;
                 // Items first listed are flagged as system properties. An item put back by
                 // btnVariableEntfernen_Click keeps its row's flag in its Tag, so a property added
-                // by btnWertAutomatischANachFuellen_Click stays a non-system property.
+                // by btnBenDefIPropHinzufügen_Click stays a non-system property.
                 TabellenZeilenEintrag[8] = selItem.Tag ?? true;
 
                 DataTable t = ((DataSet)dataGridView1.Tag).Tables[tableComboBox.SelectedItem.ToString()];
@@ -1280,7 +1279,7 @@ public class frmIPropsAuswählen : Form
     /// This runs on every close, including Cancel and the title-bar close button, so these settings
     /// are saved even when the edited properties are discarded.
     /// </summary>
-    private void frmEigenschaften_FormClosing(object sender, FormClosingEventArgs e)
+    private void frmIPropsAuswählen_FormClosing(object sender, FormClosingEventArgs e)
     {
 
         // Masseeigenschaften im Hintergrund setzen:
@@ -1324,8 +1323,7 @@ public class frmIPropsAuswählen : Form
         ITiPropertyBrowser2025.Properties.Settings.Default.iPropKonfig = tableComboBox.SelectedItem.ToString();
         ITiPropertyBrowser2025.Properties.Settings.Default.Save();
 
-        DataTable target;
-        target = ((DataSet)dataGridView1.Tag).Tables[tableComboBox.SelectedItem.ToString()];
+        DataTable target = ((DataSet)dataGridView1.Tag).Tables[tableComboBox.SelectedItem.ToString()];
 
         // Spalten evtl. hinzufügen:
         if (target.Columns.Count == 7)
@@ -1525,7 +1523,7 @@ public class frmIPropsAuswählen : Form
                     }
                 }
 
-                dataGridView1.Tag = (object)target;
+                dataGridView1.Tag = target;
 
                 tableComboBox.Items.Clear();
                 foreach (DataTable Tabelle in target.Tables)
@@ -1619,7 +1617,7 @@ public class frmIPropsAuswählen : Form
         btnAbbruch = new Button();
         btnOk = new Button();
         lblVerfügbareIProperties = new Label();
-        btnWertAutomatischANachFuellen = new Button();
+        btnBenDefIPropHinzufügen = new Button();
         btnListeneintragLöschen = new Button();
         lblGewählteIProperties = new Label();
         btnVariableHinzufügen = new Button();
@@ -1642,8 +1640,8 @@ public class frmIPropsAuswählen : Form
         ChkBibliotheksordnerEdit = new CheckBox();
         pnlTitle = new Panel();
         lblVersion = new Label();
-        PictureBox1 = new Button();
-        PictureBox2 = new Button();
+        btnMinimieren = new Button();
+        btnSchließen = new Button();
         LblTitle = new Label();
         linkLabelHilfe = new LinkLabel();
         pnlUnten = new Panel();
@@ -1726,16 +1724,16 @@ public class frmIPropsAuswählen : Form
         lblVerfügbareIProperties.TabIndex = 3;
         lblVerfügbareIProperties.Text = StringTable.GetString(27219);
         // 
-        // btnWertAutomatischANachFuellen
+        // btnBenDefIPropHinzufügen
         // 
-        btnWertAutomatischANachFuellen.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-        btnWertAutomatischANachFuellen.Location = new Point(93, 292);
-        btnWertAutomatischANachFuellen.Name = StringTable.GetString(27197);
-        btnWertAutomatischANachFuellen.Size = new Size(240, 23);
-        btnWertAutomatischANachFuellen.TabIndex = 4;
-        btnWertAutomatischANachFuellen.Text = StringTable.GetString(27177);
-        btnWertAutomatischANachFuellen.UseVisualStyleBackColor = true;
-        btnWertAutomatischANachFuellen.Click += btnWertAutomatischANachFuellen_Click;
+        btnBenDefIPropHinzufügen.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+        btnBenDefIPropHinzufügen.Location = new Point(93, 292);
+        btnBenDefIPropHinzufügen.Name = StringTable.GetString(27197);
+        btnBenDefIPropHinzufügen.Size = new Size(240, 23);
+        btnBenDefIPropHinzufügen.TabIndex = 4;
+        btnBenDefIPropHinzufügen.Text = StringTable.GetString(27177);
+        btnBenDefIPropHinzufügen.UseVisualStyleBackColor = true;
+        btnBenDefIPropHinzufügen.Click += btnBenDefIPropHinzufügen_Click;
         // 
         // btnListeneintragLöschen
         // 
@@ -1924,8 +1922,8 @@ public class frmIPropsAuswählen : Form
         // 
         pnlTitle.BackColor = SystemColors.Control;
         pnlTitle.Controls.Add(lblVersion);
-        pnlTitle.Controls.Add(PictureBox1);
-        pnlTitle.Controls.Add(PictureBox2);
+        pnlTitle.Controls.Add(btnMinimieren);
+        pnlTitle.Controls.Add(btnSchließen);
         pnlTitle.Controls.Add(LblTitle);
         pnlTitle.Controls.Add(linkLabelHilfe);
         pnlTitle.Dock = DockStyle.Top;
@@ -1943,32 +1941,32 @@ public class frmIPropsAuswählen : Form
         lblVersion.TabIndex = 3;
         lblVersion.Text = StringTable.GetString(27572);
         // 
-        // PictureBox1
+        // btnMinimieren
         // 
-        PictureBox1.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-        PictureBox1.FlatAppearance.BorderSize = 0;
-        PictureBox1.FlatStyle = FlatStyle.Flat;
-        PictureBox1.Font = new Font(StringTable.GetString(26752), 9.75F, FontStyle.Bold, GraphicsUnit.Point, 0);
-        PictureBox1.Location = new Point(944, 3);
-        PictureBox1.Name = StringTable.GetString(26737);
-        PictureBox1.Size = new Size(24, 24);
-        PictureBox1.TabIndex = 1;
-        PictureBox1.Text = StringTable.GetString(26721);
-        PictureBox1.UseVisualStyleBackColor = true;
+        btnMinimieren.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+        btnMinimieren.FlatAppearance.BorderSize = 0;
+        btnMinimieren.FlatStyle = FlatStyle.Flat;
+        btnMinimieren.Font = new Font(StringTable.GetString(26752), 9.75F, FontStyle.Bold, GraphicsUnit.Point, 0);
+        btnMinimieren.Location = new Point(944, 3);
+        btnMinimieren.Name = StringTable.GetString(26737);
+        btnMinimieren.Size = new Size(24, 24);
+        btnMinimieren.TabIndex = 1;
+        btnMinimieren.Text = StringTable.GetString(26721);
+        btnMinimieren.UseVisualStyleBackColor = true;
         // 
-        // PictureBox2
+        // btnSchließen
         // 
-        PictureBox2.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-        PictureBox2.DialogResult = DialogResult.Cancel;
-        PictureBox2.FlatAppearance.BorderSize = 0;
-        PictureBox2.FlatStyle = FlatStyle.Flat;
-        PictureBox2.Font = new Font(StringTable.GetString(26752), 9.75F, FontStyle.Bold, GraphicsUnit.Point, 0);
-        PictureBox2.Location = new Point(971, 3);
-        PictureBox2.Name = StringTable.GetString(26725);
-        PictureBox2.Size = new Size(24, 24);
-        PictureBox2.TabIndex = 2;
-        PictureBox2.Text = StringTable.GetString(26698);
-        PictureBox2.UseVisualStyleBackColor = true;
+        btnSchließen.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+        btnSchließen.DialogResult = DialogResult.Cancel;
+        btnSchließen.FlatAppearance.BorderSize = 0;
+        btnSchließen.FlatStyle = FlatStyle.Flat;
+        btnSchließen.Font = new Font(StringTable.GetString(26752), 9.75F, FontStyle.Bold, GraphicsUnit.Point, 0);
+        btnSchließen.Location = new Point(971, 3);
+        btnSchließen.Name = StringTable.GetString(26725);
+        btnSchließen.Size = new Size(24, 24);
+        btnSchließen.TabIndex = 2;
+        btnSchließen.Text = StringTable.GetString(26698);
+        btnSchließen.UseVisualStyleBackColor = true;
         // 
         // LblTitle
         // 
@@ -2202,7 +2200,7 @@ public class frmIPropsAuswählen : Form
         pnlHaupt.Controls.Add(tableComboBox);
         pnlHaupt.Controls.Add(lblVerfügbareIProperties);
         pnlHaupt.Controls.Add(lstLetzteAuswahl);
-        pnlHaupt.Controls.Add(btnWertAutomatischANachFuellen);
+        pnlHaupt.Controls.Add(btnBenDefIPropHinzufügen);
         pnlHaupt.Controls.Add(dataGridView1);
         pnlHaupt.Controls.Add(btnNachOben);
         pnlHaupt.Controls.Add(btnListeneintragLöschen);
@@ -2382,7 +2380,7 @@ public class frmIPropsAuswählen : Form
         StartPosition = FormStartPosition.CenterParent;
         Text = StringTable.GetString(26453);
         HelpButtonClicked += frmIPropsAuswählen_HelpButtonClicked;
-        FormClosing += frmEigenschaften_FormClosing;
+        FormClosing += frmIPropsAuswählen_FormClosing;
         Load += Form_Load;
         HelpRequested += frmIPropsAuswählen_HelpRequested;
         ((ISupportInitialize)dataGridView1).EndInit();
