@@ -17,7 +17,7 @@ namespace ITiPropertyBrowser2025
         private Document doc;
         private ComponentOccurrence occ;
         private iPropInfo ip;
-        private TextBoxContextMenuHandler errorProviderPI;
+        private TextBoxContextMenuHandler valueContextMenu;
         private IContainer components;
         private Button bCancel;
         private ComboBox cbWerte;
@@ -48,7 +48,7 @@ namespace ITiPropertyBrowser2025
             cbWerte.DrawMode = DrawMode.OwnerDrawFixed;
 
             // The handler is given a one-item list holding only this property.
-            errorProviderPI = new TextBoxContextMenuHandler(tbWerte, new List<iPropInfo>() { ip }, ip.iPropName);
+            valueContextMenu = new TextBoxContextMenuHandler(tbWerte, new List<iPropInfo>() { ip }, ip.iPropName);
             Text = TR.Translator.Translate(StringTable.GetString(10542), 102, "", "");
             label5.Text = TR.Translator.Translate(StringTable.GetString(13508), 501, "", "");
             label3.Text = TR.Translator.Translate(StringTable.GetString(13431), 105, "", "");
@@ -130,13 +130,13 @@ namespace ITiPropertyBrowser2025
                         // Values for which FindOccurrenceWithProperty returns false are listed in
                         // cbWerte.Tag. ContainsItemToDiscard then matches items against that list
                         // without regard to case.
-                        List<string> _v = new List<string>();
+                        List<string> usedValues = new List<string>();
                         foreach (string s in werte)
                         {
                             if (!frmIPropBrowser.FindOccurrenceWithProperty(occ, s, "", out ComponentOccurrence found))
-                                _v.Add(s);
+                                usedValues.Add(s);
                         }
-                        cbWerte.Tag = _v;
+                        cbWerte.Tag = usedValues;
                     }
                 }
                 cbWerte.Items.AddRange(werte);
@@ -299,14 +299,14 @@ namespace ITiPropertyBrowser2025
         /// Writes val into the property set named by string 1619, on the document or, when doc is
         /// null, on the occurrence. It adds the property if it is missing and otherwise overwrites
         /// its value. frmIPropBrowser.IsInitialized is set to true for the duration of the write
-        /// and then set back to the value saved in kompInhalt. Retry, and Abort from the uniqueness
+        /// and then set back to the value saved in wasInitialized. Retry, and Abort from the uniqueness
         /// prompt, tell the caller to keep the dialog open or stop. After a write attempt, the
         /// result is always OK, even when the write failed and the error message was shown.
         /// </summary>
         public static DialogResult iPropertyHinzu(Inventor.Application invApp, Document doc, ComponentOccurrence occ, iPropInfo propInfo, object val, bool checkUnique = true)
         {
             PropertySet ps = null;
-            bool kompInhalt = frmIPropBrowser.IsInitialized;
+            bool wasInitialized = frmIPropBrowser.IsInitialized;
 
             frmIPropBrowser.IsInitialized = true;
 
@@ -356,7 +356,7 @@ namespace ITiPropertyBrowser2025
                                                                     StringTable.GetString(2321) + TR.Translator.Translate(StringTable.GetString(2322), 47, occ2.Name, ""), StringTable.GetString(2506), MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Warning);
                                 if (res != DialogResult.Ignore)
                                 {
-                                    frmIPropBrowser.IsInitialized = kompInhalt;
+                                    frmIPropBrowser.IsInitialized = wasInitialized;
                                     return res;
                                 }
                             }
@@ -425,7 +425,7 @@ namespace ITiPropertyBrowser2025
             {
                 MessageBoxEx.Show(TR.Translator.Translate(StringTable.GetString(2269), 505, "", ""), StringTable.GetString(2506), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            frmIPropBrowser.IsInitialized = kompInhalt;
+            frmIPropBrowser.IsInitialized = wasInitialized;
             return DialogResult.OK;
         }
 
