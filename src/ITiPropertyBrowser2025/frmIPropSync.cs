@@ -279,8 +279,8 @@ namespace ITiPropertyBrowser2025
             }
 
             var referencedDocumentDescriptor = drawDoc.ActiveSheet.DrawingViews[1].ReferencedDocumentDescriptor;
-            destinationDoc = (Inventor.Document)referencedDocumentDescriptor.ReferencedDocument;
-            if (destinationDoc == null)
+            modelDoc = (Inventor.Document)referencedDocumentDescriptor.ReferencedDocument;
+            if (modelDoc == null)
             {
                 return;
             }
@@ -342,20 +342,20 @@ namespace ITiPropertyBrowser2025
                 object obj2;
                 if (text == "Weight")
                 {
-                    var unitsOfMeasure = destinationDoc.UnitsOfMeasure;
+                    var unitsOfMeasure = modelDoc.UnitsOfMeasure;
                     if (Init)
                     {
-                        frmIPropBrowser.MassFromDocument(destinationDoc, true, false);
+                        frmIPropBrowser.MassFromDocument(modelDoc, true, false);
                     }
 
-                    obj = GetProp(destinationDoc.PropertySets, text);
+                    obj = GetProp(modelDoc.PropertySets, text);
                     obj = unitsOfMeasure.GetStringFromValue((double)obj / 1000.0, "t");
 
                     obj2 = GetProp(drawDoc.PropertySets, "Assembly-Weight [t]");
                 }
                 else
                 {
-                    obj = GetProp(destinationDoc.PropertySets, text);
+                    obj = GetProp(modelDoc.PropertySets, text);
                     obj2 = GetProp(drawDoc.PropertySets, text);
                 }
 
@@ -379,15 +379,14 @@ namespace ITiPropertyBrowser2025
                 }
             }
 
-            foreach (Inventor.Property property in destinationDoc.PropertySets["Inventor User Defined Properties"])
+            foreach (Inventor.Property property in modelDoc.PropertySets["Inventor User Defined Properties"])
             {
                 index++;
                 AddRow(dataTable, property.Name, property.Name);
                 var dataRow2 = dataTable.Rows[dataTable.Rows.Count - 1];
                 var text2 = property.Value.ToString();
                 dataRow2[Translator.Translate("Source", 609, "", "")] = property.Value.ToString();
-                object value = null;
-                value = GetProp(drawDoc.PropertySets, property.Name);
+                object value = GetProp(drawDoc.PropertySets, property.Name);
                 string text3;
                 if (value != null)
                 {
@@ -516,12 +515,12 @@ namespace ITiPropertyBrowser2025
                 return;
             }
 
-            if (destinationDoc == null)
+            if (modelDoc == null)
             {
                 return;
             }
 
-            var unitsOfMeasure = destinationDoc.UnitsOfMeasure;
+            var unitsOfMeasure = modelDoc.UnitsOfMeasure;
             var transaction = iApp.TransactionManager.StartTransaction((Inventor._Document)drawDoc, "SyncDrawingProperties");
             var dataTable = (DataTable)dataGridView1.DataSource;
             var text = "PostDummy";
@@ -538,7 +537,7 @@ namespace ITiPropertyBrowser2025
                     {
                         var text2 = (string)dataRow[Translator.Translate("Name", 501, "", "")];
                         var text3 = (string)dataRow[Translator.Translate("ProjectCode", 611, "", "")];
-                        var prop = GetProp(destinationDoc.PropertySets, text2, text3);
+                        var prop = GetProp(modelDoc.PropertySets, text2, text3);
                         if (prop == null)
                         {
                             continue;
@@ -562,7 +561,7 @@ namespace ITiPropertyBrowser2025
 
                         if (text3 == "Weight")
                         {
-                            var prop3 = destinationDoc.PropertySets[3]["Weight"];
+                            var prop3 = modelDoc.PropertySets[3]["Weight"];
                             var assemblyWeight = unitsOfMeasure.GetStringFromValue((double)prop3.Value / 1000.0, "t");
                             try
                             {
@@ -583,7 +582,7 @@ namespace ITiPropertyBrowser2025
 
                         if (text3 == Translator.Translate("ShortModelname", 20, "", ""))
                         {
-                            var prop3 = destinationDoc.PropertySets[3][Translator.Translate("ShortModelname", 20, "", "")];
+                            var prop3 = modelDoc.PropertySets[3][Translator.Translate("ShortModelname", 20, "", "")];
                             try
                             {
                                 var prop6 = drawDoc.PropertySets["Inventor User Defined Properties"][Translator.Translate("ShortModelname", 20, "", "")];
@@ -672,15 +671,14 @@ namespace ITiPropertyBrowser2025
             Inventor.Property autoProp = null;
             while (num > 0)
             {
-                var p = oPropSets;
-                foreach (Inventor.Property iPropset in p[num])
+                foreach (Inventor.Property property in oPropSets[num])
                 {
-                    if (!(iPropset.Name == iPropName) && !(iPropset.DisplayName == iPropName))
+                    if (!(property.Name == iPropName) && !(property.DisplayName == iPropName))
                     {
                         continue;
                     }
 
-                    autoProp = iPropset;
+                    autoProp = property;
                     break;
                 }
 
@@ -702,12 +700,11 @@ namespace ITiPropertyBrowser2025
             var text = iPropName.ToUpper();
             while (num > 0)
             {
-                var p = oPropSets;
-                foreach (Inventor.Property iPropset in p[num])
+                foreach (Inventor.Property property in oPropSets[num])
                 {
-                    if (iPropset.Name.ToUpper() == text || iPropset.DisplayName.ToUpper() == text)
+                    if (property.Name.ToUpper() == text || property.DisplayName.ToUpper() == text)
                     {
-                        autoProp = iPropset;
+                        autoProp = property;
                         break;
                     }
                 }
@@ -748,7 +745,7 @@ namespace ITiPropertyBrowser2025
 
         private Inventor.DrawingDocument drawDoc;
 
-        private Inventor.Document destinationDoc;
+        private Inventor.Document modelDoc;
 
         private int expandedWidth;
 
