@@ -332,15 +332,15 @@ namespace ITiPropertyBrowser2025
                 dataGridViewColumn.SortMode = DataGridViewColumnSortMode.Programmatic;
             }
 
-            var flag = false;
+            var anyDifference = false;
             var index = -1;
             foreach (DataRow dataRow in dataTable.Rows)
             {
                 index++;
-                var text = (string)dataRow[Translator.Translate("ProjectCode", 611, "", "")];
-                object obj;
-                object obj2;
-                if (text == "Weight")
+                var code = (string)dataRow[Translator.Translate("ProjectCode", 611, "", "")];
+                object sourceValue;
+                object targetValue;
+                if (code == "Weight")
                 {
                     var unitsOfMeasure = modelDoc.UnitsOfMeasure;
                     if (Init)
@@ -348,33 +348,33 @@ namespace ITiPropertyBrowser2025
                         frmIPropBrowser.MassFromDocument(modelDoc, true, false);
                     }
 
-                    obj = GetProp(modelDoc.PropertySets, text);
-                    obj = unitsOfMeasure.GetStringFromValue((double)obj / 1000.0, "t");
+                    sourceValue = GetProp(modelDoc.PropertySets, code);
+                    sourceValue = unitsOfMeasure.GetStringFromValue((double)sourceValue / 1000.0, "t");
 
-                    obj2 = GetProp(drawDoc.PropertySets, "Assembly-Weight [t]");
+                    targetValue = GetProp(drawDoc.PropertySets, "Assembly-Weight [t]");
                 }
                 else
                 {
-                    obj = GetProp(modelDoc.PropertySets, text);
-                    obj2 = GetProp(drawDoc.PropertySets, text);
+                    sourceValue = GetProp(modelDoc.PropertySets, code);
+                    targetValue = GetProp(drawDoc.PropertySets, code);
                 }
 
-                if (obj == null)
+                if (sourceValue == null)
                 {
-                    obj = Translator.Translate("MISSING", 21, "", "");
+                    sourceValue = Translator.Translate("MISSING", 21, "", "");
                 }
 
-                if (obj2 == null)
+                if (targetValue == null)
                 {
-                    obj2 = Translator.Translate("MISSING", 21, "", "");
+                    targetValue = Translator.Translate("MISSING", 21, "", "");
                 }
 
-                dataRow[Translator.Translate("Source", 609, "", "")] = obj.ToString();
-                dataRow[Translator.Translate("Target", 610, "", "")] = obj2.ToString();
-                if (obj.ToString() != obj2.ToString())
+                dataRow[Translator.Translate("Source", 609, "", "")] = sourceValue.ToString();
+                dataRow[Translator.Translate("Target", 610, "", "")] = targetValue.ToString();
+                if (sourceValue.ToString() != targetValue.ToString())
                 {
                     dataRow["PostDummy"] = true;
-                    flag = true;
+                    anyDifference = true;
                     dataGridView1.Rows[index].DefaultCellStyle.BackColor = Color.NavajoWhite;
                 }
             }
@@ -384,19 +384,19 @@ namespace ITiPropertyBrowser2025
                 index++;
                 AddRow(dataTable, property.Name, property.Name);
                 var dataRow2 = dataTable.Rows[dataTable.Rows.Count - 1];
-                var text2 = property.Value.ToString();
+                var sourceText = property.Value.ToString();
                 dataRow2[Translator.Translate("Source", 609, "", "")] = property.Value.ToString();
                 object value = GetProp(drawDoc.PropertySets, property.Name);
-                string text3;
+                string targetText;
                 if (value != null)
                 {
-                    text3 = value.ToString();
-                    dataRow2[Translator.Translate("Target", 610, "", "")] = text3;
+                    targetText = value.ToString();
+                    dataRow2[Translator.Translate("Target", 610, "", "")] = targetText;
                 }
                 else
                 {
-                    text3 = Translator.Translate("MISSING", 21, "", "");
-                    dataRow2[Translator.Translate("Target", 610, "", "")] = text3;
+                    targetText = Translator.Translate("MISSING", 21, "", "");
+                    dataRow2[Translator.Translate("Target", 610, "", "")] = targetText;
                 }
 
                 if ((string)dataRow2[Translator.Translate("Source", 609, "", "")] == "True")
@@ -417,16 +417,16 @@ namespace ITiPropertyBrowser2025
                     dataRow2[Translator.Translate("Target", 610, "", "")] = Translator.Translate("FALSE", 613, "", "");
                 }
 
-                if (text2 != text3)
+                if (sourceText != targetText)
                 {
                     dataRow2["PostDummy"] = true;
-                    flag = true;
+                    anyDifference = true;
                     dataGridView1.Rows[index].DefaultCellStyle.BackColor = Color.NavajoWhite;
                 }
             }
 
-            var text4 = frmIPropBrowser.GetConfigPath() + Translator.InventorLanguage.Replace('_', '-') + "_SyncProp.xml";
-            if (File.Exists(text4))
+            var settingsPath = frmIPropBrowser.GetConfigPath() + Translator.InventorLanguage.Replace('_', '-') + "_SyncProp.xml";
+            if (File.Exists(settingsPath))
             {
                 var dataTable2 = new DataTable("tbliProps");
                 dataTable2.Columns.Add(Translator.Translate("Name", 501, "", ""), typeof(string));
@@ -435,17 +435,17 @@ namespace ITiPropertyBrowser2025
                 dataTable2.Columns.Add(Translator.Translate("Source", 609, "", ""), typeof(string));
                 dataTable2.Columns.Add(Translator.Translate("Target", 610, "", ""), typeof(string));
                 dataTable2.Columns.Add("Hint", typeof(bool));
-                dataTable2.ReadXml(text4);
+                dataTable2.ReadXml(settingsPath);
                 foreach (DataRow dataRow3 in dataTable.Rows)
                 {
-                    var array = dataTable2.Select(Translator.Translate("ProjectCode", 611, "", "") + "='" + dataRow3[Translator.Translate("ProjectCode", 611, "", "")].ToString().Replace("'", "''") + "'");
-                    dataRow3["Hint"] = array.Length > 0 && array[0]["Hint"] is true;
+                    var savedRows = dataTable2.Select(Translator.Translate("ProjectCode", 611, "", "") + "='" + dataRow3[Translator.Translate("ProjectCode", 611, "", "")].ToString().Replace("'", "''") + "'");
+                    dataRow3["Hint"] = savedRows.Length > 0 && savedRows[0]["Hint"] is true;
                 }
             }
 
             if (manuellGestartet)
             {
-                if (flag)
+                if (anyDifference)
                 {
                     btnSync.Enabled = true;
                 }
@@ -482,8 +482,8 @@ namespace ITiPropertyBrowser2025
         private void WriteSettings()
         {
             var dataTable = (DataTable)dataGridView1.DataSource;
-            var text = frmIPropBrowser.GetConfigPath() + Translator.InventorLanguage.Replace('_', '-') + "_SyncProp.xml";
-            dataTable.WriteXml(text, XmlWriteMode.IgnoreSchema);
+            var settingsPath = frmIPropBrowser.GetConfigPath() + Translator.InventorLanguage.Replace('_', '-') + "_SyncProp.xml";
+            dataTable.WriteXml(settingsPath, XmlWriteMode.IgnoreSchema);
         }
 
         private void dataGridView1_CellValueChanged(object sender, DataGridViewCellEventArgs e)
@@ -523,35 +523,35 @@ namespace ITiPropertyBrowser2025
             var unitsOfMeasure = modelDoc.UnitsOfMeasure;
             var transaction = iApp.TransactionManager.StartTransaction((Inventor._Document)drawDoc, "SyncDrawingProperties");
             var dataTable = (DataTable)dataGridView1.DataSource;
-            var text = "PostDummy";
+            var checkColumn = "PostDummy";
             if (DoAutoSync)
             {
-                text = "Hint";
+                checkColumn = "Hint";
             }
 
             try
             {
                 foreach (DataRow dataRow in dataTable.Rows)
                 {
-                    if (!(dataRow[text] is DBNull) && (bool)dataRow[text])
+                    if (!(dataRow[checkColumn] is DBNull) && (bool)dataRow[checkColumn])
                     {
-                        var text2 = (string)dataRow[Translator.Translate("Name", 501, "", "")];
-                        var text3 = (string)dataRow[Translator.Translate("ProjectCode", 611, "", "")];
-                        var prop = GetProp(modelDoc.PropertySets, text2, text3);
+                        var name = (string)dataRow[Translator.Translate("Name", 501, "", "")];
+                        var code = (string)dataRow[Translator.Translate("ProjectCode", 611, "", "")];
+                        var prop = GetProp(modelDoc.PropertySets, name, code);
                         if (prop == null)
                         {
                             continue;
                         }
 
-                        var text4 = (string)dataRow[Translator.Translate("Source", 609, "", "")];
+                        var sourceText = (string)dataRow[Translator.Translate("Source", 609, "", "")];
                         if (prop.Value is string)
                         {
-                            if ((string)prop.Value != text4)
+                            if ((string)prop.Value != sourceText)
                             {
-                                prop.Value = text4;
+                                prop.Value = sourceText;
                             }
                         }
-                        else if (prop.Value is DateTime && DateTime.TryParse(text4, out var dateTime))
+                        else if (prop.Value is DateTime && DateTime.TryParse(sourceText, out var dateTime))
                         {
                             if (Math.Abs(((DateTime)prop.Value - dateTime).TotalSeconds) > 2.0)
                             {
@@ -559,77 +559,77 @@ namespace ITiPropertyBrowser2025
                             }
                         }
 
-                        if (text3 == "Weight")
+                        if (code == "Weight")
                         {
-                            var prop3 = modelDoc.PropertySets[3]["Weight"];
-                            var assemblyWeight = unitsOfMeasure.GetStringFromValue((double)prop3.Value / 1000.0, "t");
+                            var weightProp = modelDoc.PropertySets[3]["Weight"];
+                            var assemblyWeight = unitsOfMeasure.GetStringFromValue((double)weightProp.Value / 1000.0, "t");
                             try
                             {
-                                var prop4 = drawDoc.PropertySets["Inventor User Defined Properties"]["Assembly-Weight" + Translator.Translate(" [t]", 18, "", "")];
-                                prop4.Value = assemblyWeight;
+                                var drawingWeightProp = drawDoc.PropertySets["Inventor User Defined Properties"]["Assembly-Weight" + Translator.Translate(" [t]", 18, "", "")];
+                                drawingWeightProp.Value = assemblyWeight;
                             }
                             catch
                             {
-                                var prop5 = drawDoc.PropertySets["Inventor User Defined Properties"].Add(assemblyWeight, "Assembly-Weight" + Translator.Translate(" [t]", 18, "", ""));
-                                if (prop5.DisplayName != "Assembly-Weight" + Translator.Translate(" [t]", 18, "", ""))
+                                var addedWeightProp = drawDoc.PropertySets["Inventor User Defined Properties"].Add(assemblyWeight, "Assembly-Weight" + Translator.Translate(" [t]", 18, "", ""));
+                                if (addedWeightProp.DisplayName != "Assembly-Weight" + Translator.Translate(" [t]", 18, "", ""))
                                 {
-                                    prop5.DisplayName = "Assembly-Weight" + Translator.Translate(" [t]", 18, "", "");
+                                    addedWeightProp.DisplayName = "Assembly-Weight" + Translator.Translate(" [t]", 18, "", "");
                                 }
                             }
 
                             continue;
                         }
 
-                        if (text3 == Translator.Translate("ShortModelname", 20, "", ""))
+                        if (code == Translator.Translate("ShortModelname", 20, "", ""))
                         {
-                            var prop3 = modelDoc.PropertySets[3][Translator.Translate("ShortModelname", 20, "", "")];
+                            var modelNameProp = modelDoc.PropertySets[3][Translator.Translate("ShortModelname", 20, "", "")];
                             try
                             {
-                                var prop6 = drawDoc.PropertySets["Inventor User Defined Properties"][Translator.Translate("ShortModelname", 20, "", "")];
-                                if ((string)prop6.Value != (string)prop3.Value)
+                                var drawingNameProp = drawDoc.PropertySets["Inventor User Defined Properties"][Translator.Translate("ShortModelname", 20, "", "")];
+                                if ((string)drawingNameProp.Value != (string)modelNameProp.Value)
                                 {
-                                    prop6.Value = (string)prop3.Value;
+                                    drawingNameProp.Value = (string)modelNameProp.Value;
                                 }
                             }
                             catch
                             {
-                                var prop7 = drawDoc.PropertySets["Inventor User Defined Properties"].Add(prop3.Value, text3);
-                                if (prop7.DisplayName != text2)
+                                var addedNameProp = drawDoc.PropertySets["Inventor User Defined Properties"].Add(modelNameProp.Value, code);
+                                if (addedNameProp.DisplayName != name)
                                 {
-                                    prop7.DisplayName = text2;
+                                    addedNameProp.DisplayName = name;
                                 }
                             }
 
                             continue;
                         }
 
-                        var prop11 = GetProp(drawDoc.PropertySets, text2, text3);
-                        if (prop11 == null)
+                        var drawingProp = GetProp(drawDoc.PropertySets, name, code);
+                        if (drawingProp == null)
                         {
                             drawDoc.PropertySets["Inventor User Defined Properties"].Add(prop.Value, prop.Name);
                         }
-                        else if (prop.Value is string && prop11.Value is string)
+                        else if (prop.Value is string && drawingProp.Value is string)
                         {
-                            if ((string)prop.Value != (string)prop11.Value)
+                            if ((string)prop.Value != (string)drawingProp.Value)
                             {
-                                prop11.Value = prop.Value;
+                                drawingProp.Value = prop.Value;
                             }
                         }
-                        else if (prop.Value is DateTime && prop11.Value is DateTime && ((DateTime)prop.Value != (DateTime)prop11.Value))
+                        else if (prop.Value is DateTime && drawingProp.Value is DateTime && ((DateTime)prop.Value != (DateTime)drawingProp.Value))
                         {
-                            prop11.Value = prop.Value;
+                            drawingProp.Value = prop.Value;
                         }
                     }
                 }
 
-                var prop12 = GetProp(drawDoc.PropertySets, "", Translator.Translate("SyncDate", 60, "", ""));
-                if (prop12 == null)
+                var syncDateProp = GetProp(drawDoc.PropertySets, "", Translator.Translate("SyncDate", 60, "", ""));
+                if (syncDateProp == null)
                 {
                     drawDoc.PropertySets["Inventor User Defined Properties"].Add(DateTime.Now, Translator.Translate("SyncDate", 60, "", ""));
                 }
                 else
                 {
-                    prop12.Value = DateTime.Now;
+                    syncDateProp.Value = DateTime.Now;
                 }
             }
             catch (Exception ex)
