@@ -73,8 +73,8 @@ namespace ITiPropertyBrowser2025
 			m_UserInputEvents = m_inventorApplication.CommandManager.UserInputEvents;
 			m_UserInputEvents.OnContextMenu += m_UserInputEvents_OnContextMenu;
 			m_miniToolbar = m_inventorApplication.CommandManager.CreateMiniToolbar();
-			m_miniToolbar.OnOK += m_SelectionToolbar_OnWrappedExecute;
-			m_miniToolbar.OnCancel += m_SelectionToolbar_Terminate;
+			m_miniToolbar.OnOK += m_miniToolbar_OnOK;
+			m_miniToolbar.OnCancel += m_miniToolbar_OnCancel;
 
 			bStillSelecting = true;
 			m_InteractionEvents.Start();
@@ -191,16 +191,16 @@ namespace ITiPropertyBrowser2025
 		}
 
 
-		private void m_SelectionToolbar_Terminate()
+		private void m_miniToolbar_OnCancel()
 		{
-			// Terminating the toolbar is the only path here that marks a cancel rather than a
+			// Cancel on the toolbar is the only path here that marks a cancel rather than a
 			// finish.
 			bStillSelecting = false;
 			ButtonAbbrechenGeklickt = true;
 
 		}
 
-		private void m_SelectionToolbar_OnWrappedExecute()
+		private void m_miniToolbar_OnOK()
 		{
 			bStillSelecting = false;
 			ButtonWeiterGeklickt = true;
