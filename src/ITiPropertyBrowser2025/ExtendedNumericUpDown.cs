@@ -43,9 +43,9 @@ namespace ITiPropertyBrowser2025
         {
             // Text box handlers are attached on Load, so filtering starts once the control has
             // loaded.
-            TextBox1.PreviewKeyDown += new PreviewKeyDownEventHandler(TextBox1_PreviewDown);
+            TextBox1.PreviewKeyDown += new PreviewKeyDownEventHandler(TextBox1_PreviewKeyDown);
             TextBox1.TextChanged += new EventHandler(TextBox1_TextChanged);
-            TextBox1.KeyDown += new KeyEventHandler(ExtendedNumericUpDown_KeyDown);
+            TextBox1.KeyDown += new KeyEventHandler(TextBox1_KeyDown);
             TextBox1.KeyPress += new KeyPressEventHandler(TextBox1_KeyPress);
             TextBox1.LostFocus += new EventHandler(TextBox1_LostFocus);
             // These tooltips use the step values current at Load. The step setters refresh them
@@ -72,7 +72,7 @@ namespace ITiPropertyBrowser2025
             try
             {
                 TextBox1.Text = FormatiertMitNachkommsstellen(TextBox1.Text);
-                Statuse = true;
+                selectAllOnClick = true;
             }
             catch (Exception ex)
             {
@@ -122,14 +122,14 @@ namespace ITiPropertyBrowser2025
             TextBox1.Focus();
         }
 
-        private void TextBox1_PreviewDown(object sender, PreviewKeyDownEventArgs e)
+        private void TextBox1_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
             // The text before each key is stored so TextChanged can put it back if the box ends up
             // empty.
             _lastText = TextBox1.Text;
         }
 
-        private void ExtendedNumericUpDown_KeyDown(object sender, KeyEventArgs e)
+        private void TextBox1_KeyDown(object sender, KeyEventArgs e)
         {
             try
             {
@@ -301,11 +301,11 @@ namespace ITiPropertyBrowser2025
                     }
                     // A digit is rejected if it would leave more than Digits characters after the
                     // comma. With Digits 1, typing 5 into "3,4" is blocked.
-                    string[] nachKommaExistiert = text.Split(',');
+                    string[] kommaTeile = text.Split(',');
 
-                    if (nachKommaExistiert.Length == 2)
+                    if (kommaTeile.Length == 2)
                     {
-                        if (nachKommaExistiert[1].Length > this.Digits)
+                        if (kommaTeile[1].Length > this.Digits)
                         {
                             e.Handled = true;
                         }
@@ -346,15 +346,15 @@ namespace ITiPropertyBrowser2025
         }
 
         /// <summary>
-        /// Statuse makes only the first click after focus loss select all the text. Later clicks
+        /// selectAllOnClick makes only the first click after focus loss select all the text. Later clicks
         /// place the caret normally.
         /// </summary>
-        private void TextBox1_GotFocus(object sender, EventArgs e)
+        private void TextBox1_Click(object sender, EventArgs e)
         {
-            if (Statuse == true)
+            if (selectAllOnClick == true)
             {
                 TextBox1.SelectAll();
-                Statuse = false;
+                selectAllOnClick = false;
             }
         }
 
@@ -377,7 +377,7 @@ namespace ITiPropertyBrowser2025
             }
         }
 
-        private void TextBox1_Leave(object sender, EventArgs e)
+        private void chkRundenAktiviert_CheckedChanged(object sender, EventArgs e)
         {
         }
 
@@ -485,7 +485,7 @@ namespace ITiPropertyBrowser2025
             this.TextBox1.TabIndex = 0;
             this.TextBox1.TextAlign = HorizontalAlignment.Right;
             this.TextBox1.WordWrap = false;
-            this.TextBox1.Click += new EventHandler(TextBox1_GotFocus);
+            this.TextBox1.Click += new EventHandler(TextBox1_Click);
             //
             // chkRundenAktiviert
             //
@@ -501,7 +501,7 @@ namespace ITiPropertyBrowser2025
             this.chkRundenAktiviert.TextAlign = ContentAlignment.TopLeft;
             this.ToolTip1.SetToolTip(this.chkRundenAktiviert, "Runden aktivieren");
             this.chkRundenAktiviert.UseVisualStyleBackColor = true;
-            this.chkRundenAktiviert.CheckedChanged += new EventHandler(TextBox1_Leave);
+            this.chkRundenAktiviert.CheckedChanged += new EventHandler(chkRundenAktiviert_CheckedChanged);
             //
             // BtnMinusLarge
             //
@@ -762,6 +762,6 @@ namespace ITiPropertyBrowser2025
         }
         #endregion
 
-        private bool Statuse = true;
+        private bool selectAllOnClick = true;
     }
 }
