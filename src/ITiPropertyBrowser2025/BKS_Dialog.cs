@@ -71,22 +71,22 @@ namespace ITiPropertyBrowser2025
 			num_Z.EnterPressed += new EventHandler(num_EnterPressed);
 			num_Z.ValueChanged += new EventHandler(num_ValueChanged);
 			btn_AlignZ.Click += new EventHandler(btn_Align_Click);
-			btn_PlusX.Click += new EventHandler(btn_PlusX_Click);
-			txt_X.KeyPress += new KeyPressEventHandler(Key);
+			btn_PlusX.Click += new EventHandler(btn_Plus_Click);
+			txt_X.KeyPress += new KeyPressEventHandler(txt_KeyPress);
 			txt_X.KeyDown += new KeyEventHandler(txt_KeyDown);
-			btn_MinusX.Click += new EventHandler(btn_MinusX_Click);
+			btn_MinusX.Click += new EventHandler(btn_Minus_Click);
 			btn_VL_x.Click += new EventHandler(btn_VL_Click);
 			btn_DAuswahl_X.Click += new EventHandler(btn_DAuswahl_Click);
-			btn_PlusY.Click += new EventHandler(btn_PlusX_Click);
-			txt_Y.KeyPress += new KeyPressEventHandler(Key);
+			btn_PlusY.Click += new EventHandler(btn_Plus_Click);
+			txt_Y.KeyPress += new KeyPressEventHandler(txt_KeyPress);
 			txt_Y.KeyDown += new KeyEventHandler(txt_KeyDown);
-			btn_MinusY.Click += new EventHandler(btn_MinusX_Click);
+			btn_MinusY.Click += new EventHandler(btn_Minus_Click);
 			btn_VL_y.Click += new EventHandler(btn_VL_Click);
 			btn_DAuswahl_Y.Click += new EventHandler(btn_DAuswahl_Click);
-			btn_PlusZ.Click += new EventHandler(btn_PlusX_Click);
-			txt_Z.KeyPress += new KeyPressEventHandler(Key);
+			btn_PlusZ.Click += new EventHandler(btn_Plus_Click);
+			txt_Z.KeyPress += new KeyPressEventHandler(txt_KeyPress);
 			txt_Z.KeyDown += new KeyEventHandler(txt_KeyDown);
-			btn_MinusZ.Click += new EventHandler(btn_MinusX_Click);
+			btn_MinusZ.Click += new EventHandler(btn_Minus_Click);
 			btn_VL_z.Click += new EventHandler(btn_VL_Click);
 			btn_DAuswahl_Z.Click += new EventHandler(btn_DAuswahl_Click);
 			if (selectedOccs.Count > 0)
@@ -100,33 +100,33 @@ namespace ITiPropertyBrowser2025
 				if (selectedOccs.Count == 1)
 				{
 					occsToSelect.Add(selectedOccs[0]);
-					Inventor.Vector num = selectedOccs[0].Transformation.Translation;
-					x = num.X;
-					y = num.Y;
-					z = num.Z;
+					Inventor.Vector translation = selectedOccs[0].Transformation.Translation;
+					x = translation.X;
+					y = translation.Y;
+					z = translation.Z;
 				}
 				else
 				{
 					this.occsToSelect.Add(selectedOccs[0]);
-					Inventor.Vector num = selectedOccs[0].Transformation.Translation;
-					x = num.X;
-					y = num.Y;
-					z = num.Z;
+					Inventor.Vector translation = selectedOccs[0].Transformation.Translation;
+					x = translation.X;
+					y = translation.Y;
+					z = translation.Z;
 					for (int i = 1; i < selectedOccs.Count; i++)
 					{
 						occsToSelect.Add(selectedOccs[i]);
-						num = selectedOccs[i].Transformation.Translation;
+						translation = selectedOccs[i].Transformation.Translation;
 						// Coordinates within 0.00099 of the first occurrence count as equal. A
 						// field that differs for any occurrence keeps its empty text.
-						if (Math.Abs(x - num.X) > 0.00099)
+						if (Math.Abs(x - translation.X) > 0.00099)
 						{
 							xEquals = false;
 						}
-						if (Math.Abs(y - num.Y) > 0.00099)
+						if (Math.Abs(y - translation.Y) > 0.00099)
 						{
 							yEquals = false;
 						}
-						if (Math.Abs(z - num.Z) > 0.00099)
+						if (Math.Abs(z - translation.Z) > 0.00099)
 						{
 							zEquals = false;
 						}
@@ -248,7 +248,7 @@ namespace ITiPropertyBrowser2025
 					}
 					List<Inventor.ComponentOccurrence> occs;
 					bool[] bools;
-					GetOccsWithoutConstraints(occ, out occs, out bools);
+					UngroundLinkedOccs(occ, out occs, out bools);
 					Inventor.Matrix matrix = occ.Transformation;
 					Inventor.Vector translation = matrix.Translation.Copy();
 					switch (action)
@@ -270,7 +270,7 @@ namespace ITiPropertyBrowser2025
 						break;
 					}
 					occ.SetTransformWithoutConstraints(matrix);
-					SetOccsConstraints(occs, bools);
+					RestoreGrounded(occs, bools);
 				}
 			}
 			while (!multiSelect);
@@ -328,21 +328,21 @@ namespace ITiPropertyBrowser2025
 					{
 						if (double.TryParse(txt_X.Text, out value))
 						{
-							Delta(occ, value, Axis.X);
+							RotateOccurrence(occ, value, Axis.X);
 						}
 					}
 					else if (axis == Axis.Y)
 					{
 						if (double.TryParse(txt_Y.Text, out value))
 						{
-							Delta(occ, value, Axis.Y);
+							RotateOccurrence(occ, value, Axis.Y);
 						}
 					}
 					else if (axis == Axis.Z)
 					{
 						if (double.TryParse(txt_Z.Text, out value))
 						{
-							Delta(occ, value, Axis.Z);
+							RotateOccurrence(occ, value, Axis.Z);
 						}
 					}
 				}
@@ -355,32 +355,32 @@ namespace ITiPropertyBrowser2025
 
 		private void num_EnterPressed(object sender, EventArgs e)
 		{
-			ColorNums();
+			ApplyPosition();
 		}
 
 		private void num_ValueChanged(object sender, EventArgs e)
 		{
-			ColorNums();
+			ApplyPosition();
 		}
 
 		/// <summary>
 		/// Applies the typed position only when all three fields parse as numbers; a blank or
 		/// invalid field leaves every occurrence where it is.
 		/// </summary>
-		void ColorNums()
+		void ApplyPosition()
 		{
-			double num;
-			if (double.TryParse(num_X.Value, out num))
+			double x;
+			if (double.TryParse(num_X.Value, out x))
 			{
-				double num2;
-				if (double.TryParse(num_Y.Value, out num2))
+				double y;
+				if (double.TryParse(num_Y.Value, out y))
 				{
-					double num3;
-					if (double.TryParse(num_Z.Value, out num3))
+					double z;
+					if (double.TryParse(num_Z.Value, out z))
 					{
 						foreach (Inventor.ComponentOccurrence occ in selectedOccs)
 						{
-							ColorNums(occ, num, num2, num3);
+							ApplyPosition(occ, x, y, z);
 						}
 					}
 				}
@@ -389,10 +389,10 @@ namespace ITiPropertyBrowser2025
 
 		void Abfrage(Inventor.ComponentOccurrence occ, out double x, out double y, out double z)
 		{
-			Inventor.Vector num = occ.Transformation.Translation;
-			x = num.X;
-			y = num.Y;
-			z = num.Z;
+			Inventor.Vector translation = occ.Transformation.Translation;
+			x = translation.X;
+			y = translation.Y;
+			z = translation.Z;
 		}
 
 		/// <summary>
@@ -400,31 +400,31 @@ namespace ITiPropertyBrowser2025
 		/// of the API's length unit, so each value is divided by 10: a typed 25.4 becomes 2.54.
 		/// Exceptions are swallowed so that the grounded states are always restored afterwards.
 		/// </summary>
-		void ColorNums(Inventor.ComponentOccurrence occ, double x, double y, double z)
+		void ApplyPosition(Inventor.ComponentOccurrence occ, double x, double y, double z)
 		{
-			Inventor.Matrix num = occ.Transformation;
-			Inventor.Vector num2 = num.Translation;
+			Inventor.Matrix matrix = occ.Transformation;
+			Inventor.Vector translation = matrix.Translation;
 			List<Inventor.ComponentOccurrence> occs;
 			bool[] bools;
-			GetOccsWithoutConstraints(occ, out occs, out bools);
+			UngroundLinkedOccs(occ, out occs, out bools);
 			try
 			{
-				num2.X = x / 10.0;
-				num2.Y = y / 10.0;
-				num2.Z = z / 10.0;
-				num.SetTranslation(num2, false);
-				occ.SetTransformWithoutConstraints(num);
+				translation.X = x / 10.0;
+				translation.Y = y / 10.0;
+				translation.Z = z / 10.0;
+				matrix.SetTranslation(translation, false);
+				occ.SetTransformWithoutConstraints(matrix);
 				occ.Grounded = true;
 				((Inventor.Document)application.ActiveDocument).Update();
 			}
 			catch (Exception)
 			{
 			}
-			SetOccsConstraints(occs, bools);
+			RestoreGrounded(occs, bools);
 			ShowSelection();
 		}
 
-		private void btn_PlusX_Click(object sender, EventArgs e)
+		private void btn_Plus_Click(object sender, EventArgs e)
 		{
 			Button button = sender as Button;
 			if (button == btn_PlusX)
@@ -432,7 +432,7 @@ namespace ITiPropertyBrowser2025
 				double value;
 				if (double.TryParse(txt_X.Text, out value))
 				{
-					MyColor(value, Axis.X);
+					Rotate(value, Axis.X);
 				}
 			}
 			else if (button == btn_PlusY)
@@ -440,7 +440,7 @@ namespace ITiPropertyBrowser2025
 				double value;
 				if (double.TryParse(txt_Y.Text, out value))
 				{
-					MyColor(value, Axis.Y);
+					Rotate(value, Axis.Y);
 				}
 			}
 			else if (button == btn_PlusZ)
@@ -448,7 +448,7 @@ namespace ITiPropertyBrowser2025
 				double value;
 				if (double.TryParse(txt_Z.Text, out value))
 				{
-					MyColor(value, Axis.Z);
+					Rotate(value, Axis.Z);
 				}
 			}
 		}
@@ -457,7 +457,7 @@ namespace ITiPropertyBrowser2025
 		/// Restricts input to digits, control keys and a single comma. Enter applies the value, the
 		/// same as the plus button.
 		/// </summary>
-		void Key(object sender, KeyPressEventArgs e)
+		void txt_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			e.Handled = true;
 			TextBox textBox = sender as TextBox;
@@ -469,15 +469,15 @@ namespace ITiPropertyBrowser2025
 					double value;
 					if (textBox == txt_X && double.TryParse(txt_X.Text, out value))
 					{
-						MyColor(value, Axis.X);
+						Rotate(value, Axis.X);
 					}
 					else if (textBox == txt_Y && double.TryParse(txt_Y.Text, out value))
 					{
-						MyColor(value, Axis.Y);
+						Rotate(value, Axis.Y);
 					}
 					else if (textBox == txt_Z && double.TryParse(txt_Z.Text, out value))
 					{
-						MyColor(value, Axis.Z);
+						Rotate(value, Axis.Z);
 					}
 				}
 			}
@@ -510,7 +510,7 @@ namespace ITiPropertyBrowser2025
 		{
 		}
 
-		private void btn_MinusX_Click(object sender, EventArgs e)
+		private void btn_Minus_Click(object sender, EventArgs e)
 		{
 			Button button = sender as Button;
 			if (button == btn_MinusX)
@@ -518,7 +518,7 @@ namespace ITiPropertyBrowser2025
 				double value;
 				if (double.TryParse(txt_X.Text, out value))
 				{
-					MyColor(-value, Axis.X);
+					Rotate(-value, Axis.X);
 				}
 			}
 			else if (button == btn_MinusY)
@@ -526,7 +526,7 @@ namespace ITiPropertyBrowser2025
 				double value;
 				if (double.TryParse(txt_Y.Text, out value))
 				{
-					MyColor(-value, Axis.Y);
+					Rotate(-value, Axis.Y);
 				}
 			}
 			else if (button == btn_MinusZ)
@@ -534,7 +534,7 @@ namespace ITiPropertyBrowser2025
 				double value;
 				if (double.TryParse(txt_Z.Text, out value))
 				{
-					MyColor(-value, Axis.Z);
+					Rotate(-value, Axis.Z);
 				}
 			}
 		}
@@ -544,15 +544,15 @@ namespace ITiPropertyBrowser2025
 			Button button = sender as Button;
 			if (button == btn_VL_x)
 			{
-				MyColor(0.0, Axis.X);
+				Rotate(0.0, Axis.X);
 			}
 			else if (button == btn_VL_y)
 			{
-				MyColor(0.0, Axis.Y);
+				Rotate(0.0, Axis.Y);
 			}
 			else if (button == btn_VL_z)
 			{
-				MyColor(0.0, Axis.Z);
+				Rotate(0.0, Axis.Z);
 			}
 		}
 
@@ -560,108 +560,108 @@ namespace ITiPropertyBrowser2025
 		/// Rotates only occ when one is given; otherwise it rotates every occurrence selected when
 		/// the panel was created.
 		/// </summary>
-		void MyColor(double mm, Axis res, Inventor.ComponentOccurrence occ = null)
+		void Rotate(double angle, Axis axis, Inventor.ComponentOccurrence occ = null)
 		{
 			if (occ != null)
 			{
-				Delta(occ, mm, res);
+				RotateOccurrence(occ, angle, axis);
 				return;
 			}
 			foreach (Inventor.ComponentOccurrence occ2 in selectedOccs)
 			{
-				Delta(occ2, mm, res);
+				RotateOccurrence(occ2, angle, axis);
 			}
 		}
 
 		/// <summary>
-		/// Rotates one occurrence by mm degrees about the given assembly axis while keeping its
+		/// Rotates one occurrence by angle degrees about the given assembly axis while keeping its
 		/// position. The rotation is premultiplied, so it acts in assembly coordinates about the
 		/// origin, and the original translation is then written back so the part turns in place.
 		/// Any failure is swallowed so that the grounded states are still restored.
 		/// </summary>
-		void Delta(Inventor.ComponentOccurrence occ, double mm, Axis r)
+		void RotateOccurrence(Inventor.ComponentOccurrence occ, double angle, Axis axis)
 		{
-			Inventor.Matrix num = occ.Transformation;
-			Inventor.Vector num2 = num.Translation;
+			Inventor.Matrix matrix = occ.Transformation;
+			Inventor.Vector translation = matrix.Translation;
 			List<Inventor.ComponentOccurrence> occs;
 			bool[] bools;
-			GetOccsWithoutConstraints(occ, out occs, out bools);
+			UngroundLinkedOccs(occ, out occs, out bools);
 			try
 			{
-				Inventor.Matrix num3 = application.TransientGeometry.CreateMatrix();
+				Inventor.Matrix rotation = application.TransientGeometry.CreateMatrix();
 				// An angle whose size is at most 0.0001 degrees is treated as zero: the matrix is
 				// replaced by identity, so the part's rotation is reset while the translation set
 				// below keeps its position. The VL buttons use this path by passing 0.
-				if (Math.Abs(mm) > 0.0001)
+				if (Math.Abs(angle) > 0.0001)
 				{
-					switch (r)
+					switch (axis)
 					{
 					case Axis.X:
-						num3.set_Cell(1, 1, 1.0);
-						num3.set_Cell(1, 2, 0.0);
-						num3.set_Cell(1, 3, 0.0);
-						num3.set_Cell(2, 1, 0.0);
-						num3.set_Cell(2, 2, global::System.Math.Cos(mm * System.Math.PI / 180.0));
-						num3.set_Cell(2, 3, 0.0 - global::System.Math.Sin(mm * System.Math.PI / 180.0));
-						num3.set_Cell(3, 1, 0.0);
-						num3.set_Cell(3, 2, global::System.Math.Sin(mm * System.Math.PI / 180.0));
-						num3.set_Cell(3, 3, global::System.Math.Cos(mm * System.Math.PI / 180.0));
+						rotation.set_Cell(1, 1, 1.0);
+						rotation.set_Cell(1, 2, 0.0);
+						rotation.set_Cell(1, 3, 0.0);
+						rotation.set_Cell(2, 1, 0.0);
+						rotation.set_Cell(2, 2, global::System.Math.Cos(angle * System.Math.PI / 180.0));
+						rotation.set_Cell(2, 3, 0.0 - global::System.Math.Sin(angle * System.Math.PI / 180.0));
+						rotation.set_Cell(3, 1, 0.0);
+						rotation.set_Cell(3, 2, global::System.Math.Sin(angle * System.Math.PI / 180.0));
+						rotation.set_Cell(3, 3, global::System.Math.Cos(angle * System.Math.PI / 180.0));
 						break;
 					case Axis.Y:
-						num3.set_Cell(1, 1, global::System.Math.Cos(mm * System.Math.PI / 180.0));
-						num3.set_Cell(1, 2, 0.0);
-						num3.set_Cell(1, 3, global::System.Math.Sin(mm * System.Math.PI / 180.0));
-						num3.set_Cell(2, 1, 0.0);
-						num3.set_Cell(2, 2, 1.0);
-						num3.set_Cell(2, 3, 0.0);
-						num3.set_Cell(3, 1, 0.0 - global::System.Math.Sin(mm * System.Math.PI / 180.0));
-						num3.set_Cell(3, 2, 0.0);
-						num3.set_Cell(3, 3, global::System.Math.Cos(mm * System.Math.PI / 180.0));
+						rotation.set_Cell(1, 1, global::System.Math.Cos(angle * System.Math.PI / 180.0));
+						rotation.set_Cell(1, 2, 0.0);
+						rotation.set_Cell(1, 3, global::System.Math.Sin(angle * System.Math.PI / 180.0));
+						rotation.set_Cell(2, 1, 0.0);
+						rotation.set_Cell(2, 2, 1.0);
+						rotation.set_Cell(2, 3, 0.0);
+						rotation.set_Cell(3, 1, 0.0 - global::System.Math.Sin(angle * System.Math.PI / 180.0));
+						rotation.set_Cell(3, 2, 0.0);
+						rotation.set_Cell(3, 3, global::System.Math.Cos(angle * System.Math.PI / 180.0));
 						break;
 					default:
 						// Standard rotation about Z. For example, 90 degrees gives cos = 0 and sin
 						// = 1, so the X axis maps onto Y.
-						num3.set_Cell(1, 1, global::System.Math.Cos(mm * System.Math.PI / 180.0));
-						num3.set_Cell(1, 2, -global::System.Math.Sin(mm * System.Math.PI / 180.0));
-						num3.set_Cell(1, 3, 0.0);
-						num3.set_Cell(2, 1, global::System.Math.Sin(mm * System.Math.PI / 180.0));
-						num3.set_Cell(2, 2, global::System.Math.Cos(mm * System.Math.PI / 180.0));
-						num3.set_Cell(2, 3, 0.0);
-						num3.set_Cell(3, 1, 0.0);
-						num3.set_Cell(3, 2, 0.0);
-						num3.set_Cell(3, 3, 1.0);
+						rotation.set_Cell(1, 1, global::System.Math.Cos(angle * System.Math.PI / 180.0));
+						rotation.set_Cell(1, 2, -global::System.Math.Sin(angle * System.Math.PI / 180.0));
+						rotation.set_Cell(1, 3, 0.0);
+						rotation.set_Cell(2, 1, global::System.Math.Sin(angle * System.Math.PI / 180.0));
+						rotation.set_Cell(2, 2, global::System.Math.Cos(angle * System.Math.PI / 180.0));
+						rotation.set_Cell(2, 3, 0.0);
+						rotation.set_Cell(3, 1, 0.0);
+						rotation.set_Cell(3, 2, 0.0);
+						rotation.set_Cell(3, 3, 1.0);
 						break;
 					}
-					num.PreMultiplyBy(num3);
+					matrix.PreMultiplyBy(rotation);
 				}
 				else
 				{
-					num = num3;
+					matrix = rotation;
 				}
 				// Writing back the saved translation undoes the shift that premultiplying by a
 				// rotation about the origin would cause.
-				num.SetTranslation(num2, false);
-				occ.SetTransformWithoutConstraints(num);
+				matrix.SetTranslation(translation, false);
+				occ.SetTransformWithoutConstraints(matrix);
 				occ.Grounded = true;
 				((Inventor.Document)application.ActiveDocument).Update();
 			}
 			catch (Exception)
 			{
 			}
-			SetOccsConstraints(occs, bools);
+			RestoreGrounded(occs, bools);
 			ShowSelection();
 		}
 
 		/// <summary>
 		/// Ungrounds every occurrence linked to o through constraints so that the move is not held
 		/// back, and records each previous grounded state in bools. The bools entries line up with
-		/// occs by index, and SetOccsConstraints needs both to restore them. With no constraints,
+		/// occs by index, and RestoreGrounded needs both to restore them. With no constraints,
 		/// only o itself is ungrounded.
 		/// </summary>
-		void GetOccsWithoutConstraints(Inventor.ComponentOccurrence o, out List<Inventor.ComponentOccurrence> occs, out bool[] bools)
+		void UngroundLinkedOccs(Inventor.ComponentOccurrence o, out List<Inventor.ComponentOccurrence> occs, out bool[] bools)
 		{
 			occs = new List<Inventor.ComponentOccurrence>();
-			HasConstraint(o, occs);
+			CollectConstrainedOccs(o, occs);
 			if (occs.Count == 0)
 			{
 				occs.Add(o);
@@ -680,28 +680,28 @@ namespace ITiPropertyBrowser2025
 		/// check stops the walk on cycles and keeps duplicates out, so each occurrence is saved and
 		/// restored only once.
 		/// </summary>
-		void HasConstraint(Inventor.ComponentOccurrence o, List<Inventor.ComponentOccurrence> occs)
+		void CollectConstrainedOccs(Inventor.ComponentOccurrence o, List<Inventor.ComponentOccurrence> occs)
 		{
 			foreach (Inventor.AssemblyConstraint cons in o.Constraints)
 			{
 				if (cons.AffectedOccurrenceOne != null && !occs.Contains(cons.AffectedOccurrenceOne))
 				{
 					occs.Add(cons.AffectedOccurrenceOne);
-					HasConstraint(cons.AffectedOccurrenceOne, occs);
+					CollectConstrainedOccs(cons.AffectedOccurrenceOne, occs);
 				}
 				if (cons.AffectedOccurrenceTwo != null && !occs.Contains(cons.AffectedOccurrenceTwo))
 				{
 					occs.Add(cons.AffectedOccurrenceTwo);
-					HasConstraint(cons.AffectedOccurrenceTwo, occs);
+					CollectConstrainedOccs(cons.AffectedOccurrenceTwo, occs);
 				}
 			}
 		}
 
 		/// <summary>
-		/// Restores the grounded flags captured by GetOccsWithoutConstraints, pairing each
+		/// Restores the grounded flags captured by UngroundLinkedOccs, pairing each
 		/// occurrence with its entry by index.
 		/// </summary>
-		void SetOccsConstraints(List<Inventor.ComponentOccurrence> occs, bool[] bools)
+		void RestoreGrounded(List<Inventor.ComponentOccurrence> occs, bool[] bools)
 		{
 			for (int i = 0; i < occs.Count; i++)
 			{
@@ -723,12 +723,12 @@ namespace ITiPropertyBrowser2025
 					((Inventor.Document)application.ActiveDocument).SelectSet.Select(occsToSelect[0]);
 					return;
 				}
-				Inventor.ObjectCollection object1 = application.TransientObjects.CreateObjectCollection();
+				Inventor.ObjectCollection collection = application.TransientObjects.CreateObjectCollection();
 				foreach (Inventor.ComponentOccurrence item in occsToSelect)
 				{
-					object1.Add(item);
+					collection.Add(item);
 				}
-				((Inventor.Document)application.ActiveDocument).SelectSet.SelectMultiple(object1);
+				((Inventor.Document)application.ActiveDocument).SelectSet.SelectMultiple(collection);
 			}
 		}
 
