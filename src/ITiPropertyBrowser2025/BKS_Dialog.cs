@@ -415,7 +415,7 @@ namespace ITiPropertyBrowser2025
 				matrix.SetTranslation(translation, false);
 				occ.SetTransformWithoutConstraints(matrix);
 				occ.Grounded = true;
-				((Inventor.Document)application.ActiveDocument).Update();
+				application.ActiveDocument.Update();
 			}
 			catch (Exception)
 			{
@@ -643,7 +643,7 @@ namespace ITiPropertyBrowser2025
 				matrix.SetTranslation(translation, false);
 				occ.SetTransformWithoutConstraints(matrix);
 				occ.Grounded = true;
-				((Inventor.Document)application.ActiveDocument).Update();
+				application.ActiveDocument.Update();
 			}
 			catch (Exception)
 			{
@@ -720,7 +720,7 @@ namespace ITiPropertyBrowser2025
 			{
 				if (occsToSelect.Count == 1)
 				{
-					((Inventor.Document)application.ActiveDocument).SelectSet.Select(occsToSelect[0]);
+					application.ActiveDocument.SelectSet.Select(occsToSelect[0]);
 					return;
 				}
 				Inventor.ObjectCollection collection = application.TransientObjects.CreateObjectCollection();
@@ -728,7 +728,7 @@ namespace ITiPropertyBrowser2025
 				{
 					collection.Add(item);
 				}
-				((Inventor.Document)application.ActiveDocument).SelectSet.SelectMultiple(collection);
+				application.ActiveDocument.SelectSet.SelectMultiple(collection);
 			}
 		}
 
