@@ -202,7 +202,7 @@ namespace ITiPropertyBrowser2025
             }
 
             comboBox2.Enabled = true;
-            comboBoxOperator(ipi);
+            UpdateOperatorList(ipi);
         }
 
         private void comboBox1_KeyUp(object sender, KeyEventArgs e)
@@ -225,23 +225,23 @@ namespace ITiPropertyBrowser2025
                 return;
             }
 
-            comboBoxOperator(ipi);
+            UpdateOperatorList(ipi);
         }
 
         /// <summary>
-        /// Falls i-Property gefunden wurde: Auswahl der Operatoren ("=>=<...") im comboBoxOperator entsprechend des i-Property aktualisieren
+        /// Falls i-Property gefunden wurde: Auswahl der Operatoren ("=>=<...") im comboBox2 entsprechend des i-Property aktualisieren
         /// </summary>
-        private void comboBoxOperator(iPropInfo piI)
+        private void UpdateOperatorList(iPropInfo ipi)
         {
             // The list is rebuilt on every call, so operators from an earlier property never
             // remain. The first two entries are always there, whatever the value type.
-            operatorIPropInfo = piI;
+            operatorIPropInfo = ipi;
             comboBox2.Items.Clear();
             // alle Operationen:
             comboBox2.Items.Add(Translator.Translate("ohne Operation", 715));
             comboBox2.Items.Add(Translator.Translate("überspringen", 716));
 
-            string werteTyp = piI.iPropWerteTyp;
+            string werteTyp = ipi.iPropWerteTyp;
             if (werteTyp == StringTable.GetString(5482))
             {
                 comboBox2.Items.Add(Translator.Translate("gleich", 717));
@@ -379,15 +379,15 @@ namespace ITiPropertyBrowser2025
                 // earlier table, because the break only leaves the inner loop.
                 if (dataRow == null)
                 {
-                    foreach (System.Data.DataTable currentDataTable2 in konfigDaten.Tables)
+                    foreach (System.Data.DataTable otherTable in konfigDaten.Tables)
                     {
-                        if (currentDataTable2.TableName == aktuelleKonfig)
+                        if (otherTable.TableName == aktuelleKonfig)
                             continue;
-                        foreach (System.Data.DataRow dataRow2 in currentDataTable2.Rows)
+                        foreach (System.Data.DataRow otherRow in otherTable.Rows)
                         {
-                            if (propName.ToUpper() == dataRow2.ItemArray[0].ToString().ToUpper())
+                            if (propName.ToUpper() == otherRow.ItemArray[0].ToString().ToUpper())
                             {
-                                dataRow = dataRow2;
+                                dataRow = otherRow;
                                 break;
                             }
                         }
@@ -527,19 +527,19 @@ namespace ITiPropertyBrowser2025
             {
                 ipi = FindIPropInfo(comboBox1.Text);
             }
-            System.Data.DataTable resultTable = null;
+            System.Data.DataTable previousTable = null;
             // The previous grid table is only reused when combining is wanted. While narrowing, a
             // fresh table with the three fixed columns is built instead.
             if (!checkBox1.Checked && this.dataGridView1.DataSource is System.Data.DataTable)
             {
-                resultTable = (System.Data.DataTable)this.dataGridView1.DataSource;
+                previousTable = (System.Data.DataTable)this.dataGridView1.DataSource;
             }
             else
             {
-                resultTable = new System.Data.DataTable(Translator.Translate("Suchresultat",727));
-                resultTable.Columns.Add(Translator.Translate("Bauteil", 728), typeof(string));
-                resultTable.Columns.Add(Translator.Translate("i-Property", 729), typeof(string));
-                resultTable.Columns.Add(Translator.Translate("Wert / Operator", 730), typeof(string));
+                previousTable = new System.Data.DataTable(Translator.Translate("Suchresultat",727));
+                previousTable.Columns.Add(Translator.Translate("Bauteil", 728), typeof(string));
+                previousTable.Columns.Add(Translator.Translate("i-Property", 729), typeof(string));
+                previousTable.Columns.Add(Translator.Translate("Wert / Operator", 730), typeof(string));
             }
             string searchedIPropName = "";
             if (comboBox1.SelectedItem != null) { searchedIPropName = comboBox1.SelectedItem.ToString(); }
@@ -556,7 +556,7 @@ namespace ITiPropertyBrowser2025
 
             // Clone copies only the columns, so new hits are collected apart from the earlier
             // result and can be compared with it afterwards.
-            DataTable dataGridView1TableSearchResult = resultTable.Clone();
+            DataTable dataGridView1TableSearchResult = previousTable.Clone();
 
             // Any exception for one occurrence is swallowed by the catch at the end of this loop,
             // so that occurrence yields no row and the search goes on.
@@ -701,12 +701,12 @@ namespace ITiPropertyBrowser2025
                                 {
                                     if (prop.Value is double)
                                     {
-                                        if (double.TryParse(suchWert, out double d3))
+                                        if (double.TryParse(suchWert, out double suchZahl))
                                         {
                                             // The tolerance is 0.00001. For example, a value of
                                             // 2.000004 matches an input of 2, and 2.00002 does
                                             // not.
-                                            if (Math.Abs((double)prop.Value - d3) < 0.00001)
+                                            if (Math.Abs((double)prop.Value - suchZahl) < 0.00001)
                                             {
                                                 DataRow dataRow = dataGridView1TableSearchResult.NewRow();
                                                 dataRow[Translator.Translate("Bauteil", 728)] = invComponentOccurrence.Name;
@@ -731,11 +731,11 @@ namespace ITiPropertyBrowser2025
                             {
                                 if (prop.Value is double)
                                 {
-                                    if (double.TryParse(suchWert, out double d3))
+                                    if (double.TryParse(suchWert, out double suchZahl))
                                     {
                                         // The tolerance here is 0.0001. A match needs a difference
                                         // below it: 2.00005 against 2 is a hit, 2.0002 is not.
-                                        if (Math.Abs((double)prop.Value - d3) < 0.0001)
+                                        if (Math.Abs((double)prop.Value - suchZahl) < 0.0001)
                                         {
                                             DataRow dataRow = dataGridView1TableSearchResult.NewRow();
                                             dataRow[Translator.Translate("Bauteil", 728)] = invComponentOccurrence.Name;
@@ -758,12 +758,12 @@ namespace ITiPropertyBrowser2025
                                 object tmpObject = prop.Value;
                                 if (tmpObject is double)
                                 {
-                                    double d3 = (double)tmpObject;
+                                    double propZahl = (double)tmpObject;
                                     // Input that cannot be parsed as a double never matches, so it
                                     // yields no rows rather than an error.
-                                    if (double.TryParse(suchWert, out double d4))
+                                    if (double.TryParse(suchWert, out double suchZahl))
                                     {
-                                        if (d3 < d4)
+                                        if (propZahl < suchZahl)
                                         {
                                             DataRow dataRow = dataGridView1TableSearchResult.NewRow();
                                             dataRow[Translator.Translate("Bauteil", 728)] = invComponentOccurrence.Name;
@@ -786,10 +786,10 @@ namespace ITiPropertyBrowser2025
                                 object tmpObject = prop.Value;
                                 if (tmpObject is double)
                                 {
-                                    double d3 = (double)tmpObject;
-                                    if (double.TryParse(suchWert, out double d4))
+                                    double propZahl = (double)tmpObject;
+                                    if (double.TryParse(suchWert, out double suchZahl))
                                     {
-                                        if (d3 > d4)
+                                        if (propZahl > suchZahl)
                                         {
                                             DataRow dataRow = dataGridView1TableSearchResult.NewRow();
                                             dataRow[Translator.Translate("Bauteil", 728)] = invComponentOccurrence.Name;
@@ -812,46 +812,46 @@ namespace ITiPropertyBrowser2025
                 {
                     // Merge adds the earlier rows after the new hits. Both tables share one
                     // schema, so the columns line up.
-                    dataGridView1TableSearchResult.Merge(resultTable);
+                    dataGridView1TableSearchResult.Merge(previousTable);
                 }
                 else
                 {
                     // This collects every earlier row whose three cells all equal those of some
                     // new hit, using Equals on each column.
                     List<DataRow> oldRowList = new List<DataRow>();
-                    foreach (DataRow newRow in resultTable.Rows)
+                    foreach (DataRow earlierRow in previousTable.Rows)
                     {
-                        foreach (DataRow productRow in dataGridView1TableSearchResult.Rows)
+                        foreach (DataRow hitRow in dataGridView1TableSearchResult.Rows)
                         {
                             bool needDeleteRow = true;
                             for (int i = 0; i < 3; i++)
                             {
-                                if (!newRow[i].Equals(productRow[i])) { needDeleteRow = false; break; }
+                                if (!earlierRow[i].Equals(hitRow[i])) { needDeleteRow = false; break; }
                             }
-                            if (needDeleteRow) oldRowList.Add(newRow);
+                            if (needDeleteRow) oldRowList.Add(earlierRow);
                         }
                     }
                     // The rows that matched a new hit are removed from the earlier table, and what
                     // is left of it follows the new hits.
                     foreach (DataRow oldRow in oldRowList)
                     {
-                        resultTable.Rows.Remove(oldRow);
+                        previousTable.Rows.Remove(oldRow);
                     }
-                    dataGridView1TableSearchResult.Merge(resultTable);
+                    dataGridView1TableSearchResult.Merge(previousTable);
                 }
             }
             else if (checkBox1.Enabled && this.dataGridView1.DataSource is System.Data.DataTable earlierTable)
             {
                 // Narrowing, enabled only while earlier hits are shown, keeps the new hits whose part
                 // is among them.
-                foreach (DataRow productRow in dataGridView1TableSearchResult.Select())
+                foreach (DataRow hitRow in dataGridView1TableSearchResult.Select())
                 {
                     bool earlierHit = false;
                     foreach (DataRow oldRow in earlierTable.Rows)
                     {
-                        if (oldRow[0].Equals(productRow[0])) { earlierHit = true; break; }
+                        if (oldRow[0].Equals(hitRow[0])) { earlierHit = true; break; }
                     }
-                    if (!earlierHit) dataGridView1TableSearchResult.Rows.Remove(productRow);
+                    if (!earlierHit) dataGridView1TableSearchResult.Rows.Remove(hitRow);
                 }
             }
             // With nothing found, one placeholder row is shown. Narrowing is disabled because
@@ -973,19 +973,19 @@ namespace ITiPropertyBrowser2025
             }
         }
 
-        private void simpleButton1_Click(object sender, EventArgs e)
+        private void button1_Click(object sender, EventArgs e)
         {
             try
             {
-                System.Windows.Forms.SaveFileDialog sfdX = new System.Windows.Forms.SaveFileDialog();
-                sfdX.Filter = StringTable.GetString(28385);
-                sfdX.Title = Translator.Translate("Inventor-iProperties suchen und exportieren",732);
+                System.Windows.Forms.SaveFileDialog saveFileDialog = new System.Windows.Forms.SaveFileDialog();
+                saveFileDialog.Filter = StringTable.GetString(28385);
+                saveFileDialog.Title = Translator.Translate("Inventor-iProperties suchen und exportieren",732);
 
-                if (sfdX.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
+                if (saveFileDialog.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
                 {
                     // Whatever the grid shows is exported, including the placeholder row after an
                     // empty search.
-                    ExcelExporter.ExportDataTable((DataTable)this.dataGridView1.DataSource, sfdX.FileName, null, null);
+                    ExcelExporter.ExportDataTable((DataTable)this.dataGridView1.DataSource, saveFileDialog.FileName, null, null);
                 }
             }
             catch (Exception fehler)
@@ -1167,7 +1167,7 @@ namespace ITiPropertyBrowser2025
             this.button1.TabIndex = 29;
             this.toolTip1.SetToolTip(this.button1, StringTable.GetString(28256));
             this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new EventHandler(this.simpleButton1_Click);
+            this.button1.Click += new EventHandler(this.button1_Click);
             this.button4.Image = ITiPropertyBrowser2025.Properties.Resources.Lupe32;
             this.button4.Location = new Point(15, 115);
             this.button4.Name = StringTable.GetString(28339);
