@@ -7,16 +7,16 @@ internal static class FolderSync
     public static void SyncFolders()
     {
         string path;
-        int file;
+        int result;
         if ( TryReadTargetPath("Pfad_Vault_Kopieren.txt", out path) )
         {
-            file = 0;
+            result = 0;
         }
         else
         {
-            file = 1;
+            result = 1;
         }
-        if ( file == 0 )
+        if ( result == 0 )
         {
             // The same path is passed as root and as start folder. Stripping the root therefore
             // leaves an empty relative part, so the top level lands directly in the target folder.
@@ -70,44 +70,44 @@ internal static class FolderSync
     /// Mirrors a folder tree recursively. The relative part is what follows the root text at the
     /// start of the current path.
     /// </summary>
-    private static void CopyDirectory(string apath, string di, string apathnew)
+    private static void CopyDirectory(string rootPath, string directory, string targetRoot)
     {
-        string text = System.IO.Path.Combine(apathnew, di.Substring(apath.Length));
-        if ( !System.IO.Directory.Exists(text) )
+        string targetDirectory = System.IO.Path.Combine(targetRoot, directory.Substring(rootPath.Length));
+        if ( !System.IO.Directory.Exists(targetDirectory) )
         {
-            System.IO.Directory.CreateDirectory(text);
+            System.IO.Directory.CreateDirectory(targetDirectory);
         }
 
-        string[] files = System.IO.Directory.GetFiles(di);
+        string[] files = System.IO.Directory.GetFiles(directory);
         for ( int i = 0; i < files.Length; i++ )
         {
-            CopyFile(files[i], text);
+            CopyFile(files[i], targetDirectory);
         }
 
-        string[] directories = System.IO.Directory.GetDirectories(di);
+        string[] directories = System.IO.Directory.GetDirectories(directory);
         for ( int i = 0; i < directories.Length; i++ )
         {
-            CopyDirectory(apath, directories[i], apathnew);
+            CopyDirectory(rootPath, directories[i], targetRoot);
         }
     }
 
-    private static void CopyFile(string f1, string di2)
+    private static void CopyFile(string sourceFile, string targetDirectory)
     {
         // Files whose full path contains "$unlocked" anywhere are skipped, including every file
         // below a folder with that marker in its name.
-        if ( f1.Contains("$unlocked") )
+        if ( sourceFile.Contains("$unlocked") )
         {
             return;
         }
 
-        string text = di2 + "\\" + System.IO.Path.GetFileName(f1);
-        if ( System.IO.File.Exists(text) )
+        string targetFile = targetDirectory + "\\" + System.IO.Path.GetFileName(sourceFile);
+        if ( System.IO.File.Exists(targetFile) )
         {
-            System.IO.FileInfo fileInfo2 = new System.IO.FileInfo(f1);
-            System.IO.FileInfo fileInfo = new System.IO.FileInfo(text);
+            System.IO.FileInfo sourceInfo = new System.IO.FileInfo(sourceFile);
+            System.IO.FileInfo targetInfo = new System.IO.FileInfo(targetFile);
             // Treats files whose write times differ by less than two seconds, in either direction,
             // as unchanged. The check does not compare size or content.
-            System.TimeSpan timeSpan = fileInfo2.LastWriteTime - fileInfo.LastWriteTime;
+            System.TimeSpan timeSpan = sourceInfo.LastWriteTime - targetInfo.LastWriteTime;
             if ( System.Math.Abs(timeSpan.TotalSeconds) < 2.0 )
             {
                 return;
@@ -116,12 +116,12 @@ internal static class FolderSync
 
         try
         {
-            System.IO.File.Copy(f1, text, true);
+            System.IO.File.Copy(sourceFile, targetFile, true);
             // Clears the read-only flag so that later copies can overwrite this file. A failed
             // copy is reported and the loop moves on to the next file.
-            if ( ( System.IO.File.GetAttributes(text) & System.IO.FileAttributes.ReadOnly ) == System.IO.FileAttributes.ReadOnly )
+            if ( ( System.IO.File.GetAttributes(targetFile) & System.IO.FileAttributes.ReadOnly ) == System.IO.FileAttributes.ReadOnly )
             {
-                System.IO.File.SetAttributes(text, System.IO.File.GetAttributes(text) & ~System.IO.FileAttributes.ReadOnly);
+                System.IO.File.SetAttributes(targetFile, System.IO.File.GetAttributes(targetFile) & ~System.IO.FileAttributes.ReadOnly);
             }
         }
         catch (System.Exception ex)
