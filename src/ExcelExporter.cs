@@ -16,64 +16,64 @@ internal static class ExcelExporter
     /// </summary>
     public static void ExportDataSet(System.Data.DataSet dataSet, string path)
     {
-        using SpreadsheetDocument s = SpreadsheetDocument.Create(path, SpreadsheetDocumentType.Workbook);
-        s.AddWorkbookPart();
-        s.WorkbookPart.Workbook = new Workbook();
-        s.WorkbookPart.Workbook.Sheets = new Sheets();
-        foreach (DataTable item in dataSet.Tables)
+        using SpreadsheetDocument document = SpreadsheetDocument.Create(path, SpreadsheetDocumentType.Workbook);
+        document.AddWorkbookPart();
+        document.WorkbookPart.Workbook = new Workbook();
+        document.WorkbookPart.Workbook.Sheets = new Sheets();
+        foreach (DataTable table in dataSet.Tables)
         {
-            WorksheetPart worksheetPart = s.WorkbookPart.AddNewPart<WorksheetPart>();
+            WorksheetPart worksheetPart = document.WorkbookPart.AddNewPart<WorksheetPart>();
             SheetData sheetData = new SheetData();
             // The worksheet holds only SheetData. Every cell carries its A1-style reference, as in
             // ExportDataTable, because SpreadsheetReader places each cell by its reference.
             worksheetPart.Worksheet = new Worksheet(new OpenXmlElement[1] { sheetData });
-            Sheets firstChild = s.WorkbookPart.Workbook.GetFirstChild<Sheets>();
-            string id = s.WorkbookPart.GetIdOfPart(worksheetPart);
+            Sheets sheets = document.WorkbookPart.Workbook.GetFirstChild<Sheets>();
+            string id = document.WorkbookPart.GetIdOfPart(worksheetPart);
             uint sheetId = 1u;
             // With no sheets yet, Max would throw on an empty sequence, so the first sheet falls
             // back to id 1.
-            if (firstChild.Elements<Sheet>().Count() > 0)
+            if (sheets.Elements<Sheet>().Count() > 0)
             {
                 // The new id is one above the highest existing SheetId, not the sheet count. With
                 // ids 1 and 3 present, the next sheet gets 4, so ids stay unique even if they are
                 // not contiguous.
-                sheetId = firstChild.Elements<Sheet>().Select((Sheet sheet) => sheet.SheetId.Value).Max() + 1;
+                sheetId = sheets.Elements<Sheet>().Select((Sheet sheet) => sheet.SheetId.Value).Max() + 1;
             }
-            Sheet item2 = new Sheet
+            Sheet newSheet = new Sheet
             {
                 Id = id,
                 SheetId = sheetId,
-                Name = item.TableName
+                Name = table.TableName
             };
-            firstChild.Append(new OpenXmlElement[1] { item2 });
-            Row row = new Row();
+            sheets.Append(new OpenXmlElement[1] { newSheet });
+            Row headerRow = new Row();
             // Data cells are read by column name in header order, so every row lines up with the
             // header row even where a row lacks a value.
-            List<string> list = new List<string>();
-            foreach (DataColumn column in item.Columns)
+            List<string> columnNames = new List<string>();
+            foreach (DataColumn column in table.Columns)
             {
-                list.Add(column.ColumnName);
+                columnNames.Add(column.ColumnName);
                 Cell cell = new Cell();
                 cell.DataType = CellValues.String;
-                cell.CellReference = OpenXmlSharedFunctions.GetExcelColumnName(list.Count) + "1";
+                cell.CellReference = OpenXmlSharedFunctions.GetExcelColumnName(columnNames.Count) + "1";
                 cell.CellValue = new CellValue(column.ColumnName);
-                row.AppendChild(cell);
+                headerRow.AppendChild(cell);
             }
-            sheetData.AppendChild(row);
-            foreach (DataRow row2 in item.Rows)
+            sheetData.AppendChild(headerRow);
+            foreach (DataRow dataRow in table.Rows)
             {
-                Row row3 = new Row();
-                foreach (string item3 in list)
+                Row row = new Row();
+                foreach (string columnName in columnNames)
                 {
                     Cell cell2 = new Cell();
                     cell2.DataType = CellValues.String;
-                    cell2.CellReference = OpenXmlSharedFunctions.GetExcelColumnName(list.IndexOf(item3) + 1) + (item.Rows.IndexOf(row2) + 2);
+                    cell2.CellReference = OpenXmlSharedFunctions.GetExcelColumnName(columnNames.IndexOf(columnName) + 1) + (table.Rows.IndexOf(dataRow) + 2);
                     // Every value, including numbers and dates, is written as string text through
                     // ToString, so DBNull becomes an empty string.
-                    cell2.CellValue = new CellValue(row2[item3].ToString());
-                    row3.AppendChild(cell2);
+                    cell2.CellValue = new CellValue(dataRow[columnName].ToString());
+                    row.AppendChild(cell2);
                 }
-                sheetData.AppendChild(row3);
+                sheetData.AppendChild(row);
             }
         }
     }
@@ -96,69 +96,69 @@ internal static class ExcelExporter
                 MessageBoxEx.Show("导出的数据非查询数据,不执行标色操作,禁止输入条件表格和样式", "警告!");
                 return;
             }
-            using (SpreadsheetDocument s = SpreadsheetDocument.Create(path, SpreadsheetDocumentType.Workbook))
+            using (SpreadsheetDocument document = SpreadsheetDocument.Create(path, SpreadsheetDocumentType.Workbook))
             {
-                WorkbookPart workbookPart = s.AddWorkbookPart();
-                s.WorkbookPart.Workbook = new Workbook();
-                s.WorkbookPart.Workbook.Sheets = new Sheets();
+                WorkbookPart workbookPart = document.AddWorkbookPart();
+                document.WorkbookPart.Workbook = new Workbook();
+                document.WorkbookPart.Workbook.Sheets = new Sheets();
                 if (criteriaTable != null && stylesheet != null)
                 {
                     WorkbookStylesPart workbookStylesPart = workbookPart.AddNewPart<WorkbookStylesPart>();
                     workbookStylesPart.Stylesheet = stylesheet;
                     workbookStylesPart.Stylesheet.Save();
                 }
-                WorksheetPart worksheetPart = s.WorkbookPart.AddNewPart<WorksheetPart>();
+                WorksheetPart worksheetPart = document.WorkbookPart.AddNewPart<WorksheetPart>();
                 SheetData sheetData = new SheetData();
                 worksheetPart.Worksheet = new Worksheet(new OpenXmlElement[1] { sheetData });
-                Sheets firstChild = s.WorkbookPart.Workbook.GetFirstChild<Sheets>();
-                string id = s.WorkbookPart.GetIdOfPart(worksheetPart);
+                Sheets sheets = document.WorkbookPart.Workbook.GetFirstChild<Sheets>();
+                string id = document.WorkbookPart.GetIdOfPart(worksheetPart);
                 uint sheetId = 1u;
-                if (firstChild.Elements<Sheet>().Count() > 0)
+                if (sheets.Elements<Sheet>().Count() > 0)
                 {
-                    sheetId = firstChild.Elements<Sheet>().Select((Sheet sheet) => sheet.SheetId.Value).Max() + 1;
+                    sheetId = sheets.Elements<Sheet>().Select((Sheet sheet) => sheet.SheetId.Value).Max() + 1;
                 }
-                Sheet item2 = new Sheet
+                Sheet newSheet = new Sheet
                 {
                     Id = id,
                     SheetId = sheetId,
                     Name = dataTable.TableName
                 };
-                firstChild.Append(new OpenXmlElement[1] { item2 });
-                Row row = new Row();
-                List<string> list = new List<string>();
-                int num = 1;
-                int num2 = 1;
+                sheets.Append(new OpenXmlElement[1] { newSheet });
+                Row headerRow = new Row();
+                List<string> columnNames = new List<string>();
+                int columnNumber = 1;
+                int rowNumber = 1;
                 foreach (DataColumn column in dataTable.Columns)
                 {
-                    list.Add(column.ColumnName);
+                    columnNames.Add(column.ColumnName);
                     Cell cell = new Cell();
                     cell.CellValue = new CellValue(column.ColumnName);
                     // The references are 1-based: the header row is row 1, so the third column
                     // header gets "C1".
-                    cell.CellReference = OpenXmlSharedFunctions.GetExcelColumnName(num) + num2;
+                    cell.CellReference = OpenXmlSharedFunctions.GetExcelColumnName(columnNumber) + rowNumber;
                     cell.DataType = CellValues.String;
-                    row.AppendChild(cell);
-                    num++;
+                    headerRow.AppendChild(cell);
+                    columnNumber++;
                 }
-                sheetData.AppendChild(row);
-                num2++;
-                foreach (DataRow row2 in dataTable.Rows)
+                sheetData.AppendChild(headerRow);
+                rowNumber++;
+                foreach (DataRow dataRow in dataTable.Rows)
                 {
-                    Row row3 = new Row();
-                    num = 1;
-                    foreach (string item3 in list)
+                    Row row = new Row();
+                    columnNumber = 1;
+                    foreach (string columnName in columnNames)
                     {
                         Cell cell2 = new Cell();
                         cell2.DataType = CellValues.String;
-                        cell2.CellValue = new CellValue(row2[item3].ToString());
-                        // num restarts at 1 for each data row and num2 counts rows after the
-                        // header, so the first data row's second cell is "B2".
-                        cell2.CellReference = OpenXmlSharedFunctions.GetExcelColumnName(num) + num2;
-                        row3.AppendChild(cell2);
-                        num++;
+                        cell2.CellValue = new CellValue(dataRow[columnName].ToString());
+                        // columnNumber restarts at 1 for each data row and rowNumber counts rows after
+                        // the header, so the first data row's second cell is "B2".
+                        cell2.CellReference = OpenXmlSharedFunctions.GetExcelColumnName(columnNumber) + rowNumber;
+                        row.AppendChild(cell2);
+                        columnNumber++;
                     }
-                    sheetData.AppendChild(row3);
-                    num2++;
+                    sheetData.AppendChild(row);
+                    rowNumber++;
                 }
             }
             MessageBoxEx.Show("导出结束, 导出至：" + path, "提示");
@@ -182,9 +182,8 @@ internal static class ExcelExporter
         {
             Ignorable = "x14ac"
         };
-        Stylesheet stylesheet2 = stylesheet;
-        stylesheet2.AddNamespaceDeclaration("mc", "http://schemas.openxmlformats.org/markup-compatibility/2006");
-        stylesheet2.AddNamespaceDeclaration("x14ac", "http://schemas.microsoft.com/office/spreadsheetml/2009/9/ac");
+        stylesheet.AddNamespaceDeclaration("mc", "http://schemas.openxmlformats.org/markup-compatibility/2006");
+        stylesheet.AddNamespaceDeclaration("x14ac", "http://schemas.microsoft.com/office/spreadsheetml/2009/9/ac");
         Fonts fonts = new Fonts
         {
             Count = 1u,
@@ -243,12 +242,10 @@ internal static class ExcelExporter
         ForegroundColor foregroundColor = new ForegroundColor();
         // Colour values are ARGB hex, and the leading FF is full opacity.
         foregroundColor.Rgb = "FFFFFF00";
-        ForegroundColor item = foregroundColor;
         BackgroundColor backgroundColor = new BackgroundColor();
         // Indexed 64 is the system background colour used alongside a solid foreground fill.
         backgroundColor.Indexed = 64u;
-        BackgroundColor item2 = backgroundColor;
-        patternFill3.Append(new OpenXmlElement[2] { item, item2 });
+        patternFill3.Append(new OpenXmlElement[2] { foregroundColor, backgroundColor });
         fill3.Append(new OpenXmlElement[1] { patternFill3 });
         Fill fill4 = new Fill();
         PatternFill patternFill4 = new PatternFill
@@ -257,11 +254,9 @@ internal static class ExcelExporter
         };
         ForegroundColor foregroundColor2 = new ForegroundColor();
         foregroundColor2.Rgb = "FF00FF00";
-        ForegroundColor item3 = foregroundColor2;
         BackgroundColor backgroundColor2 = new BackgroundColor();
         backgroundColor2.Indexed = 64u;
-        BackgroundColor item4 = backgroundColor2;
-        patternFill4.Append(new OpenXmlElement[2] { item3, item4 });
+        patternFill4.Append(new OpenXmlElement[2] { foregroundColor2, backgroundColor2 });
         fill4.Append(new OpenXmlElement[1] { patternFill4 });
         Fill fill5 = new Fill();
         PatternFill patternFill5 = new PatternFill
@@ -270,11 +265,9 @@ internal static class ExcelExporter
         };
         ForegroundColor foregroundColor3 = new ForegroundColor();
         foregroundColor3.Rgb = "FFFF1493";
-        ForegroundColor item5 = foregroundColor3;
         BackgroundColor backgroundColor3 = new BackgroundColor();
         backgroundColor3.Indexed = 64u;
-        BackgroundColor item6 = backgroundColor3;
-        patternFill5.Append(new OpenXmlElement[2] { item5, item6 });
+        patternFill5.Append(new OpenXmlElement[2] { foregroundColor3, backgroundColor3 });
         fill5.Append(new OpenXmlElement[1] { patternFill5 });
         fills.Append(new OpenXmlElement[5] { fill, fill2, fill3, fill4, fill5 });
         Borders borders = new Borders
@@ -384,15 +377,15 @@ internal static class ExcelExporter
         // The children are appended in the order the stylesheet schema requires: fonts, fills,
         // borders, cellStyleXfs, cellXfs, cellStyles, dxfs, tableStyles, extLst. Reordering them
         // can make the file invalid.
-        stylesheet2.Append(new OpenXmlElement[1] { fonts });
-        stylesheet2.Append(new OpenXmlElement[1] { fills });
-        stylesheet2.Append(new OpenXmlElement[1] { borders });
-        stylesheet2.Append(new OpenXmlElement[1] { cellStyleFormats });
-        stylesheet2.Append(new OpenXmlElement[1] { cellFormats });
-        stylesheet2.Append(new OpenXmlElement[1] { cellStyles });
-        stylesheet2.Append(new OpenXmlElement[1] { differentialFormats });
-        stylesheet2.Append(new OpenXmlElement[1] { tableStyles });
-        stylesheet2.Append(new OpenXmlElement[1] { stylesheetExtensionList });
+        stylesheet.Append(new OpenXmlElement[1] { fonts });
+        stylesheet.Append(new OpenXmlElement[1] { fills });
+        stylesheet.Append(new OpenXmlElement[1] { borders });
+        stylesheet.Append(new OpenXmlElement[1] { cellStyleFormats });
+        stylesheet.Append(new OpenXmlElement[1] { cellFormats });
+        stylesheet.Append(new OpenXmlElement[1] { cellStyles });
+        stylesheet.Append(new OpenXmlElement[1] { differentialFormats });
+        stylesheet.Append(new OpenXmlElement[1] { tableStyles });
+        stylesheet.Append(new OpenXmlElement[1] { stylesheetExtensionList });
         return stylesheet;
     }
 }
