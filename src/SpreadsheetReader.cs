@@ -243,7 +243,7 @@ internal static class SpreadsheetReader
         }
     }
 
-    static public void LoadWorkbookIntoDataSet(String e_Worksheet_Path, System.Data.DataSet m_F, Boolean e_UseHeaderRow = true)
+    static public void LoadWorkbookIntoDataSet(String e_Worksheet_Path, System.Data.DataSet e_DataSet, Boolean e_UseHeaderRow = true)
     {
         DataTable m_Table;
 
@@ -263,7 +263,7 @@ internal static class SpreadsheetReader
                     LoadSheetFromFile(e_Worksheet_Path, m_Value, m_Table, e_UseHeaderRow);
                     // The table is added even when loading failed, so a sheet that could not be
                     // read shows up as an empty table.
-                    m_F.Tables.Add(m_Table);
+                    e_DataSet.Tables.Add(m_Table);
                 }
             }
             catch { }
@@ -363,7 +363,7 @@ internal static class SpreadsheetReader
             if (m_Row == null) { return null; }
             // Matching compares the full reference, column letters plus row number, ignoring case,
             // so "a5" finds A5. First throws when nothing matches, and that becomes null below.
-            return (m_Row.Elements<Cell>().Where(c => string.Compare((c.CellReference as DocumentFormat.OpenXml.StringValue).Value, m_ColumnLetterName + m_Rowindex.ToString(), true) == 0).First());
+            return (m_Row.Elements<Cell>().Where(c => string.Compare(c.CellReference.Value, m_ColumnLetterName + m_Rowindex.ToString(), true) == 0).First());
         }
         catch { }
         return null;
@@ -401,8 +401,8 @@ internal static class SpreadsheetReader
     ************************************************************************************/
     static public Int32 GetMaxColumnIndex(Worksheet e_Sheet)
     {
-        // m_Count starts at zero, so a sheet with no cells reports 0.
-        Int32 m_ColumnCount = default(Int32), m_Count = 0;
+        // m_MaxIndex starts at zero, so a sheet with no cells reports 0.
+        Int32 m_ColumnIndex = default(Int32), m_MaxIndex = 0;
 
         //-----------------------------------------------------
         // Go through all the rows.
@@ -420,11 +420,11 @@ internal static class SpreadsheetReader
                     {
                         Int32? m_Index = OpenXmlSharedFunctions.GetColumnIndexFromName(OpenXmlSharedFunctions.GetColumnName(m_Cell.CellReference));
 
-                        m_ColumnCount = m_Index.Value;
+                        m_ColumnIndex = m_Index.Value;
 
-                        if (m_ColumnCount > m_Count)
+                        if (m_ColumnIndex > m_MaxIndex)
                         {
-                            m_Count = m_ColumnCount;
+                            m_MaxIndex = m_ColumnIndex;
                         }
                     } // End For Each : Cell
                 } // End Foreach : Row
@@ -432,7 +432,7 @@ internal static class SpreadsheetReader
         } // End ForEach : SheetData
         // The highest index seen across all rows is returned, not the number of cells in any
         // single row.
-        return (m_Count);
+        return (m_MaxIndex);
 
     } // End Function : GetMaxColumnIndex
 
