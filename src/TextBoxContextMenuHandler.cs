@@ -19,12 +19,12 @@ class TextBoxContextMenuHandler
     /// <summary>
     /// True only while the menu is open; wheel events are ignored otherwise.
     /// </summary>
-    private bool noFocus;
-    public TextBoxContextMenuHandler(TextBox tb, List<iPropInfo> tl, string tPropName)
+    private bool menuOpen;
+    public TextBoxContextMenuHandler(TextBox textBox, List<iPropInfo> propertyInfos, string propertyName)
     {
-        this.TargetTextBox = tb;
-        this.PropertyInfos = tl;
-        this.PropertyName = tPropName;
+        this.TargetTextBox = textBox;
+        this.PropertyInfos = propertyInfos;
+        this.PropertyName = propertyName;
 
         this.contextMenuStrip = new ContextMenuStrip();
         this.TargetTextBox.ContextMenuStrip = this.contextMenuStrip;
@@ -39,13 +39,13 @@ class TextBoxContextMenuHandler
     }
     private void _onContextMenuMouseWheel(object sender, MouseEventArgs e)
     {
-        if (this.noFocus)
+        if (this.menuOpen)
         {
             switch (e.Delta)
             {
                 // A positive delta (wheel away from the user) moves the selection up, anything
                 // else moves it down.
-                case int l1 when l1 > 0:
+                case int delta when delta > 0:
                     Keyboard.KeyUp();
                     break;
                 default:
@@ -58,43 +58,43 @@ class TextBoxContextMenuHandler
 
     private void _onContextMenuOpen(object sender, CancelEventArgs e)
     {
-        this.noFocus = true;
+        this.menuOpen = true;
 
         this.contextMenuStrip.SuspendLayout();
         // Resets the menu to its fixed edit commands, dropping value items added on the previous
         // opening.
         new ContextMenuDefaultItems(this.contextMenuStrip, this.TargetTextBox);
 
-        iPropInfo t = null;
-        foreach (iPropInfo tp in this.PropertyInfos)
+        iPropInfo propInfo = null;
+        foreach (iPropInfo candidate in this.PropertyInfos)
         {
             // The property name match ignores case.
-            if (tp.iPropName.ToUpper() == this.PropertyName.ToUpper())
+            if (candidate.iPropName.ToUpper() == this.PropertyName.ToUpper())
             {
-                t = tp;
+                propInfo = candidate;
                 break;
             }
         }
         // With no matching property the menu keeps only the edit commands and is not resized.
-        if ((t != null) == false)
+        if ((propInfo != null) == false)
         {
             this.contextMenuStrip.ResumeLayout();
             return;
         }
 
-        if (t != null)
+        if (propInfo != null)
         {
-            if (t.Werteliste != null && t.Werteliste.Length > 0)
+            if (propInfo.Werteliste != null && propInfo.Werteliste.Length > 0)
             {
                 // Values are separated by '|'; blank or whitespace-only entries are skipped and
                 // the rest trimmed, so "A| |B " gives A and B.
-                string[] s = t.Werteliste.Split('|');
-                foreach (string sn in s)
+                string[] values = propInfo.Werteliste.Split('|');
+                foreach (string value in values)
                 {
-                    if (sn.Trim().Length > 0)
+                    if (value.Trim().Length > 0)
                     {
                         ToolStripMenuItem m = new ToolStripMenuItem();
-                        m.Text = sn.Trim();
+                        m.Text = value.Trim();
                         m.Click += new EventHandler(this._onSelectValueFromToolStrip);
                         // Ticks give each item a distinct name; items created within one tick can
                         // share a name.
@@ -141,15 +141,15 @@ class TextBoxContextMenuHandler
     }
     private void _onContextMenuClosed(object sender, ToolStripDropDownClosedEventArgs e)
     {
-        this.noFocus = false;
+        this.menuOpen = false;
     }
     private void _onFormMouseWheel(object sender, MouseEventArgs e)
     {
-        if (this.noFocus)
+        if (this.menuOpen)
         {
             switch (e.Delta)
             {
-                case int l1 when l1 > 0:
+                case int delta when delta > 0:
                     Keyboard.KeyUp();
                     break;
                 default:
