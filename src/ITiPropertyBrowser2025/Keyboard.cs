@@ -10,13 +10,13 @@ namespace ITiPropertyBrowser2025
     {
         [DllImport("user32.dll")]
         private static extern UInt32 keybd_event(
-            Byte p0,
-            Byte p1,
-            Int32 p2,
-            Int32 p3
+            Byte bVk,
+            Byte bScan,
+            Int32 dwFlags,
+            Int32 dwExtraInfo
             );
-        private const Byte Key_DOWN = 0x26;
-        private const Byte Key_UP = 0x28;
+        private const Byte VK_UP = 0x26;
+        private const Byte VK_DOWN = 0x28;
         private const Int32 KEYEVENTF_EXTENDEDKEY = 0x0001;
         private const Int32 KEYEVENTF_KEYUP = 0x0002;
 
@@ -25,16 +25,16 @@ namespace ITiPropertyBrowser2025
         /// </summary>
         public static void KeyDown()
         {
-            // KeyDown sends Key_UP and KeyUp sends Key_DOWN; each call sends a press then a
+            // KeyDown sends VK_DOWN and KeyUp sends VK_UP; each call sends a press then a
             // release of one key.
-            keybd_event(Key_UP, 0, KEYEVENTF_EXTENDEDKEY, 0);
-            keybd_event(Key_UP, 0, KEYEVENTF_KEYUP, 0);
+            keybd_event(VK_DOWN, 0, KEYEVENTF_EXTENDEDKEY, 0);
+            keybd_event(VK_DOWN, 0, KEYEVENTF_KEYUP, 0);
         }
 
         public static void KeyUp()
         {
-            keybd_event(Key_DOWN, 0, KEYEVENTF_EXTENDEDKEY, 0);
-            keybd_event(Key_DOWN, 0, KEYEVENTF_KEYUP, 0);
+            keybd_event(VK_UP, 0, KEYEVENTF_EXTENDEDKEY, 0);
+            keybd_event(VK_UP, 0, KEYEVENTF_KEYUP, 0);
         }
     }
 }
