@@ -23,10 +23,10 @@ namespace ITiPropertyBrowser2025
                 Mi_Rückgängig.Click += new EventHandler(this.Mi_Rückgängig_Click);
                 this._contextMenuStrip.Items.Add(Mi_Rückgängig);
                 this._contextMenuStrip.Items.Add("-");
-                ToolStripMenuItem m2;
-                m2 = new ToolStripMenuItem("Ausschneiden");
-                m2.Click += new EventHandler(this.Mi_Ausschneiden_Click);
-                this._contextMenuStrip.Items.Add(m2);
+                ToolStripMenuItem Mi_Ausschneiden;
+                Mi_Ausschneiden = new ToolStripMenuItem("Ausschneiden");
+                Mi_Ausschneiden.Click += new EventHandler(this.Mi_Ausschneiden_Click);
+                this._contextMenuStrip.Items.Add(Mi_Ausschneiden);
                 ToolStripMenuItem Mi_Kopieren;
                 Mi_Kopieren = new System.Windows.Forms.ToolStripMenuItem("Kopieren");
                 Mi_Kopieren.Click += new EventHandler(this.Mi_Kopieren_Click);
