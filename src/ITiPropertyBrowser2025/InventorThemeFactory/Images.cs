@@ -37,9 +37,7 @@ namespace ITiPropertyBrowser2025.InventorThemeFactory
                 BearbeitungsbereichAktive = global::ITiPropertyBrowser2025.Properties.Resources.BearbeitenAktive_DM;
                 PinselAktiv = global::ITiPropertyBrowser2025.Properties.Resources.iPropBrowserPinsel_DM;
                 MasseInaktiv = global::ITiPropertyBrowser2025.Properties.Resources.MasseInaktiv1_DM;
-                var mapass = global::ITiPropertyBrowser2025.Properties.Resources.MasseAktiv_DM;
-                MasseAktiv = mapass;
-                MasseAktiv = mapass;
+                MasseAktiv = global::ITiPropertyBrowser2025.Properties.Resources.MasseAktiv_DM;
                 IPropsAuswählen = global::ITiPropertyBrowser2025.Properties.Resources.Schraubenschlüssel16_DM;
                 BearbeitungsbereichAlle = global::ITiPropertyBrowser2025.Properties.Resources.BearbeitenAlle_DM;
                 FormelZeigen = global::ITiPropertyBrowser2025.Properties.Resources.fX_invertiert;
@@ -54,16 +52,13 @@ namespace ITiPropertyBrowser2025.InventorThemeFactory
                     Bauteilpriorität = global::ITiPropertyBrowser2025.Properties.Resources.AuswahlBauteil;
                     PinselAktiv = global::ITiPropertyBrowser2025.Properties.Resources.iPropBrowserPinsel;
                     Komponentenpriorität = global::ITiPropertyBrowser2025.Properties.Resources.AuswahlKomponente;
-                    var mapplus = global::ITiPropertyBrowser2025.Properties.Resources.MasseInaktiv1;
-                    MasseInaktiv = mapplus;
+                    MasseInaktiv = global::ITiPropertyBrowser2025.Properties.Resources.MasseInaktiv1;
                     BearbeitungsbereichAlle = global::ITiPropertyBrowser2025.Properties.Resources.BearbeitenAlle;
                     IPropSync = global::ITiPropertyBrowser2025.Properties.Resources.iPropSync;
                     BearbeitungsbereichAktive = global::ITiPropertyBrowser2025.Properties.Resources.BearbeitenAktive;
                     PinselInaktiv = global::ITiPropertyBrowser2025.Properties.Resources.iPropBrowserPinsel_Deaktiviert;
                     Excel = global::ITiPropertyBrowser2025.Properties.Resources.Speichern_Excel16;
-                    var maplus = global::ITiPropertyBrowser2025.Properties.Resources.MasseAktiv;
-                    MasseAktiv = maplus;
-                    MasseAktiv = maplus;
+                    MasseAktiv = global::ITiPropertyBrowser2025.Properties.Resources.MasseAktiv;
                     IPropsAuswählen = global::ITiPropertyBrowser2025.Properties.Resources.Schraubenschlüssel16;
                 }
             }
