@@ -20,7 +20,7 @@ namespace ITiPropertyBrowser2025.DGV
                 string valueString = (string)row.Cells[0].Value;
                 if (row.Tag is Inventor.ComponentOccurrence)
                 {
-                    row.DefaultCellStyle = ColorDefintions.CellStyleInstanceProperties; ;
+                    row.DefaultCellStyle = ColorDefintions.CellStyleInstanceProperties;
                     row.Cells[0].Style = ColorDefintions.CellStyleInstanceProperties;
                 }
             }
