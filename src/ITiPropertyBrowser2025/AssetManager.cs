@@ -361,7 +361,7 @@ namespace ITiPropertyBrowser2025
         }
 
         // Listet alle Eigenschaften eines Materials auf
-        private static List<string> ParameterAuflisten(AssetValue e, int mindestAbstnd)
+        private static List<string> ParameterAuflisten(AssetValue assetValue, int mindestAbstnd)
         {
             string sAbstandsMarke = default;
             var abstandsMarkerZaehler = 0;
@@ -376,17 +376,17 @@ namespace ITiPropertyBrowser2025
                     sAbstandsMarke = sAbstandsMarke + ".";
                 }
 
-                switch (e.ValueType)
+                switch (assetValue.ValueType)
                 {
                     case AssetValueTypeEnum.kAssetValueTypeTexture:
                         alleDokumente.Add(sAbstandsMarke + "---Anfang Textur---");
-                        TextureAssetValue tmp = (TextureAssetValue)e;
-                        AssetTextureTypeEnum oTexturTyp = tmp.Value.TextureType;
+                        TextureAssetValue textureValue = (TextureAssetValue)assetValue;
+                        AssetTextureTypeEnum oTexturTyp = textureValue.Value.TextureType;
                         // Substring(1) drops the leading "k" of the enum name.
                         string sTexturTyp = oTexturTyp.ToString().Substring(1);
                         alleDokumente.Add(sAbstandsMarke + "TextureType: " + sTexturTyp);
                         alleDokumente.Add(sAbstandsMarke + "---Ende Textur---");
-                        foreach (AssetValue item in tmp.Value)
+                        foreach (AssetValue item in textureValue.Value)
                         {
                             // Nested texture values are indented 4 dots deeper, for example 8
                             // becomes 12.
@@ -395,7 +395,7 @@ namespace ITiPropertyBrowser2025
                         break;
                     case AssetValueTypeEnum.kAssetValueTypeBoolean:
                         alleDokumente.Add(sAbstandsMarke + "---Boolean---");
-                        BooleanAssetValue bolAvalue = (BooleanAssetValue)e;
+                        BooleanAssetValue bolAvalue = (BooleanAssetValue)assetValue;
                         alleDokumente.Add(sAbstandsMarke + "Value " + "= " + bolAvalue.Value);
                         break;
                     case AssetValueTypeEnum.kAssetValueTypeInvalid:
