@@ -77,8 +77,8 @@ public class frmIPropsAuswählen : Form
     private Label lblVorlageName;
     private Button btnVorlageLoeschen;
     private Button btnEditIPropVorlage;
-    private Button btnSaveIPropXML;
-    private Button btnLoadIPropXML;
+    private Button btnSaveIPropExcel;
+    private Button btnLoadIPropExcel;
     private ToolTip toolTip;
     internal ComboBox tableComboBox;
     private FlowLayoutPanel flpMasseeigenschaften;
@@ -154,8 +154,8 @@ public class frmIPropsAuswählen : Form
         chkCustomResetOfAppearance.Text = Translate(StringTable.GetString(3289), 418, "", "");
         lblVorlageName.Text = Translate(StringTable.GetString(3207), 419, "", "");
 
-        toolTip.SetToolTip(btnLoadIPropXML, Translate(StringTable.GetString(730), 420, "", ""));
-        toolTip.SetToolTip(btnSaveIPropXML, Translate(StringTable.GetString(689), 421, "", ""));
+        toolTip.SetToolTip(btnLoadIPropExcel, Translate(StringTable.GetString(730), 420, "", ""));
+        toolTip.SetToolTip(btnSaveIPropExcel, Translate(StringTable.GetString(689), 421, "", ""));
         toolTip.SetToolTip(btnVorlageLoeschen, Translate(StringTable.GetString(523), 422, "", ""));
         toolTip.SetToolTip(btnEditIPropVorlage, Translate(StringTable.GetString(1513), 423, "", ""));
         toolTip.SetToolTip(tableComboBox, Translate(StringTable.GetString(9627), 13, "", ""));
@@ -1436,7 +1436,7 @@ public class frmIPropsAuswählen : Form
         }
     }
 
-    private void btnSaveIPropXML_Click(object sender, EventArgs e)
+    private void btnSaveIPropExcel_Click(object sender, EventArgs e)
     {
         try
         {
@@ -1454,7 +1454,7 @@ public class frmIPropsAuswählen : Form
         }
     }
 
-    private void btnLoadIPropXML_Click(object sender, EventArgs e)
+    private void btnLoadIPropExcel_Click(object sender, EventArgs e)
     {
         try
         {
@@ -1666,8 +1666,8 @@ public class frmIPropsAuswählen : Form
         txtNamePresetVendor = new TextBox();
         lblVorlageSchließen = new Label();
         lblVorlageName = new Label();
-        btnLoadIPropXML = new Button();
-        btnSaveIPropXML = new Button();
+        btnLoadIPropExcel = new Button();
+        btnSaveIPropExcel = new Button();
         btnVorlageLoeschen = new Button();
         btnEditIPropVorlage = new Button();
         tableComboBox = new ComboBox();
@@ -2193,8 +2193,8 @@ public class frmIPropsAuswählen : Form
         // 
         pnlHaupt.BackColor = SystemColors.Window;
         pnlHaupt.Controls.Add(pnlSaveVorlageZuPos);
-        pnlHaupt.Controls.Add(btnLoadIPropXML);
-        pnlHaupt.Controls.Add(btnSaveIPropXML);
+        pnlHaupt.Controls.Add(btnLoadIPropExcel);
+        pnlHaupt.Controls.Add(btnSaveIPropExcel);
         pnlHaupt.Controls.Add(btnVorlageLoeschen);
         pnlHaupt.Controls.Add(btnEditIPropVorlage);
         pnlHaupt.Controls.Add(tableComboBox);
@@ -2269,30 +2269,30 @@ public class frmIPropsAuswählen : Form
         lblVorlageName.TabIndex = 0;
         lblVorlageName.Text = StringTable.GetString(26556);
         // 
-        // btnLoadIPropXML
+        // btnLoadIPropExcel
         // 
-        btnLoadIPropXML.Font = new Font(StringTable.GetString(26599), 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
-        btnLoadIPropXML.Image = (Image)resources.GetObject(StringTable.GetString(27902));
-        btnLoadIPropXML.ImageAlign = ContentAlignment.MiddleLeft;
-        btnLoadIPropXML.Location = new Point(773, 46);
-        btnLoadIPropXML.Name = StringTable.GetString(27874);
-        btnLoadIPropXML.Size = new Size(23, 23);
-        btnLoadIPropXML.TabIndex = 60;
-        toolTip.SetToolTip(btnLoadIPropXML, StringTable.GetString(27856));
-        btnLoadIPropXML.UseVisualStyleBackColor = true;
-        btnLoadIPropXML.Click += btnLoadIPropXML_Click;
+        btnLoadIPropExcel.Font = new Font(StringTable.GetString(26599), 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
+        btnLoadIPropExcel.Image = (Image)resources.GetObject(StringTable.GetString(27902));
+        btnLoadIPropExcel.ImageAlign = ContentAlignment.MiddleLeft;
+        btnLoadIPropExcel.Location = new Point(773, 46);
+        btnLoadIPropExcel.Name = StringTable.GetString(27874);
+        btnLoadIPropExcel.Size = new Size(23, 23);
+        btnLoadIPropExcel.TabIndex = 60;
+        toolTip.SetToolTip(btnLoadIPropExcel, StringTable.GetString(27856));
+        btnLoadIPropExcel.UseVisualStyleBackColor = true;
+        btnLoadIPropExcel.Click += btnLoadIPropExcel_Click;
         // 
-        // btnSaveIPropXML
+        // btnSaveIPropExcel
         // 
-        btnSaveIPropXML.Font = new Font(StringTable.GetString(26599), 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
-        btnSaveIPropXML.Image = (Image)resources.GetObject(StringTable.GetString(27831));
-        btnSaveIPropXML.Location = new Point(747, 46);
-        btnSaveIPropXML.Name = StringTable.GetString(27803);
-        btnSaveIPropXML.Size = new Size(23, 23);
-        btnSaveIPropXML.TabIndex = 60;
-        toolTip.SetToolTip(btnSaveIPropXML, StringTable.GetString(27785));
-        btnSaveIPropXML.UseVisualStyleBackColor = true;
-        btnSaveIPropXML.Click += btnSaveIPropXML_Click;
+        btnSaveIPropExcel.Font = new Font(StringTable.GetString(26599), 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
+        btnSaveIPropExcel.Image = (Image)resources.GetObject(StringTable.GetString(27831));
+        btnSaveIPropExcel.Location = new Point(747, 46);
+        btnSaveIPropExcel.Name = StringTable.GetString(27803);
+        btnSaveIPropExcel.Size = new Size(23, 23);
+        btnSaveIPropExcel.TabIndex = 60;
+        toolTip.SetToolTip(btnSaveIPropExcel, StringTable.GetString(27785));
+        btnSaveIPropExcel.UseVisualStyleBackColor = true;
+        btnSaveIPropExcel.Click += btnSaveIPropExcel_Click;
         // 
         // btnVorlageLoeschen
         // 
