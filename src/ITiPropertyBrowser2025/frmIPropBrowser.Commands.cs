@@ -85,30 +85,30 @@ namespace ITiPropertyBrowser2025
 		{
 			string sMeldung = "";
 			sMeldung += StringTable.GetString(31718) + FirstCount.ToString() + StringTable.GetString(31685);
-			sMeldung += StringTable.GetString(31538) + ColumnIndex.ToString() + StringTable.GetString(31685);
-			sMeldung += StringTable.GetString(31600) + LastRowIndex.ToString() + StringTable.GetString(31685);
-			sMeldung += StringTable.GetString(31634) + FourthCount.ToString() + StringTable.GetString(31685);
-			sMeldung += StringTable.GetString(31619) + FifthCount.ToString() + StringTable.GetString(31685);
-			sMeldung += StringTable.GetString(31560) + FilterColumn.ToString() + StringTable.GetString(31685);
-			sMeldung += StringTable.GetString(31662) + PageIndex.ToString() + StringTable.GetString(31685);
-			sMeldung += StringTable.GetString(31686) + EighthCount.ToString() + StringTable.GetString(31685);
-			sMeldung += StringTable.GetString(31519) + NinthCount.ToString() + StringTable.GetString(31685);
-			sMeldung += StringTable.GetString(31587) + PendingCount.ToString();
+			sMeldung += StringTable.GetString(31538) + ActivateDocumentCount.ToString() + StringTable.GetString(31685);
+			sMeldung += StringTable.GetString(31600) + ThirdCount.ToString() + StringTable.GetString(31685);
+			sMeldung += StringTable.GetString(31634) + CommitCount.ToString() + StringTable.GetString(31685);
+			sMeldung += StringTable.GetString(31619) + AbortCount.ToString() + StringTable.GetString(31685);
+			sMeldung += StringTable.GetString(31560) + ChangeSelectSetCount.ToString() + StringTable.GetString(31685);
+			sMeldung += StringTable.GetString(31662) + ActivateViewCount.ToString() + StringTable.GetString(31685);
+			sMeldung += StringTable.GetString(31686) + CloseDocumentCount.ToString() + StringTable.GetString(31685);
+			sMeldung += StringTable.GetString(31519) + ActivateEditObjectCount.ToString() + StringTable.GetString(31685);
+			sMeldung += StringTable.GetString(31587) + OpenDocumentCount.ToString();
 
 			MessageBoxEx.Show(this, sMeldung, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
 			// All counters are reset after they are shown, so each message covers only the time
 			// since the last one.
 			FirstCount = 0;
-			ColumnIndex = 0;
-			LastRowIndex = 0;
-			FourthCount = 0;
-			FifthCount = 0;
-			FilterColumn = 0;
-			PageIndex = 0;
-			EighthCount = 0;
-			NinthCount = 0;
-			PendingCount = 0;
+			ActivateDocumentCount = 0;
+			ThirdCount = 0;
+			CommitCount = 0;
+			AbortCount = 0;
+			ChangeSelectSetCount = 0;
+			ActivateViewCount = 0;
+			CloseDocumentCount = 0;
+			ActivateEditObjectCount = 0;
+			OpenDocumentCount = 0;
 		}
 
 		public static string GetConfigPath()

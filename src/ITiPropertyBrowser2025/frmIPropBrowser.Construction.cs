@@ -78,15 +78,15 @@ namespace ITiPropertyBrowser2025
         private Syncfusion.Windows.Forms.Tools.SuperToolTip HoverTooltip;
 
         private int FirstCount;
-        private int ColumnIndex;
-        private int LastRowIndex;
-        private int FourthCount;
-        private int FifthCount;
-        private int FilterColumn;
-        private int PageIndex;
-        private int EighthCount;
-        private int NinthCount;
-        private int PendingCount;
+        private int ActivateDocumentCount;
+        private int ThirdCount;
+        private int CommitCount;
+        private int AbortCount;
+        private int ChangeSelectSetCount;
+        private int ActivateViewCount;
+        private int CloseDocumentCount;
+        private int ActivateEditObjectCount;
+        private int OpenDocumentCount;
         private bool IsLoading;
         private bool IsDirty;
         private Inventor.Document ActiveDocument;

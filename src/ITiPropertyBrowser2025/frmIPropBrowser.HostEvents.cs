@@ -16,7 +16,7 @@ namespace ITiPropertyBrowser2025
             {
                 if (!IsInitialized)
                 {
-                    FilterColumn++;
+                    ChangeSelectSetCount++;
                     if (inventorApp.ActiveDocument != null)
                     {
                         editAllCheckBox.Enabled = true;
@@ -80,7 +80,7 @@ namespace ITiPropertyBrowser2025
         {
             if (beforeOrAfter == EventTimingEnum.kBefore)
             {
-                PageIndex++;
+                ActivateViewCount++;
                 if (IsDirty)
                 {
                     MainSplitter.SplitterDistance += 22;
@@ -112,7 +112,7 @@ namespace ITiPropertyBrowser2025
             }
             else if (beforeOrAfter == EventTimingEnum.kAfter)
             {
-                EighthCount = EighthCount + 1;
+                CloseDocumentCount = CloseDocumentCount + 1;
                 if (inventorApp.Documents.VisibleDocuments.Count == 0 && propertyGrid.Rows.Count > 0)
                 {
                     propertyGrid.Rows.Clear();
@@ -142,7 +142,7 @@ namespace ITiPropertyBrowser2025
         {
             if (beforeOrAfter == EventTimingEnum.kAfter)
             {
-                NinthCount++;
+                ActivateEditObjectCount++;
                 if (inventorApp.ActiveDocumentType == DocumentTypeEnum.kAssemblyDocumentObject && document is Document)
                 {
                     NeuesDokumentAnzeigen((Document)document, true);
@@ -250,7 +250,7 @@ namespace ITiPropertyBrowser2025
             }
             else if (beforeOrAfter == EventTimingEnum.kAfter)
             {
-                PendingCount++;
+                OpenDocumentCount++;
                 MainSplitter.Panel1.Enabled = true;
                 HintLabel.Visible = false;
                 string fullDocumentName = "";
@@ -325,15 +325,15 @@ namespace ITiPropertyBrowser2025
             frmIPropsAuswählen frmIPropsAuswählen;
             object[] _obj;
             FirstCount = 0;
-            ColumnIndex = 0;
-            LastRowIndex = 0;
-            FourthCount = 0;
-            FifthCount = 0;
-            FilterColumn = 0;
-            PageIndex = 0;
-            EighthCount = 0;
-            NinthCount = 0;
-            PendingCount = 0;
+            ActivateDocumentCount = 0;
+            ThirdCount = 0;
+            CommitCount = 0;
+            AbortCount = 0;
+            ChangeSelectSetCount = 0;
+            ActivateViewCount = 0;
+            CloseDocumentCount = 0;
+            ActivateEditObjectCount = 0;
+            OpenDocumentCount = 0;
 
             frmIPropsAuswählen = new frmIPropsAuswählen(inventorApp, CaptionText);
             frmIPropsAuswählen.ShowDialog();

@@ -376,10 +376,10 @@ namespace ITiPropertyBrowser2025
         out Inventor.HandlingCodeEnum HandlingCode)
         {
             // The dialog reloads once the activation is done (kAfter). Every other timing just
-            // returns kEventNotHandled. ColumnIndex counts how many times this branch ran.
+            // returns kEventNotHandled. ActivateDocumentCount counts how many times this branch ran.
             if (BeforeOrAfter == Inventor.EventTimingEnum.kAfter)
             {
-                ColumnIndex++;
+                ActivateDocumentCount++;
                 // DocumentObject is passed as a top-level document, so one with no views is
                 // skipped inside NeuesDokumentAnzeigen.
                 NeuesDokumentAnzeigen((Inventor.Document)DocumentObject, false);
@@ -393,8 +393,8 @@ namespace ITiPropertyBrowser2025
         {
             if (BeforeOrAfter == Inventor.EventTimingEnum.kAfter)
             {
-                // FourthCount counts how many times this refresh ran.
-                FourthCount++;
+                // CommitCount counts how many times this refresh ran.
+                CommitCount++;
                 UpdateIpropertyBrowser();
             }
             HandlingCode = Inventor.HandlingCodeEnum.kEventNotHandled;
@@ -405,7 +405,7 @@ namespace ITiPropertyBrowser2025
         {
             if (BeforeOrAfter == Inventor.EventTimingEnum.kAfter)
             {
-                FifthCount++;
+                AbortCount++;
                 // The grid is cleared only when no document is visible and rows are present. With
                 // no documents and an empty grid, the code falls through to UpdateIpropertyBrowser
                 // instead.
