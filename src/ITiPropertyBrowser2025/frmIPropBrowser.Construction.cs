@@ -97,7 +97,7 @@ namespace ITiPropertyBrowser2025
         private bool IsSorting;
         private bool ColumnsResized;
         private DataTable LastSearchResults;
-        private bool IsEditing;
+        private bool IsActivatingModelState;
 
         private IContainer Components;
         internal Button OkButton;
@@ -265,16 +265,16 @@ namespace ITiPropertyBrowser2025
             AppEvents.OnOpenDocument += OnDocumentOpened;
             AppEvents.OnActivateDocument += OnDocumentActivated;
             AppEvents.OnDeactivateDocument += IgnoreDocumentEvent;
-            AppEvents.OnCloseDocument += OnDocumentEvent;
+            AppEvents.OnCloseDocument += OnCloseDocument;
             AppEvents.OnSaveDocument += OnDocumentSaved;
-            AppEvents.OnActivateView += OnViewEvent;
-            AppEvents.OnActivateEditObject += HandleOpenDocumentRequest;
+            AppEvents.OnActivateView += OnViewActivated;
+            AppEvents.OnActivateEditObject += OnEditObjectActivated;
             AppEvents.OnOpenDocument += (Inventor._Document d, Inventor.EventTimingEnum t, Inventor.NameValueMap c, out Inventor.HandlingCodeEnum h) => AfterHostEvent(t, out h, OnDocumentOpened);
             AppEvents.OnActivateDocument += (Inventor._Document d, Inventor.EventTimingEnum t, Inventor.NameValueMap c, out Inventor.HandlingCodeEnum h) => AfterHostEvent(t, out h, (s, e) => { WatchDocumentEvents((Inventor.Document)d); OnActiveDocumentChanged(s, e); });
             AppEvents.OnCloseDocument += (Inventor._Document d, string n, Inventor.EventTimingEnum t, Inventor.NameValueMap c, out Inventor.HandlingCodeEnum h) => AfterHostEvent(t, out h, OnDocumentClosed);
             TransactionWatcher = inventorApp.TransactionManager.TransactionEvents;
-            TransactionWatcher.OnCommit += OnTransactionEnded;
-            TransactionWatcher.OnAbort += OnTransactionRefresh;
+            TransactionWatcher.OnCommit += OnTransactionCommitted;
+            TransactionWatcher.OnAbort += OnTransactionAborted;
             UserInputWatcher = inventorApp.CommandManager.UserInputEvents;
             UserInputWatcher.OnActivateCommand += OnCommandClicked;
             ModelingWatcher = inventorApp.ModelingEvents;
@@ -285,10 +285,10 @@ namespace ITiPropertyBrowser2025
             AssemblyWatcher = inventorApp.AssemblyEvents;
             AssemblyWatcher.OnOccurrenceChange += OnOccurrenceChanged;
             StyleWatcher = inventorApp.StyleEvents;
-            StyleWatcher.OnStyleChange += OnDocumentTypeUpdated;
+            StyleWatcher.OnStyleChange += OnStyleChanged;
             ModelStateWatcher = inventorApp.ModelStateEvents;
-            ModelStateWatcher.OnActivateModelState += HandleDocumentModelEvent;
-            ModelStateWatcher.OnNewModelState += HandleModelStateChangeEvent;
+            ModelStateWatcher.OnActivateModelState += OnActivateModelState;
+            ModelStateWatcher.OnNewModelState += OnNewModelState;
             ModelStateWatcher.OnActivateModelState += (Inventor._Document d, Inventor.ModelState m, Inventor.EventTimingEnum t, Inventor.NameValueMap c, out Inventor.HandlingCodeEnum h) => AfterHostEvent(t, out h, OnModelStateChanged);
             if (inventorApp.ActiveDocument != null)
             {

@@ -629,7 +629,7 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         this.HelpButton.Size = new System.Drawing.Size(26, 26);
         this.HelpButton.TabIndex = 2;
         this.HelpButton.UseVisualStyleBackColor = true;
-        this.HelpButton.Click += new System.EventHandler(this.ShowSettings);
+        this.HelpButton.Click += new System.EventHandler(this.ShowSyncDialog);
         // 
         // SearchLabel
         // 

@@ -9,10 +9,10 @@ namespace ITiPropertyBrowser2025
 {
     public partial class frmIPropBrowser : Form
     {
-        private void OnApplicationEvent(EventTimingEnum returnValue, NameValueMap Context, out HandlingCodeEnum Handling)
+        private void OnChangeSelectSet(EventTimingEnum BeforeOrAfter, NameValueMap Context, out HandlingCodeEnum HandlingCode)
         {
             object objAssemblyOccurrenceCD = null;
-            if (returnValue == EventTimingEnum.kAfter)
+            if (BeforeOrAfter == EventTimingEnum.kAfter)
             {
                 if (!IsInitialized)
                 {
@@ -37,7 +37,7 @@ namespace ITiPropertyBrowser2025
                 }
             }
 
-            Handling = HandlingCodeEnum.kEventNotHandled;
+            HandlingCode = HandlingCodeEnum.kEventNotHandled;
         }
 
         private object GetSelectedComponent()
@@ -76,7 +76,7 @@ namespace ITiPropertyBrowser2025
             return result;
         }
 
-        private void OnViewEvent(Inventor.View camera, EventTimingEnum beforeOrAfter, NameValueMap context, out HandlingCodeEnum handlingCode)
+        private void OnViewActivated(Inventor.View viewObject, EventTimingEnum beforeOrAfter, NameValueMap context, out HandlingCodeEnum handlingCode)
         {
             if (beforeOrAfter == EventTimingEnum.kBefore)
             {
@@ -93,10 +93,10 @@ namespace ITiPropertyBrowser2025
             handlingCode = HandlingCodeEnum.kEventNotHandled;
         }
 
-        private void OnDocumentEvent(_Document document, string fullDocumentName, EventTimingEnum beforeOrAfter, NameValueMap context, out HandlingCodeEnum handlingCode)
+        private void OnCloseDocument(_Document document, string fullDocumentName, EventTimingEnum beforeOrAfter, NameValueMap context, out HandlingCodeEnum handlingCode)
         {
             handlingCode = HandlingCodeEnum.kEventNotHandled;
-            if (IsEditing)
+            if (IsActivatingModelState)
             {
             }
             else if (fullDocumentName is null)
@@ -138,18 +138,18 @@ namespace ITiPropertyBrowser2025
             propertyGrid.ClearSelection();
         }
 
-        private void HandleOpenDocumentRequest(object document, EventTimingEnum beforeOrAfter, NameValueMap context, out HandlingCodeEnum handlingCode)
+        private void OnEditObjectActivated(object editObject, EventTimingEnum beforeOrAfter, NameValueMap context, out HandlingCodeEnum handlingCode)
         {
             if (beforeOrAfter == EventTimingEnum.kAfter)
             {
                 ActivateEditObjectCount++;
-                if (inventorApp.ActiveDocumentType == DocumentTypeEnum.kAssemblyDocumentObject && document is Document)
+                if (inventorApp.ActiveDocumentType == DocumentTypeEnum.kAssemblyDocumentObject && editObject is Document)
                 {
-                    NeuesDokumentAnzeigen((Document)document, true);
+                    NeuesDokumentAnzeigen((Document)editObject, true);
                 }
-                else if (document is Sheet)
+                else if (editObject is Sheet)
                 {
-                    Sheet oSheet = (Sheet)document;
+                    Sheet oSheet = (Sheet)editObject;
                     NeuesDokumentAnzeigen((Document)oSheet.Parent, false);
                 }
             }
@@ -197,7 +197,7 @@ namespace ITiPropertyBrowser2025
             HandlingCode = HandlingCodeEnum.kEventNotHandled;
         }
 
-        private void OnDocumentTypeUpdated(_Document DocumentObject, object SelectionDevice, EventTimingEnum BeforeOrAfter, NameValueMap Context, out HandlingCodeEnum HandlingCode)
+        private void OnStyleChanged(_Document DocumentObject, object StyleObject, EventTimingEnum BeforeOrAfter, NameValueMap Context, out HandlingCodeEnum HandlingCode)
         {
             if (BeforeOrAfter == EventTimingEnum.kAfter)
             {
@@ -224,7 +224,7 @@ namespace ITiPropertyBrowser2025
         {
             HandlingCode = HandlingCodeEnum.kEventNotHandled;
 
-            if (IsEditing)
+            if (IsActivatingModelState)
             {
             }
             else if (BeforeOrAfter == EventTimingEnum.kAfter)
@@ -268,18 +268,18 @@ namespace ITiPropertyBrowser2025
             handlingCode = HandlingCodeEnum.kEventNotHandled;
         }
 
-        private void OnCommandClicked(string topApplicationEvent, NameValueMap context)
+        private void OnCommandClicked(string commandName, NameValueMap context)
         {
             DrawingDocument oDrawingDoc = default;
             DrawingViews dView = default;
 
-            if (topApplicationEvent == "Inventor::Document::Select" || topApplicationEvent == "Inventor::View::Click")
+            if (commandName == "Inventor::Document::Select" || commandName == "Inventor::View::Click")
             {
                 UpdateIpropertyBrowser();
                 return;
             }
 
-            else if (topApplicationEvent == "Inventor::Idle")
+            else if (commandName == "Inventor::Idle")
             {
                 RefreshPropertyGrid();
                 oDrawingDoc = inventorApp.ActiveDocument as DrawingDocument;
@@ -292,7 +292,7 @@ namespace ITiPropertyBrowser2025
                 return;
             }
 
-            switch (topApplicationEvent)
+            switch (commandName)
             {
                 case "Inventor::Document::Save":
                 case "Inventor::Document::New":
@@ -303,7 +303,7 @@ namespace ITiPropertyBrowser2025
             }
         }
 
-        private void ShowSettings(object sender, EventArgs e)
+        private void ShowSyncDialog(object sender, EventArgs e)
         {
             if (((DrawingDocument)inventorApp.ActiveDocument).ActiveSheet.DrawingViews.Count == 0)
             {

@@ -162,19 +162,19 @@ namespace ITiPropertyBrowser2025
             }
         }
         /// <summary>
-        /// IsEditing is true between the before and after notifications, and the browser is
+        /// IsActivatingModelState is true between the before and after notifications, and the browser is
         /// refreshed only after the change completes.
         /// </summary>
-        private void HandleDocumentModelEvent(_Document documentObject, ModelState modelState, EventTimingEnum beforeOrAfter, NameValueMap context, out HandlingCodeEnum handlingCode)
+        private void OnActivateModelState(_Document documentObject, ModelState modelState, EventTimingEnum beforeOrAfter, NameValueMap context, out HandlingCodeEnum handlingCode)
         {
             handlingCode = HandlingCodeEnum.kEventNotHandled;
             if (beforeOrAfter == EventTimingEnum.kBefore)
             {
-                IsEditing = true;
+                IsActivatingModelState = true;
                 return;
             }
             UpdateIpropertyBrowser();
-            IsEditing = false;
+            IsActivatingModelState = false;
         }
         private void HandleDocumentChangeEvent(_Document documentObject, object changedObject, EventTimingEnum beforeOrAfter, NameValueMap context, out HandlingCodeEnum handlingCode)
         {
@@ -190,7 +190,7 @@ namespace ITiPropertyBrowser2025
                 RefreshModelStateList();
             }
         }
-        private void HandleModelStateChangeEvent(_Document documentObject, ModelState modelState, EventTimingEnum beforeOrAfter, NameValueMap context, out HandlingCodeEnum handlingCode)
+        private void OnNewModelState(_Document documentObject, ModelState modelState, EventTimingEnum beforeOrAfter, NameValueMap context, out HandlingCodeEnum handlingCode)
         {
             handlingCode = HandlingCodeEnum.kEventNotHandled;
             if (IsInitialized)
@@ -293,12 +293,12 @@ namespace ITiPropertyBrowser2025
         {
             if (DocEvents is not null)
             {
-                DocEvents.OnChangeSelectSet -= OnApplicationEvent;
+                DocEvents.OnChangeSelectSet -= OnChangeSelectSet;
                 DocEvents.OnChangeSelectSet -= OnSelectSetChanged;
                 DocEvents.OnChange -= HandleDocumentChangeEvent;
             }
             DocEvents = document.DocumentEvents;
-            DocEvents.OnChangeSelectSet += OnApplicationEvent;
+            DocEvents.OnChangeSelectSet += OnChangeSelectSet;
             DocEvents.OnChangeSelectSet += OnSelectSetChanged;
             DocEvents.OnChange += HandleDocumentChangeEvent;
         }

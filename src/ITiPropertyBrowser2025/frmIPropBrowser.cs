@@ -388,7 +388,7 @@ namespace ITiPropertyBrowser2025
             HandlingCode = Inventor.HandlingCodeEnum.kEventNotHandled;
         }
 
-        private void OnTransactionEnded(Inventor.Transaction context, Inventor.NameValueMap commandsAndContextList, 
+        private void OnTransactionCommitted(Inventor.Transaction TransactionObject, Inventor.NameValueMap Context, 
         Inventor.EventTimingEnum BeforeOrAfter, out Inventor.HandlingCodeEnum HandlingCode)
         {
             if (BeforeOrAfter == Inventor.EventTimingEnum.kAfter)
@@ -400,7 +400,7 @@ namespace ITiPropertyBrowser2025
             HandlingCode = Inventor.HandlingCodeEnum.kEventNotHandled;
         }
 
-        private void OnTransactionRefresh(Inventor.Transaction BusinessObject, Inventor.NameValueMap Context, 
+        private void OnTransactionAborted(Inventor.Transaction TransactionObject, Inventor.NameValueMap Context, 
         Inventor.EventTimingEnum BeforeOrAfter, out Inventor.HandlingCodeEnum HandlingCode)
         {
             if (BeforeOrAfter == Inventor.EventTimingEnum.kAfter)
