@@ -382,9 +382,9 @@ public class PanelTests : IDisposable
     public void PriorityButtonsSetTheAssemblysSelectionPriority()
     {
         Doc(SampleModel.AssemblyName).Activate();
-        panel.PriorityRadioOne.PerformClick();
+        panel.partPriorityRadio.PerformClick();
         Assert.Equal(SelectionPriorityEnum.kPartPriority, app.ActiveDocument.SelectionPriority);
-        panel.PriorityRadioTwo.PerformClick();
+        panel.componentPriorityRadio.PerformClick();
         Assert.Equal(SelectionPriorityEnum.kComponentPriority, app.ActiveDocument.SelectionPriority);
     }
 

@@ -141,21 +141,21 @@ namespace ITiPropertyBrowser2025
 			return number.Replace(sAlt, sTrenner);
 		}
 
-		private void OnPriorityRadioOneChanged(object sender, EventArgs e)
+		private void componentPriorityRadio_CheckedChanged(object sender, EventArgs e)
 		{
-			if (PriorityRadioTwo.Checked)
+			if (componentPriorityRadio.Checked)
 			{
-				// Each handler acts only when the other radio button has become checked, so one
+				// Each handler acts only when its own radio button has become checked, so one
 				// change sets the priority once.
-				inventorApp.ActiveDocument.SelectionPriority = (SelectionPriorityEnum)67590;
+				inventorApp.ActiveDocument.SelectionPriority = SelectionPriorityEnum.kComponentPriority;
 			}
 		}
 
-		private void OnPriorityRadioTwoChanged(object sender, EventArgs e)
+		private void partPriorityRadio_CheckedChanged(object sender, EventArgs e)
 		{
-			if (PriorityRadioOne.Checked)
+			if (partPriorityRadio.Checked)
 			{
-				inventorApp.ActiveDocument.SelectionPriority = (SelectionPriorityEnum)67591;
+				inventorApp.ActiveDocument.SelectionPriority = SelectionPriorityEnum.kPartPriority;
 			}
 		}
 

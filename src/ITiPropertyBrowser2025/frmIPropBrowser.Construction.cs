@@ -119,8 +119,8 @@ namespace ITiPropertyBrowser2025
         internal ToolStripMenuItem CopyMenuItem;
         internal ContextMenuStrip GridContextMenu;
         internal TextBox valueTextBox;
-        internal RadioButton PriorityRadioOne;
-        internal RadioButton PriorityRadioTwo;
+        internal RadioButton partPriorityRadio;
+        internal RadioButton componentPriorityRadio;
         internal Button ExportButton;
         internal DataGridView PropertyValueGrid;
         internal DataGridViewTextBoxColumn NameColumn;

@@ -155,8 +155,8 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         this.editAllCheckBox = new System.Windows.Forms.CheckBox();
         this.InfoButton = new System.Windows.Forms.Button();
         this.ButtonFlow = new System.Windows.Forms.FlowLayoutPanel();
-        this.PriorityRadioOne = new System.Windows.Forms.RadioButton();
-        this.PriorityRadioTwo = new System.Windows.Forms.RadioButton();
+        this.partPriorityRadio = new System.Windows.Forms.RadioButton();
+        this.componentPriorityRadio = new System.Windows.Forms.RadioButton();
         this.IncludeHiddenCheckBox = new System.Windows.Forms.CheckBox();
         this.CancelButton = new System.Windows.Forms.Button();
         this.ExportButton = new System.Windows.Forms.Button();
@@ -312,8 +312,8 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         // ButtonFlow
         // 
         this.LayoutPanel.SetColumnSpan(this.ButtonFlow, 2);
-        this.ButtonFlow.Controls.Add(this.PriorityRadioOne);
-        this.ButtonFlow.Controls.Add(this.PriorityRadioTwo);
+        this.ButtonFlow.Controls.Add(this.partPriorityRadio);
+        this.ButtonFlow.Controls.Add(this.componentPriorityRadio);
         this.ButtonFlow.Controls.Add(this.IncludeHiddenCheckBox);
         this.ButtonFlow.Controls.Add(this.CancelButton);
         this.ButtonFlow.Controls.Add(this.ExportButton);
@@ -327,27 +327,27 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         this.ButtonFlow.TabIndex = 3;
         this.ButtonFlow.WrapContents = false;
         // 
-        // PriorityRadioOne
+        // partPriorityRadio
         // 
-        this.PriorityRadioOne.Appearance = System.Windows.Forms.Appearance.Button;
-        this.PriorityRadioOne.Location = new System.Drawing.Point(2, 2);
-        this.PriorityRadioOne.Margin = new System.Windows.Forms.Padding(2);
-        this.PriorityRadioOne.Name = "btnAccessPartSelectionMode";
-        this.PriorityRadioOne.Size = new System.Drawing.Size(26, 26);
-        this.PriorityRadioOne.TabIndex = 0;
-        this.PriorityRadioOne.UseVisualStyleBackColor = true;
-        this.PriorityRadioOne.CheckedChanged += new System.EventHandler(this.OnPriorityRadioTwoChanged);
+        this.partPriorityRadio.Appearance = System.Windows.Forms.Appearance.Button;
+        this.partPriorityRadio.Location = new System.Drawing.Point(2, 2);
+        this.partPriorityRadio.Margin = new System.Windows.Forms.Padding(2);
+        this.partPriorityRadio.Name = "btnAccessPartSelectionMode";
+        this.partPriorityRadio.Size = new System.Drawing.Size(26, 26);
+        this.partPriorityRadio.TabIndex = 0;
+        this.partPriorityRadio.UseVisualStyleBackColor = true;
+        this.partPriorityRadio.CheckedChanged += new System.EventHandler(this.partPriorityRadio_CheckedChanged);
         // 
-        // PriorityRadioTwo
+        // componentPriorityRadio
         // 
-        this.PriorityRadioTwo.Appearance = System.Windows.Forms.Appearance.Button;
-        this.PriorityRadioTwo.Location = new System.Drawing.Point(32, 2);
-        this.PriorityRadioTwo.Margin = new System.Windows.Forms.Padding(2);
-        this.PriorityRadioTwo.Name = "btnAccessComponentSelectionMode";
-        this.PriorityRadioTwo.Size = new System.Drawing.Size(26, 26);
-        this.PriorityRadioTwo.TabIndex = 1;
-        this.PriorityRadioTwo.UseVisualStyleBackColor = true;
-        this.PriorityRadioTwo.CheckedChanged += new System.EventHandler(this.OnPriorityRadioOneChanged);
+        this.componentPriorityRadio.Appearance = System.Windows.Forms.Appearance.Button;
+        this.componentPriorityRadio.Location = new System.Drawing.Point(32, 2);
+        this.componentPriorityRadio.Margin = new System.Windows.Forms.Padding(2);
+        this.componentPriorityRadio.Name = "btnAccessComponentSelectionMode";
+        this.componentPriorityRadio.Size = new System.Drawing.Size(26, 26);
+        this.componentPriorityRadio.TabIndex = 1;
+        this.componentPriorityRadio.UseVisualStyleBackColor = true;
+        this.componentPriorityRadio.CheckedChanged += new System.EventHandler(this.componentPriorityRadio_CheckedChanged);
         // 
         // IncludeHiddenCheckBox
         // 

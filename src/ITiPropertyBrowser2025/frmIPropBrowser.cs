@@ -264,15 +264,15 @@ namespace ITiPropertyBrowser2025
                             break;
                         case "btnAccessComponentSelectionMode":
                             if (Theme == InventorTheme.Dunkel)
-                                PriorityRadioTwo.Image = Properties.Resources.AuswahlKomponente_DM;
+                                componentPriorityRadio.Image = Properties.Resources.AuswahlKomponente_DM;
                             else
-                                PriorityRadioTwo.Image = Properties.Resources.AuswahlKomponente;
+                                componentPriorityRadio.Image = Properties.Resources.AuswahlKomponente;
                             break;
                         case "btnAccessPartSelectionMode":
                             if (Theme == InventorTheme.Dunkel)
-                                PriorityRadioOne.Image = Properties.Resources.AuswahlBauteil_DM;
+                                partPriorityRadio.Image = Properties.Resources.AuswahlBauteil_DM;
                             else
-                                PriorityRadioOne.Image = Properties.Resources.AuswahlBauteil;
+                                partPriorityRadio.Image = Properties.Resources.AuswahlBauteil;
                             break;
                         case "btnAccessClearSelection":
                             if (Theme == InventorTheme.Dunkel)
@@ -461,12 +461,12 @@ namespace ITiPropertyBrowser2025
             {
                 IsDirty = false;
                 BottomFlow.Enabled = false;
-                PriorityRadioTwo.Enabled = true;
-                PriorityRadioOne.Enabled = true;
+                componentPriorityRadio.Enabled = true;
+                partPriorityRadio.Enabled = true;
                 // Both radios are cleared first, so neither stays checked when the priority is
                 // neither component nor part, or when the document is not an assembly.
-                PriorityRadioTwo.Checked = false;
-                PriorityRadioOne.Checked = false;
+                componentPriorityRadio.Checked = false;
+                partPriorityRadio.Checked = false;
 
                 // The button group follows the document being edited (ActiveEditDocument). The
                 // selection priority below is read from ActiveDocument instead, and the two can be
@@ -481,11 +481,11 @@ namespace ITiPropertyBrowser2025
 
                     if (((Inventor.Document)inventorApp.ActiveDocument).SelectionPriority == Inventor.SelectionPriorityEnum.kComponentPriority)
                     {
-                        PriorityRadioTwo.Checked = true;
+                        componentPriorityRadio.Checked = true;
                     }
                     else if (((Inventor.Document)inventorApp.ActiveDocument).SelectionPriority == Inventor.SelectionPriorityEnum.kPartPriority)
                     {
-                        PriorityRadioOne.Checked = true;
+                        partPriorityRadio.Checked = true;
                     }
                 }
 
