@@ -244,8 +244,8 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         this.ConfigSelector.Name = "ConfigSelector";
         this.ConfigSelector.Size = new System.Drawing.Size(264, 21);
         this.ConfigSelector.TabIndex = 1;
-        this.ConfigSelector.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.OnDrawItemPrimary);
-        this.ConfigSelector.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
+        this.ConfigSelector.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.ConfigSelector_DrawItem);
+        this.ConfigSelector.SelectedIndexChanged += new System.EventHandler(this.ConfigSelector_SelectedIndexChanged);
         // 
         // TopFlow
         // 
@@ -283,7 +283,7 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         this.ScopeComboBox.Name = "ScopeComboBox";
         this.ScopeComboBox.Size = new System.Drawing.Size(120, 21);
         this.ScopeComboBox.TabIndex = 1;
-        this.ScopeComboBox.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.OnDrawItemSecondary);
+        this.ScopeComboBox.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.ScopeComboBox_DrawItem);
         this.ScopeComboBox.SelectedIndexChanged += new System.EventHandler(this.ApplySelectedModelState);
         // 
         // editAllCheckBox
@@ -536,14 +536,14 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         this.propertyGrid.Size = new System.Drawing.Size(300, 479);
         this.propertyGrid.TabIndex = 0;
         this.propertyGrid.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.OnCellContentClick);
-        this.propertyGrid.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dataGridView1_CellMouseDoubleClick);
-        this.propertyGrid.CellMouseEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_CellMouseEnter);
-        this.propertyGrid.CellMouseLeave += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_CellMouseLeave);
+        this.propertyGrid.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.propertyGrid_CellMouseDoubleClick);
+        this.propertyGrid.CellMouseEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.propertyGrid_CellMouseEnter);
+        this.propertyGrid.CellMouseLeave += new System.Windows.Forms.DataGridViewCellEventHandler(this.propertyGrid_CellMouseLeave);
         this.propertyGrid.ColumnWidthChanged += new System.Windows.Forms.DataGridViewColumnEventHandler(this.OnColumnWidthChanged);
         this.propertyGrid.Scroll += new System.Windows.Forms.ScrollEventHandler(this.OnGridScroll);
         this.propertyGrid.SelectionChanged += new System.EventHandler(this.OnGridSelectionChanged);
         this.propertyGrid.MouseDown += new System.Windows.Forms.MouseEventHandler(this.HideEditorOnMouseDown);
-        this.propertyGrid.MouseMove += new System.Windows.Forms.MouseEventHandler(this.dataGridView1_MouseMove);
+        this.propertyGrid.MouseMove += new System.Windows.Forms.MouseEventHandler(this.propertyGrid_MouseMove);
         this.propertyGrid.Resize += new System.EventHandler(this.ResizeGridColumns);
         // 
         // TypeColumn

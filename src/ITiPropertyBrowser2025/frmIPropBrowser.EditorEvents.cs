@@ -23,12 +23,12 @@ namespace ITiPropertyBrowser2025
             return false;
         }
 
-        private void OnDrawItemPrimary(object sender, System.Windows.Forms.DrawItemEventArgs e)
+        private void ConfigSelector_DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)
         {
             PaintComboItem(sender, e);
         }
 
-        private void OnDrawItemSecondary(object sender, System.Windows.Forms.DrawItemEventArgs e)
+        private void ScopeComboBox_DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)
         {
             PaintComboItem(sender, e);
         }

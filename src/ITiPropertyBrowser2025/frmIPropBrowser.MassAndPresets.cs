@@ -267,7 +267,7 @@ namespace ITiPropertyBrowser2025
             }
         }
 
-        private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+        private void ConfigSelector_SelectedIndexChanged(object sender, EventArgs e)
         {
             // The property details come from the "TE" file in the language folder. Without that
             // file the list stays as it was.
@@ -350,7 +350,7 @@ namespace ITiPropertyBrowser2025
             }
         }
 
-        private void dataGridView1_CellMouseEnter(object? sender, DataGridViewCellEventArgs e)
+        private void propertyGrid_CellMouseEnter(object? sender, DataGridViewCellEventArgs e)
         {
             // A row index of -1 means the column header row, which gets neither a tooltip nor a
             // cursor change.
@@ -535,16 +535,16 @@ namespace ITiPropertyBrowser2025
             h = mh > initH ? mh : initH;
         }
 
-        private void dataGridView1_CellMouseLeave(object? sender, DataGridViewCellEventArgs e)
+        private void propertyGrid_CellMouseLeave(object? sender, DataGridViewCellEventArgs e)
         {
             propertyGrid.Cursor = Cursors.Default;
         }
         
-        private void dataGridView1_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
+        private void propertyGrid_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
         {
         }
 
-        private void dataGridView1_MouseMove(object sender, MouseEventArgs e)
+        private void propertyGrid_MouseMove(object sender, MouseEventArgs e)
         {
             
         }
