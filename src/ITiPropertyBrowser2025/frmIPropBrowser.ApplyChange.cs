@@ -13,7 +13,7 @@ namespace ITiPropertyBrowser2025
         /// Applies the value of the row being edited to a document, an occurrence or a title-block
         /// prompt, then hides the editors, restyles the rows and restores the earlier selection.
         /// </summary>
-        private void ApplyPropertyChange(object e, EventArgs m)
+        private void ApplyPropertyChange(object sender, EventArgs e)
         {
             if (selectedRowIndex < 0)
             {

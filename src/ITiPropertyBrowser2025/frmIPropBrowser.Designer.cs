@@ -8,19 +8,19 @@ using System.Windows.Forms;
 namespace ITiPropertyBrowser2025;
 public partial class frmIPropBrowser : System.Windows.Forms.Form
 {
-    private void HideEditorOnMouseDown(System.Object e, System.Windows.Forms.MouseEventArgs m)
+    private void HideEditorOnMouseDown(System.Object sender, System.Windows.Forms.MouseEventArgs e)
     {
         if (SearchTextBox.Visible)
         {
-            if (m.X >= SearchTextBox.Left)
+            if (e.X >= SearchTextBox.Left)
             {
-                if (m.X > SearchTextBox.Left + SearchTextBox.Width && m.Y < SearchTextBox.Top)
+                if (e.X > SearchTextBox.Left + SearchTextBox.Width && e.Y < SearchTextBox.Top)
                 {
                     SearchTextBox.Hide();
                     return;
                 }
 
-                if (m.Y >= SearchTextBox.Top && m.Y <= SearchTextBox.Top + SearchTextBox.Height)
+                if (e.Y >= SearchTextBox.Top && e.Y <= SearchTextBox.Top + SearchTextBox.Height)
                     return;
             }
 
@@ -28,21 +28,21 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         }
     }
 
-    private void OnCellContentClick(System.Object e, System.Windows.Forms.DataGridViewCellEventArgs m)
+    private void OnCellContentClick(System.Object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
     {
         string linkPath;
-        selectedRowIndex = m.RowIndex;
+        selectedRowIndex = e.RowIndex;
         if (selectedRowIndex == -1)
             return;
         if (selectedRowIndex == propertyGrid.Rows.Count - 1)
         {
-            if (string.IsNullOrEmpty((string)propertyGrid.Rows[m.RowIndex].Cells[0].Value))
+            if (string.IsNullOrEmpty((string)propertyGrid.Rows[e.RowIndex].Cells[0].Value))
                 return;
         }
 
         ClearPropertyGrid();
-        DataGridViewRow row = propertyGrid.Rows[m.RowIndex];
-        if (m.ColumnIndex == 0 && ReferenceEquals(row.Cells[0].Style, AlternateCellStyle))
+        DataGridViewRow row = propertyGrid.Rows[e.RowIndex];
+        if (e.ColumnIndex == 0 && ReferenceEquals(row.Cells[0].Style, AlternateCellStyle))
         {
             linkPath = (string)row.Cells[1].Value;
             if (System.IO.Directory.Exists(linkPath) || System.IO.File.Exists(linkPath))
@@ -65,17 +65,17 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
             return;
         }
 
-        LoadRowProperty(propertyGrid.Rows[m.RowIndex]);
+        LoadRowProperty(propertyGrid.Rows[e.RowIndex]);
     }
 
-    private void OnGridScroll(System.Object e, System.Windows.Forms.ScrollEventArgs m)
+    private void OnGridScroll(System.Object sender, System.Windows.Forms.ScrollEventArgs e)
     {
         int firstVisibleRow = default;
-        switch (m.ScrollOrientation.ToString() ?? "")
+        switch (e.ScrollOrientation.ToString() ?? "")
         {
             case "VerticalScroll":
                 {
-                    firstVisibleRow = m.NewValue;
+                    firstVisibleRow = e.NewValue;
                     if (selectedRowIndex > -1)
                     {
                         if (valueTextBox.Visible)
@@ -106,7 +106,7 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         }
     }
 
-    private DialogResult ShowNewPropertyDialog(iPropInfo e, Document m, ComponentOccurrence occurrence)
+    private DialogResult ShowNewPropertyDialog(iPropInfo propInfo, Document document, ComponentOccurrence occurrence)
     {
         object selectedObject = null;
         if ((((Inventor.Document)inventorApp.ActiveDocument).SelectSet.Count > 0))
@@ -117,11 +117,11 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         frmIPropNeuAnlegen newPropertyDialog;
         if ((occurrence != null))
         {
-            newPropertyDialog = new frmIPropNeuAnlegen(inventorApp, occurrence, e);
+            newPropertyDialog = new frmIPropNeuAnlegen(inventorApp, occurrence, propInfo);
         }
         else
         {
-            newPropertyDialog = new frmIPropNeuAnlegen(inventorApp, m, e);
+            newPropertyDialog = new frmIPropNeuAnlegen(inventorApp, document, propInfo);
         }
 
         DialogResult result = newPropertyDialog.ShowDialog();

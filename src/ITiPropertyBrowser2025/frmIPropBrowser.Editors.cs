@@ -568,7 +568,7 @@ namespace ITiPropertyBrowser2025
         /// Lays the editor over the value column of the row, leaving room for the flag box and the
         /// refresh button at the right edge.
         /// </summary>
-        private void PositionEditor(System.Windows.Forms.Control e, DataGridViewRow ThisRow)
+        private void PositionEditor(System.Windows.Forms.Control editor, DataGridViewRow ThisRow)
         {
             System.Drawing.Point po1 = new System.Drawing.Point();
             System.Drawing.Size po = new System.Drawing.Size();
@@ -579,12 +579,12 @@ namespace ITiPropertyBrowser2025
             int myOffset = ThisRow.Index - propertyGrid.FirstDisplayedScrollingRowIndex;
             if (myOffset < 0)
             {
-                e.Visible = false;
+                editor.Visible = false;
                 flagCheckBox.Visible = false;
                 RefreshButton.Visible = false;
                 return;
             }
-            e.Visible = true;
+            editor.Visible = true;
 
             // Column 4 holds a link; non-empty shows the flag box. Its text must not be null, or
             // Length throws.
@@ -611,33 +611,33 @@ namespace ITiPropertyBrowser2025
             {
                 po.Width = (int)propertyGrid.Columns[1].Width - (int)RefreshButton.Width - 1;
             }
-            e.Location = po1;
-            e.Size = po;
+            editor.Location = po1;
+            editor.Size = po;
             // Text boxes and pickers are inset by one pixel on each side; combo boxes keep the
             // full cell width.
-            if (!(e is ComboBox))
+            if (!(editor is ComboBox))
             {
-                e.Left += 1;
-                e.Width -= 2;
+                editor.Left += 1;
+                editor.Width -= 2;
             }
 
             if (flagCheckBox.Visible == true)
             {
-                flagCheckBox.Left = e.Left + e.Width + 4;
+                flagCheckBox.Left = editor.Left + editor.Width + 4;
                 flagCheckBox.Top = po1.Y + 1;
                 RefreshButton.Left = flagCheckBox.Left + flagCheckBox.Width - 2;
                 RefreshButton.Top = po1.Y;
             }
             else
             {
-                RefreshButton.Left = e.Left + e.Width;
+                RefreshButton.Left = editor.Left + editor.Width;
                 RefreshButton.Top = po1.Y;
             }
 
 
             RefreshButton.Visible = true;
 
-            if (e is System.Windows.Forms.TextBox TB1)
+            if (editor is System.Windows.Forms.TextBox TB1)
             {
                 // Text holding string 30595 gets a four-row multiline box, moved up by one and a
                 // half rows and kept within the grid's top and bottom.
@@ -649,8 +649,8 @@ namespace ITiPropertyBrowser2025
                         po1.Y = (int)(propertyGrid.Bottom - po.Height * 4);
                     }
                     po.Height *= 4;
-                    e.Location = po1;
-                    e.Size = po;
+                    editor.Location = po1;
+                    editor.Size = po;
                     TB1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                     TB1.Multiline = true;
                     TB1.WordWrap = false;
@@ -665,7 +665,7 @@ namespace ITiPropertyBrowser2025
                 }
             }
             // Brought to front so the editor is drawn over the grid cell.
-            e.BringToFront();
+            editor.BringToFront();
         }
 
 
