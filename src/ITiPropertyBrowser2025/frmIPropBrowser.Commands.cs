@@ -34,10 +34,10 @@ namespace ITiPropertyBrowser2025
 
 			ColumnsResized = true;
 			// Column 1 takes the remaining width, minus 6 pixels for the borders, and loses
-			// another 17 pixels when HasVisibleControls is true. For example, with a 400-pixel
+			// another 17 pixels when HasVisibleVerticalScrollBar is true. For example, with a 400-pixel
 			// grid and a 150-pixel column 0, column 1 is 244 pixels, or 227 after the deduction.
 			propertyGrid.Columns[1].Width = propertyGrid.Width - 6 - propertyGrid.Columns[0].Width;
-			if (HasVisibleControls())
+			if (HasVisibleVerticalScrollBar())
 			{
 				ColumnsResized = true;
 				propertyGrid.Columns[1].Width -= 17;

@@ -62,7 +62,7 @@ namespace ITiPropertyBrowser2025
         private DataGridViewCellStyle HighlightCellStyle;
 
         private Random Randomizer = new Random();
-        private TextBoxContextMenuHandler browserState;
+        private TextBoxContextMenuHandler valueTextBoxMenu;
         private double DpiScale;
 
         private cSelect SelectTool;
@@ -87,14 +87,14 @@ namespace ITiPropertyBrowser2025
         private int CloseDocumentCount;
         private int ActivateEditObjectCount;
         private int OpenDocumentCount;
-        private bool IsLoading;
-        private bool IsDirty;
+        private bool WasDrawingShown;
+        private bool IsDrawingShown;
         private Inventor.Document ActiveDocument;
         internal static bool IsInitialized;
         private int selectedRowIndex = -1;
-        private bool IsUpdating;
+        private bool KeyPressSeen;
         private bool IsSelecting;
-        private bool IsSorting;
+        private bool IsScrollBarShown;
         private bool ColumnsResized;
         private DataTable LastSearchResults;
         private bool IsActivatingModelState;
@@ -237,7 +237,7 @@ namespace ITiPropertyBrowser2025
             ScopeComboBox.DrawMode = DrawMode.OwnerDrawFixed;
             // The binder receives the same list instance as PropertyInfos, so items added to that
             // list later are visible to it.
-            browserState = new TextBoxContextMenuHandler(valueTextBox, PropertyInfos, "");
+            valueTextBoxMenu = new TextBoxContextMenuHandler(valueTextBox, PropertyInfos, "");
 
             // font factor
             System.Windows.Forms.ScreenExtensions.GetDpi(Screen.PrimaryScreen, DpiType.Effective, out uint uiDpiX, out uint uiDpiY);

@@ -126,13 +126,13 @@ namespace ITiPropertyBrowser2025
             }
             // Marks that a KeyPress ran, so the following KeyDown may handle Enter and Esc once
             // and then clears the flag.
-            IsUpdating = true; //Prevent the three editors from behaving wrongly after a KeyDown - KeyPress sequence
+            KeyPressSeen = true; //Prevent the three editors from behaving wrongly after a KeyDown - KeyPress sequence
         }
 
         private void OnValueKeyDown(System.Object sender, System.Windows.Forms.KeyEventArgs e)
         {
             // Enter and Esc are acted on only after a KeyPress set the flag.
-            switch (IsUpdating)
+            switch (KeyPressSeen)
             {
                 case true:
                     switch (e.KeyCode)
@@ -146,7 +146,7 @@ namespace ITiPropertyBrowser2025
                     }
                     break; //Its a function to prevent the editors from behaving wrongly after a KeyDown - KeyPress sequence
             }
-            IsUpdating = false; //Prevent the three editors from behaving wrongly after a KeyDown - KeyPress sequence
+            KeyPressSeen = false; //Prevent the three editors from behaving wrongly after a KeyDown - KeyPress sequence
         }
 
         #region "Single Edit"
@@ -239,12 +239,12 @@ namespace ITiPropertyBrowser2025
             }
         }
 
-        private void OnPrimaryClick(System.Object sender, System.EventArgs e)
+        private void OnStartWatchingKeys(System.Object sender, System.EventArgs e)
         {
             controller.bw();
         }
 
-        private void OnSecondaryClick(System.Object sender, System.EventArgs e)
+        private void OnStopWatchingKeys(System.Object sender, System.EventArgs e)
         {
             controller.bx();
         }

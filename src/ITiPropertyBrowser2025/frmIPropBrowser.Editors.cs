@@ -98,7 +98,7 @@ namespace ITiPropertyBrowser2025
                     }
                 }
             }
-            browserState.PropertyName = iPName;
+            valueTextBoxMenu.PropertyName = iPName;
             if (iPName == IT2023Translate.Translator.Translate(StringTable.GetString(29978), 20, "", ""))
             {
                 // Material is not edited on an assembly's own property sets; the row is deselected
@@ -340,15 +340,15 @@ namespace ITiPropertyBrowser2025
                         // occurrence are joined without separators into the combo box Tag.
                         if (objiProp.Eindeutig)
                         {
-                            string charToReplace = charToReplace = "";
+                            string usedValues = "";
                             foreach (var itemWert in iPropWerteliste)
                             {
                                 if (!FindOccurrenceWithProperty(objOccurrence, itemWert, "", out ComponentOccurrence foundOccurrence))
                                 {
-                                    charToReplace += itemWert;
+                                    usedValues += itemWert;
                                 }
                             }
-                            valueComboBox.Tag = charToReplace;
+                            valueComboBox.Tag = usedValues;
                         }
                     }
                     valueComboBox.Items.AddRange(iPropWerteliste);
@@ -453,15 +453,15 @@ namespace ITiPropertyBrowser2025
                     {
                         if (objiProp.Eindeutig)
                         {
-                            string charToReplace = charToReplace = "";
+                            string usedValues = "";
                             foreach (var itemWert in iPropWerteliste)
                             {
                                 if (!FindOccurrenceWithProperty(objOccurrence, itemWert, "", out ComponentOccurrence foundOccurrence))
                                 {
-                                    charToReplace += itemWert;
+                                    usedValues += itemWert;
                                 }
                             }
-                            valueComboBox.Tag = charToReplace;
+                            valueComboBox.Tag = usedValues;
                         }
                     }
                     valueComboBox.Items.AddRange(iPropWerteliste);

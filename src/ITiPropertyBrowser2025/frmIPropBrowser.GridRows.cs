@@ -84,13 +84,13 @@ namespace ITiPropertyBrowser2025
 	        startTime = DateTime.Now;
 	        List<object[]> customiPropsFound = new List<object[]>();
             Inventor.Document doc = null;
-            System.Data.DataTable iMateTable = null;
+            System.Data.DataTable modelStateTable = null;
             if (iProps != null)
             {
                 if (sProperty == Translator.Translate("Alle (aus Physical)", 16))
                 {
                     doc = iProps.Parent as Inventor.Document;
-                    iMateTable = BuildPropertyTable(doc);
+                    modelStateTable = BuildPropertyTable(doc);
                 }
             }
             
@@ -136,7 +136,7 @@ namespace ITiPropertyBrowser2025
                         //im Dokument nach der aktuellen iProp suchen
                         if ((doc == null) || (doc.DocumentType == DocumentTypeEnum.kDrawingDocumentObject))
                         {
-                            val = GetPropertyValue(iProps, propName, "", iMateTable, out iPropLinkID);
+                            val = GetPropertyValue(iProps, propName, "", modelStateTable, out iPropLinkID);
                             // Drawings and the empty case have no model states. Column 5 then
                             // holds only "False", which has too few entries to get a tooltip.
                             iProp[5] = false.ToString();
@@ -145,7 +145,7 @@ namespace ITiPropertyBrowser2025
                         {
                             if (doc != null)
                             {
-                                val = GetPropertyValue(iProps, propName, doc.ModelStateName, iMateTable, out iPropLinkID);
+                                val = GetPropertyValue(iProps, propName, doc.ModelStateName, modelStateTable, out iPropLinkID);
 
                                 ModelStates modelStates = null;
                                 TryGetModelStates(doc, out modelStates);
@@ -175,7 +175,7 @@ namespace ITiPropertyBrowser2025
                                         collectedIProps.Rows.Add(dr);
                                     }
 
-                                    object val1 = GetPropertyValue(iProps, propName, modelStates[ms].Name, iMateTable, out iPropLinkID);
+                                    object val1 = GetPropertyValue(iProps, propName, modelStates[ms].Name, modelStateTable, out iPropLinkID);
                                     if (val == null && val1 != null)
                                     {
                                         // Column 5 collects "state, FieldSeparator, value,

@@ -81,13 +81,13 @@ namespace ITiPropertyBrowser2025
             if (beforeOrAfter == EventTimingEnum.kBefore)
             {
                 ActivateViewCount++;
-                if (IsDirty)
+                if (IsDrawingShown)
                 {
                     MainSplitter.SplitterDistance += 22;
                 }
 
-                IsLoading = false;
-                IsDirty = false;
+                WasDrawingShown = false;
+                IsDrawingShown = false;
             }
 
             handlingCode = HandlingCodeEnum.kEventNotHandled;
@@ -348,7 +348,7 @@ namespace ITiPropertyBrowser2025
             if (!ReferenceEquals(frmIPropsAuswählen.rückgabeListe, null))
             {
                 PropertyInfos = frmIPropsAuswählen.rückgabeListe;
-                browserState.PropertyInfos = PropertyInfos;
+                valueTextBoxMenu.PropertyInfos = PropertyInfos;
                 _obj = new object[frmIPropsAuswählen.tableComboBox.Items.Count];
                 frmIPropsAuswählen.tableComboBox.Items.CopyTo(_obj, 0);
                 ConfigSelector.Items.Clear();
@@ -447,7 +447,7 @@ namespace ITiPropertyBrowser2025
                     }
                     ColumnsResized = true;
                     propertyGrid.Columns[1].Width = propertyGrid.Width - 6 - propertyGrid.Columns[0].Width;
-                    if (HasVisibleControls())
+                    if (HasVisibleVerticalScrollBar())
                     {
                         ColumnsResized = true;
                         propertyGrid.Columns[1].Width -= 17;

@@ -116,10 +116,10 @@ namespace ITiPropertyBrowser2025
                         // When no view is selected, the drawing itself is the default target
                         // unless a component is picked.
                         document2 = this.inventorApp.ActiveDocument;
-                        object activeSheetScaleSource = this.GetSelectedComponent();
-                        if ( activeSheetScaleSource != null )
+                        object selectedComponent = this.GetSelectedComponent();
+                        if ( selectedComponent != null )
                         {
-                            Inventor.AssemblyComponentDefinition assemblyComponentDefinition = ( activeSheetScaleSource as Inventor.AssemblyComponentDefinition );
+                            Inventor.AssemblyComponentDefinition assemblyComponentDefinition = ( selectedComponent as Inventor.AssemblyComponentDefinition );
                             if ( assemblyComponentDefinition != null )
                             {
                                 document2 = ( Inventor.Document ) ( assemblyComponentDefinition.Document );
@@ -127,7 +127,7 @@ namespace ITiPropertyBrowser2025
                             }
                             else
                             {
-                                Inventor.ComponentOccurrence componentOccurrence2 = ( activeSheetScaleSource as Inventor.ComponentOccurrence );
+                                Inventor.ComponentOccurrence componentOccurrence2 = ( selectedComponent as Inventor.ComponentOccurrence );
                                 if ( componentOccurrence2 != null )
                                 {
                                     try
@@ -228,11 +228,11 @@ namespace ITiPropertyBrowser2025
         /// <summary>
         /// Returns the value shown for one dialog label. Special labels (mass, appearance,
         /// material, file name, folder, full path, read-only) are computed. Other labels come from
-        /// the variant table row named by plength, or else from the stored property. Any exception
+        /// the variant table row named by memberName, or else from the stored property. Any exception
         /// is swallowed and yields null. expression is only filled for properties whose formula
         /// starts with the expected prefix.
         /// </summary>
-        private object GetPropertyValue ( Inventor.PropertySets propsets , string label , string plength , DataTable dynPropTable , out string expression )
+        private object GetPropertyValue ( Inventor.PropertySets propsets , string label , string memberName , DataTable dynPropTable , out string expression )
     {
         object result = null;
         expression = "";
@@ -265,12 +265,12 @@ namespace ITiPropertyBrowser2025
                         // assemblies by default.
                         if ( this.IncludeHiddenCheckBox.Checked == true )
                         {
-                            string empty = MassFromDocument( document , false , false );
+                            string mass = MassFromDocument( document , false , false );
                             // An empty mass string means no value could be worked out, and the
                             // translated placeholder is shown instead.
-                            if ( empty.Length > 0 )
+                            if ( mass.Length > 0 )
                             {
-                                return empty;
+                                return mass;
                             }
                             else
                             {
@@ -292,10 +292,10 @@ namespace ITiPropertyBrowser2025
                             {
                                 if ( this.IncludeHiddenCheckBox.Checked == true )
                                 {
-                                    string text2 = MassFromDocument( document , false , false );
-                                    if ( text2.Length > 0 )
+                                    string mass = MassFromDocument( document , false , false );
+                                    if ( mass.Length > 0 )
                                     {
-                                        return text2;
+                                        return mass;
                                     }
                                     else
                                     {
@@ -309,10 +309,10 @@ namespace ITiPropertyBrowser2025
                             }
                             else
                             {
-                                string empty2 = MassFromDocument( document , false , false );
-                                if ( empty2.Length > 0 )
+                                string mass = MassFromDocument( document , false , false );
+                                if ( mass.Length > 0 )
                                 {
-                                    return empty2;
+                                    return mass;
                                 }
                                 else
                                 {
@@ -370,7 +370,7 @@ namespace ITiPropertyBrowser2025
                                 object obj;
                                 // A value in the variant table overrides the part's active
                                 // material. This makes each variant show its own material.
-                                string text3 = this.TryGetColumnValue( document , dynPropTable , plength , StringTable.GetString( 28828 ) , out obj ) && obj is string ? ( ( string ) ( obj ) ) : ( document as Inventor.PartDocument ).ActiveMaterial.DisplayName;
+                                string text3 = this.TryGetColumnValue( document , dynPropTable , memberName , StringTable.GetString( 28828 ) , out obj ) && obj is string ? ( ( string ) ( obj ) ) : ( document as Inventor.PartDocument ).ActiveMaterial.DisplayName;
                                 if ( text3 == StringTable.GetString( 28823 ) )
                                 {
                                     return IT2023Translate.Translator.Translate( StringTable.GetString( 28815 ) , 28 , "" , "" );
@@ -450,10 +450,10 @@ namespace ITiPropertyBrowser2025
                                         {
                                             // An empty variant name means no table row can be
                                             // chosen, so the stored property value is used.
-                                            if ( !string.IsNullOrEmpty( plength ) )
+                                            if ( !string.IsNullOrEmpty( memberName ) )
                                             {
                                                 object obj2;
-                                                if ( this.TryGetColumnValue( document , dynPropTable , plength , text , out obj2 ) )
+                                                if ( this.TryGetColumnValue( document , dynPropTable , memberName , text , out obj2 ) )
                                                 {
                                                     return obj2;
                                                 }

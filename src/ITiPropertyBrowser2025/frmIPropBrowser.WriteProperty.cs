@@ -291,7 +291,7 @@ namespace ITiPropertyBrowser2025
                 }
                 else if (strInternalPropName.ToUpper() == "FinishName".ToUpper())
                 {
-                    string strMaterialName = valueComboBox.SelectedItem.ToString();
+                    string strAppearanceName = valueComboBox.SelectedItem.ToString();
 
                     Inventor.AssetLibrary oAppearanceLib;
                     oAppearanceLib = inventorApp.ActiveAppearanceLibrary;
@@ -314,7 +314,7 @@ namespace ITiPropertyBrowser2025
                                 }
                             }
 
-                            AssetManager.SetAppearance(strMaterialName, oPart, oAppearanceLib, null);
+                            AssetManager.SetAppearance(strAppearanceName, oPart, oAppearanceLib, null);
 
                             blnSuccess = true;
 
@@ -343,7 +343,7 @@ namespace ITiPropertyBrowser2025
                                     }
                                 }
 
-                                AssetManager.SetAppearance(strMaterialName, (Inventor.PartDocument)inventorApp.ActiveEditDocument, oAppearanceLib, null);
+                                AssetManager.SetAppearance(strAppearanceName, (Inventor.PartDocument)inventorApp.ActiveEditDocument, oAppearanceLib, null);
 
                                 blnSuccess = true;
                                 if (inventorApp.SoftwareVersion.Major == 22 && inventorApp.SoftwareVersion.Minor > 1 || inventorApp.SoftwareVersion.Major > 22)
@@ -374,7 +374,7 @@ namespace ITiPropertyBrowser2025
                                 }
                             }
 
-                            AssetManager.SetAppearance(strMaterialName, oCompOcc, oAppearanceLib, null);
+                            AssetManager.SetAppearance(strAppearanceName, oCompOcc, oAppearanceLib, null);
                             blnSuccess = true;
 
                             if (inventorApp.SoftwareVersion.Major == 22 && inventorApp.SoftwareVersion.Minor > 1 || inventorApp.SoftwareVersion.Major > 22)
@@ -501,9 +501,9 @@ namespace ITiPropertyBrowser2025
                         if (oClickedInfo.Eindeutig == true)
                         {
                             // Prüfung nur für EIndeutige iProperty
-                            if (!FindOccurrenceWithProperty(oCompOcc, oNewVal, strPropToAdded, out var occDblValue))
+                            if (!FindOccurrenceWithProperty(oCompOcc, oNewVal, strPropToAdded, out var occWithSameValue))
                             {
-                                MessageBox.Show(this, Translator.Translate("Die iProperty '%1' kann nicht geändert werden! Es existiert eine eindeutige Property mit gleichlautendem Inhalt!", 46, oProp.Name, "") + "\r\n" + Translator.Translate("Teil: '%1'", 47, occDblValue.Name, ""), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                MessageBox.Show(this, Translator.Translate("Die iProperty '%1' kann nicht geändert werden! Es existiert eine eindeutige Property mit gleichlautendem Inhalt!", 46, oProp.Name, "") + "\r\n" + Translator.Translate("Teil: '%1'", 47, occWithSameValue.Name, ""), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 return false;
                             }
                         }
@@ -660,7 +660,7 @@ namespace ITiPropertyBrowser2025
                 // example, with a 400 pixel grid and a 150 pixel first column it gets 244.
                 propertyGrid.Columns[1].Width = propertyGrid.Width - 6 - propertyGrid.Columns[0].Width;
 
-                if (HasVisibleControls())
+                if (HasVisibleVerticalScrollBar())
                 {
                     // Platz für die senkrechte Bildlaufleiste
                     ColumnsResized = true;
@@ -686,7 +686,7 @@ namespace ITiPropertyBrowser2025
                         PositionEditor(valueTextBox, propertyGrid.Rows[selectedRowIndex]);
                     }
                 }
-                IsSorting = HasVisibleControls();
+                IsScrollBarShown = HasVisibleVerticalScrollBar();
             }
         }
 
@@ -697,7 +697,7 @@ namespace ITiPropertyBrowser2025
         /// <summary>
         /// True only when the grid holds a visible vertical scroll bar.
         /// </summary>
-        private bool HasVisibleControls()
+        private bool HasVisibleVerticalScrollBar()
         {
             bool blnSetToTrue = false;
             foreach (WindowsForms.Control oItem in propertyGrid.Controls)

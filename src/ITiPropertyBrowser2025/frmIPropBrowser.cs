@@ -132,49 +132,49 @@ namespace ITiPropertyBrowser2025
                 // The loop sets ForeColorSecondary on every child before any type-specific branch
                 // runs. A branch only needs to override ForeColor where the colour differs, as the
                 // light ComboBox branch does.
-                foreach (Control button in container.Controls)
+                foreach (Control control in container.Controls)
                 {
-                    name = button.Name;
-                    button.ForeColor = ForeColorSecondary;
+                    name = control.Name;
+                    control.ForeColor = ForeColorSecondary;
 
-                    if (button is Label)
+                    if (control is Label)
                     {
                         if (Theme == InventorTheme.Dunkel)
                         {
-                            button.Font = new Font(Font, FontStyle.Bold);
-                            button.BackColor = BackColorPrimary;
+                            control.Font = new Font(Font, FontStyle.Bold);
+                            control.BackColor = BackColorPrimary;
                         }
                         else
                         {
-                            button.Font = new Font(Font, FontStyle.Regular);
-                            button.BackColor = SystemColors.Control;
+                            control.Font = new Font(Font, FontStyle.Regular);
+                            control.BackColor = SystemColors.Control;
                         }
                     }
-                    else if (button is TextBox)
+                    else if (control is TextBox)
                     {
                         if (Theme == InventorTheme.Dunkel)
                         {
-                            button.Font = new Font(Font, FontStyle.Bold);
-                            button.BackColor = ForeColorPrimary;
+                            control.Font = new Font(Font, FontStyle.Bold);
+                            control.BackColor = ForeColorPrimary;
                         }
                         else
                         {
-                            button.Font = new Font(Font, FontStyle.Regular);
-                            button.BackColor = SystemColors.Window;
+                            control.Font = new Font(Font, FontStyle.Regular);
+                            control.BackColor = SystemColors.Window;
                         }
                     }
-                    else if (button is Button || button is CheckBox || button is RadioButton)
+                    else if (control is Button || control is CheckBox || control is RadioButton)
                     {
                         if (Theme == InventorTheme.Dunkel)
-                            button.BackColor = BackColorSecondary;
+                            control.BackColor = BackColorSecondary;
                         else
-                            button.BackColor = SystemColors.Control;
+                            control.BackColor = SystemColors.Control;
 
                         // Button, CheckBox and RadioButton are reached through dynamic, so
                         // FlatStyle and FlatAppearance are resolved at run time. This relies on
                         // Microsoft.CSharp, and any other type added to this condition must have
                         // both members or this line throws.
-                        dynamic thisButton = button;
+                        dynamic thisButton = control;
                         thisButton.FlatStyle = FlatStyle.Flat;
 
                         // Border size and hover, pressed and checked colours only show because
@@ -195,9 +195,9 @@ namespace ITiPropertyBrowser2025
                             skinableButton.CheckedBackColor = SystemColors.GradientActiveCaption;
                         }
                     }
-                    else if (button is ComboBox)
+                    else if (control is ComboBox)
                     {
-                        ComboBox _combobox = (ComboBox)button;
+                        ComboBox _combobox = (ComboBox)control;
                         if (Theme == InventorTheme.Dunkel)
                         {
                             _combobox.BackColor = BackColorSecondary;
@@ -214,9 +214,9 @@ namespace ITiPropertyBrowser2025
                             _combobox.ForeColor = SystemColors.WindowText;
                         }
                     }
-                    else if (button is DataGridView)
+                    else if (control is DataGridView)
                     {
-                        DataGridView _grid = (DataGridView)button;
+                        DataGridView _grid = (DataGridView)control;
                         // Header colours from ColumnHeadersDefaultCellStyle and
                         // RowHeadersDefaultCellStyle only take effect while header visual styles
                         // are off.
@@ -251,7 +251,7 @@ namespace ITiPropertyBrowser2025
                     // The case label is the name of the child being visited, but the image goes
                     // onto a separately named field. An image is set only if a child with that
                     // exact name exists somewhere under the container.
-                    switch (button.Name)
+                    switch (control.Name)
                     {
                         case "btnAccessOK":
                             RefreshButton.Image = Properties.Resources.ok;
@@ -352,7 +352,7 @@ namespace ITiPropertyBrowser2025
                     // Recursion happens after the child is styled, so nested panels and flow
                     // layouts get the same treatment. An exception inside a nested call is caught
                     // by that call, and the outer loop carries on with the remaining siblings.
-                    ApplyThemeToControls(button);
+                    ApplyThemeToControls(control);
                 }
             }
             catch (Exception ex)
@@ -444,22 +444,22 @@ namespace ITiPropertyBrowser2025
                 return;
             }
 
-            // IsLoading receives the IsDirty value from the previous call before that value is
+            // WasDrawingShown receives the IsDrawingShown value from the previous call before that value is
             // overwritten below.
-            IsLoading = IsDirty;
+            WasDrawingShown = IsDrawingShown;
 
             // Drawings enable only the bottom group. The priority radios keep whatever state and
             // check marks they had before.
             if (inventorApp.ActiveDocument is Inventor.DrawingDocument)
             {
-                IsDirty = true;
+                IsDrawingShown = true;
                 BottomFlow.Enabled = true;
                 ButtonFlow.Enabled = false;
                 TopFlow.Enabled = false;
             }
             else
             {
-                IsDirty = false;
+                IsDrawingShown = false;
                 BottomFlow.Enabled = false;
                 componentPriorityRadio.Enabled = true;
                 partPriorityRadio.Enabled = true;
