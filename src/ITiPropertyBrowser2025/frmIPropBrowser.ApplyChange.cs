@@ -22,8 +22,7 @@ namespace ITiPropertyBrowser2025
 
             IsInitialized = true;
             object selection = null;
-            Inventor.SelectSet selectSet;
-            selectSet = ((Inventor.Document)inventorApp.ActiveDocument).SelectSet;
+            Inventor.SelectSet selectSet = inventorApp.ActiveDocument.SelectSet;
 
             if (selectSet.Count == 1)
             {
@@ -146,7 +145,7 @@ namespace ITiPropertyBrowser2025
                 var enumerator = titleBlock.Definition.Sketch.TextBoxes.GetEnumerator();
                 try
                 {
-                    while ((bool)enumerator.MoveNext())
+                    while (enumerator.MoveNext())
                     {
                         var textBox = (Inventor.TextBox)enumerator.Current;
                         // Only text boxes whose formatted text starts with this marker are
@@ -194,7 +193,7 @@ namespace ITiPropertyBrowser2025
                     // Drawings are updated so that text tied to properties shows the new value.
                     if (inventorApp.ActiveDocument is Inventor.DrawingDocument)
                     {
-                        ((Inventor.Document)inventorApp.ActiveDocument).Update();
+                        inventorApp.ActiveDocument.Update();
                     }
 
                     UpdateIpropertyBrowser();
@@ -230,7 +229,7 @@ namespace ITiPropertyBrowser2025
                 // The selection is put back only outside drawings.
                 if (inventorApp.ActiveDocumentType != Inventor.DocumentTypeEnum.kDrawingDocumentObject)
                 {
-                    ((Inventor.Document)inventorApp.ActiveDocument).SelectSet.Select(selection);
+                    inventorApp.ActiveDocument.SelectSet.Select(selection);
                 }
             }
 

@@ -298,7 +298,7 @@ namespace ITiPropertyBrowser2025
 				// Hier nun von Occurrencen die Farbe holen
 				if (item.iPropName == Translator.Translate(StringTable.GetString(31443), 17, "", ""))
 				{
-					if (lstParentOccurrence.AppearanceSourceType == (AppearanceSourceTypeEnum)100612)
+					if (lstParentOccurrence.AppearanceSourceType == AppearanceSourceTypeEnum.kPartAppearance)
 					{
 						this.PropertyValueGrid.Rows[iRowPos].Cells[2].Value = Translator.Translate(StringTable.GetString(31369), 50, "", "") + StringTable.GetString(31365) + lstParentOccurrence.Appearance.DisplayName + StringTable.GetString(31366);
 					}
@@ -326,7 +326,7 @@ namespace ITiPropertyBrowser2025
 
 				try
 				{
-					List<SelectionFilterEnum> oFilter = new List<SelectionFilterEnum>() { (SelectionFilterEnum)16640 };
+					List<SelectionFilterEnum> oFilter = new List<SelectionFilterEnum>() { SelectionFilterEnum.kAssemblyOccurrenceFilter };
 
 					oAssCompDef = ((AssemblyDocument)inventorApp.ActiveDocument).ComponentDefinition;
 					colOccs = new List<Inventor.ComponentOccurrence>();
@@ -421,7 +421,7 @@ namespace ITiPropertyBrowser2025
 
         /// <summary>
         /// Copies each checked grid row from omref onto obref. Appearance is either assigned from
-        /// the active appearance library or switched to the source type 100612. Other properties
+        /// the active appearance library or switched to the source type kPartAppearance. Other properties
         /// are overwritten if they exist and added otherwise.
         /// </summary>
         private void CopyOccurrenceProperties(ComponentOccurrence obref, ComponentOccurrence omref)
@@ -462,7 +462,7 @@ namespace ITiPropertyBrowser2025
 							string sKeyName1 = (string)row.Cells[0].Value;
 							if (sKeyName1 == Translator.Translate(StringTable.GetString(32253), 17, "", ""))
 							{
-								if (omref.AppearanceSourceType == (AppearanceSourceTypeEnum)100609)
+								if (omref.AppearanceSourceType == AppearanceSourceTypeEnum.kOverrideAppearance)
 								{
 									assLib = inventorApp.ActiveAppearanceLibrary;
 
@@ -472,7 +472,7 @@ namespace ITiPropertyBrowser2025
 									AssetManager.SetAppearance(omref.Appearance.Name, oThisOcc, assLib, null);
 									continue;
 								}
-								oThisOcc.AppearanceSourceType = (AppearanceSourceTypeEnum)100612;
+								oThisOcc.AppearanceSourceType = AppearanceSourceTypeEnum.kPartAppearance;
 							}
 							else
 							{

@@ -109,9 +109,9 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
     private DialogResult ShowNewPropertyDialog(iPropInfo propInfo, Document document, ComponentOccurrence occurrence)
     {
         object selectedObject = null;
-        if ((((Inventor.Document)inventorApp.ActiveDocument).SelectSet.Count > 0))
+        if ((inventorApp.ActiveDocument.SelectSet.Count > 0))
         {
-            selectedObject = ((Inventor.Document)inventorApp.ActiveDocument).SelectSet[1];
+            selectedObject = inventorApp.ActiveDocument.SelectSet[1];
         }
 
         frmIPropNeuAnlegen newPropertyDialog;
@@ -136,7 +136,7 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
             Information.TypeName(selectedObject);
             if ((inventorApp.ActiveDocumentType != DocumentTypeEnum.kDrawingDocumentObject))
             {
-                ((Inventor.Document)inventorApp.ActiveDocument).SelectSet.Select(selectedObject);
+                inventorApp.ActiveDocument.SelectSet.Select(selectedObject);
             }
         }
 

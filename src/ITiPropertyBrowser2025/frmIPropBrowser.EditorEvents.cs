@@ -114,12 +114,12 @@ namespace ITiPropertyBrowser2025
 
         private void OnValueKeyPress(System.Object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 //Enter:
                 RefreshButton.PerformClick();
             }
-            else if (e.KeyChar == (char)27)
+            else if (e.KeyChar == (char)Keys.Escape)
             {
                 //Esc:
                 ClearPropertyGrid();
@@ -361,12 +361,12 @@ namespace ITiPropertyBrowser2025
             // A hidden save button means no edit is open.
             switch (RefreshButton.Visible)
             {
-                case (bool)false:
+                case false:
                     return;
             }
             switch (RefreshButton.Enabled) //It changed
             {
-                case (bool)false:
+                case false:
                     ClearPropertyGrid();
                     break;
                 default:
@@ -392,7 +392,7 @@ namespace ITiPropertyBrowser2025
 
                 // Only the project type with this value can check a read-only file out; for any
                 // other type the file is reported and the edit is refused.
-                if ((int)inventorApp.DesignProjectManager.ActiveDesignProject.ProjectType != 36357)
+                if (inventorApp.DesignProjectManager.ActiveDesignProject.ProjectType != DesignProjectTypeEnum.kVaultMode)
                 {
                     MessageBoxEx.Show(this, IT2023Translate.Translator.Translate("Not Located:", 42, System.IO.Path.GetFileName(inventorDoc.FullFileName)), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
@@ -406,7 +406,7 @@ namespace ITiPropertyBrowser2025
                 //Edit
                 try
                 {
-                    SelectSet selSet = ((Document)inventorApp.ActiveDocument).SelectSet;
+                    SelectSet selSet = inventorApp.ActiveDocument.SelectSet;
                     switch (inventorApp.ActiveDocument == inventorApp.ActiveEditDocument)
                     {
                         case true:
@@ -414,7 +414,7 @@ namespace ITiPropertyBrowser2025
                             // interactively; otherwise the selected files are edited.
                             switch (selSet.Count == 0 | (int)inventorApp.ActiveDocumentType == (int)DocumentTypeEnum.kDrawingDocumentObject)
                             {
-                                case (bool)true:
+                                case true:
                                     inventorApp.CommandManager.ControlDefinitions["AddInEditFileInteractivelyCmd"].Execute();
                                     break;
                                 default:

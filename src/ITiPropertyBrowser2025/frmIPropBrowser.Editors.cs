@@ -598,8 +598,8 @@ namespace ITiPropertyBrowser2025
 
             // Assumes all rows share this row's height: offset 3, height 22, header 25 gives Y =
             // 3*22+25+1 = 92.
-            po1.Y = (int)(ThisRow.Height * myOffset + propertyGrid.ColumnHeadersHeight + 1);
-            po1.X = propertyGrid.Columns[0].Width + (int)2;
+            po1.Y = ThisRow.Height * myOffset + propertyGrid.ColumnHeadersHeight + 1;
+            po1.X = propertyGrid.Columns[0].Width + 2;
             // +2 damit der Zelleninhalt noch sichtbar bleibt, evtl. wird diese Zelle ausgeblendet deswegen zusätzliche Abfrage in der 2 Spalte
             System.Drawing.Size size = ThisRow.Cells[1].Size;
             po.Height = size.Height;
@@ -609,7 +609,7 @@ namespace ITiPropertyBrowser2025
             }
             else
             {
-                po.Width = (int)propertyGrid.Columns[1].Width - (int)RefreshButton.Width - 1;
+                po.Width = propertyGrid.Columns[1].Width - RefreshButton.Width - 1;
             }
             editor.Location = po1;
             editor.Size = po;
@@ -646,7 +646,7 @@ namespace ITiPropertyBrowser2025
                     po1.Y = Math.Max(this.propertyGrid.Top, po1.Y - (int)(1.5 * ThisRow.Height));
                     if (po1.Y + po.Height * 4 > propertyGrid.Bottom)
                     {
-                        po1.Y = (int)(propertyGrid.Bottom - po.Height * 4);
+                        po1.Y = propertyGrid.Bottom - po.Height * 4;
                     }
                     po.Height *= 4;
                     editor.Location = po1;

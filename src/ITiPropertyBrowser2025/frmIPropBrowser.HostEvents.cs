@@ -51,16 +51,14 @@ namespace ITiPropertyBrowser2025
                     FindSelectedBrowserNode(inventorApp.ActiveDocument.BrowserPanes.ActivePane.TopNode.BrowserNodes, ref contextBrowserNode);
                     if (contextBrowserNode != null)
                     {
-                        ComponentOccurrence mcTemp = null;
-                        mcTemp = contextBrowserNode.NativeObject as ComponentOccurrence;
+                        ComponentOccurrence mcTemp = contextBrowserNode.NativeObject as ComponentOccurrence;
                         if (mcTemp != null)
                         {
                             result = mcTemp;
                         }
                         else
                         {
-                            AssemblyComponentDefinition acdTemp = null;
-                            acdTemp = contextBrowserNode.NativeObject as AssemblyComponentDefinition;
+                            AssemblyComponentDefinition acdTemp = contextBrowserNode.NativeObject as AssemblyComponentDefinition;
                             if (acdTemp != null)
                             {
                                 result = acdTemp;
@@ -253,8 +251,7 @@ namespace ITiPropertyBrowser2025
                 OpenDocumentCount++;
                 MainSplitter.Panel1.Enabled = true;
                 HintLabel.Visible = false;
-                string fullDocumentName = "";
-                fullDocumentName = (string)context.Value[context.Name[1]];
+                string fullDocumentName = (string)context.Value[context.Name[1]];
                 try
                 {
                     Document oDoc = inventorApp.Documents.ItemByName[fullDocumentName];
@@ -414,7 +411,7 @@ namespace ITiPropertyBrowser2025
                     {
                         if (CurrentModelRadio.Checked)
                         {
-                            foreach (var item in CollectTitleBlockRows((Document)inventorApp.ActiveDocument))
+                            foreach (var item in CollectTitleBlockRows(inventorApp.ActiveDocument))
                             {
                                 _ = propertyGrid.Rows.Add(item);
                             }

@@ -30,7 +30,7 @@ namespace ITiPropertyBrowser2025
             IsInitialized = true;
 
             // Ursprüngliche Selection holen
-            Inventor.SelectSet oSelSet = ((Document)inventorApp.ActiveDocument).SelectSet;
+            Inventor.SelectSet oSelSet = inventorApp.ActiveDocument.SelectSet;
             // Es darf nur ein Objekt selektiert sein
             if (oSelSet.Count == 1)
             {
@@ -132,8 +132,7 @@ namespace ITiPropertyBrowser2025
             {
                 return false;
             }
-            Inventor.Property oProp;
-            oProp = FindProperty(oPropertySets, strInternalPropName);
+            Inventor.Property oProp = FindProperty(oPropertySets, strInternalPropName);
 
             // wird in die iproperty oProp.Value geschrieben
             object oNewVal = null;
@@ -293,12 +292,11 @@ namespace ITiPropertyBrowser2025
                 {
                     string strAppearanceName = valueComboBox.SelectedItem.ToString();
 
-                    Inventor.AssetLibrary oAppearanceLib;
-                    oAppearanceLib = inventorApp.ActiveAppearanceLibrary;
+                    Inventor.AssetLibrary oAppearanceLib = inventorApp.ActiveAppearanceLibrary;
 
                     if (oCompOcc == null)
                     {
-                        if ((Inventor.DocumentTypeEnum)inventorApp.ActiveDocument.DocumentType == DocumentTypeEnum.kPartDocumentObject)
+                        if (inventorApp.ActiveDocument.DocumentType == DocumentTypeEnum.kPartDocumentObject)
                         {
                             // Selektion im Absatz "Arbeitselemente" beachten anstatt des Dokumentnamens
                             Inventor.PartDocument oPart = (Inventor.PartDocument)inventorApp.ActiveDocument;
@@ -323,9 +321,9 @@ namespace ITiPropertyBrowser2025
                                 inventorApp._LibraryDocumentModifiable = false;
                             }
                         }
-                        else if ((Inventor.DocumentTypeEnum)inventorApp.ActiveDocument.DocumentType == DocumentTypeEnum.kAssemblyDocumentObject)
+                        else if (inventorApp.ActiveDocument.DocumentType == DocumentTypeEnum.kAssemblyDocumentObject)
                         {
-                            if ((Inventor.DocumentTypeEnum)inventorApp.ActiveEditDocument.DocumentType == DocumentTypeEnum.kPartDocumentObject)
+                            if (inventorApp.ActiveEditDocument.DocumentType == DocumentTypeEnum.kPartDocumentObject)
                             {
                                 // Bauteildokument ist bearbeitet (dies ist abwechend zur OcuurenceReference)
                                 if (inventorApp.SoftwareVersion.Major == 22 && inventorApp.SoftwareVersion.Minor > 1 || inventorApp.SoftwareVersion.Major > 22)
@@ -551,7 +549,7 @@ namespace ITiPropertyBrowser2025
                 // ursprüngliche Selection auf Selektion setzen
                 if (Information.TypeName(oSelObj) != "Nothing" && inventorApp.ActiveDocumentType != DocumentTypeEnum.kDrawingDocumentObject)
                 {
-                    ((Document)inventorApp.ActiveDocument).SelectSet.Select(oSelObj);
+                    inventorApp.ActiveDocument.SelectSet.Select(oSelObj);
                 }
             }
 

@@ -471,7 +471,7 @@ namespace ITiPropertyBrowser2025
                 // The button group follows the document being edited (ActiveEditDocument). The
                 // selection priority below is read from ActiveDocument instead, and the two can be
                 // different documents.
-                if (((Inventor.Document)inventorApp.ActiveEditDocument).DocumentType != Inventor.DocumentTypeEnum.kAssemblyDocumentObject)
+                if (inventorApp.ActiveEditDocument.DocumentType != Inventor.DocumentTypeEnum.kAssemblyDocumentObject)
                 {
                     ButtonFlow.Enabled = false;
                 }
@@ -479,11 +479,11 @@ namespace ITiPropertyBrowser2025
                 {
                     ButtonFlow.Enabled = true;
 
-                    if (((Inventor.Document)inventorApp.ActiveDocument).SelectionPriority == Inventor.SelectionPriorityEnum.kComponentPriority)
+                    if (inventorApp.ActiveDocument.SelectionPriority == Inventor.SelectionPriorityEnum.kComponentPriority)
                     {
                         componentPriorityRadio.Checked = true;
                     }
-                    else if (((Inventor.Document)inventorApp.ActiveDocument).SelectionPriority == Inventor.SelectionPriorityEnum.kPartPriority)
+                    else if (inventorApp.ActiveDocument.SelectionPriority == Inventor.SelectionPriorityEnum.kPartPriority)
                     {
                         partPriorityRadio.Checked = true;
                     }
