@@ -197,7 +197,7 @@ namespace ITiPropertyBrowser2025
 			Inventor.AssemblyComponentDefinition oAssCompDef;
 			List<Inventor.ComponentOccurrence> colOccs;
 
-			ComponentOccurrence lstParentOccurrence = null;
+			ComponentOccurrence oSourceOccurrence = null;
 			object oSingleSelect = null;
 			if ((inventorApp.ActiveDocument.SelectSet.Count == 1))
 			{
@@ -206,11 +206,11 @@ namespace ITiPropertyBrowser2025
 				{
 					// A proxy is resolved to its native occurrence so property sets are read from
 					// the occurrence itself rather than from the assembly context.
-					lstParentOccurrence = ((ComponentOccurrenceProxy)oSingleSelect).NativeObject;
+					oSourceOccurrence = ((ComponentOccurrenceProxy)oSingleSelect).NativeObject;
 				}
 				else if (oSingleSelect is ComponentOccurrence)
 				{
-					lstParentOccurrence = (ComponentOccurrence)oSingleSelect;
+					oSourceOccurrence = (ComponentOccurrence)oSingleSelect;
 				}
 				else
 				{
@@ -249,18 +249,18 @@ namespace ITiPropertyBrowser2025
 				object[] rowValues = { item.iPropName, true, StringTable.GetString(31439) };
 				Property x = null;
 
-				if (lstParentOccurrence.OccurrencePropertySetsEnabled)
+				if (oSourceOccurrence.OccurrencePropertySetsEnabled)
 				{
-					if (lstParentOccurrence.OccurrencePropertySets != null)
+					if (oSourceOccurrence.OccurrencePropertySets != null)
 					{
-						if (lstParentOccurrence.OccurrencePropertySets.Count > 0)
+						if (oSourceOccurrence.OccurrencePropertySets.Count > 0)
 						{
 							try 
 							{
 								// Missing sets or properties throw here; the row then keeps its
 								// placeholder value and x stays null, which marks it as not
 								// transferable below.
-								x = lstParentOccurrence.OccurrencePropertySets[StringTable.GetString(31426)][item.iPropName];
+								x = oSourceOccurrence.OccurrencePropertySets[StringTable.GetString(31426)][item.iPropName];
 								rowValues[2] = x.Value;
 							}
 							catch { }
@@ -298,18 +298,18 @@ namespace ITiPropertyBrowser2025
 				// Hier nun von Occurrencen die Farbe holen
 				if (item.iPropName == Translator.Translate(StringTable.GetString(31443), 17, "", ""))
 				{
-					if (lstParentOccurrence.AppearanceSourceType == AppearanceSourceTypeEnum.kPartAppearance)
+					if (oSourceOccurrence.AppearanceSourceType == AppearanceSourceTypeEnum.kPartAppearance)
 					{
-						this.PropertyValueGrid.Rows[iRowPos].Cells[2].Value = Translator.Translate(StringTable.GetString(31369), 50, "", "") + StringTable.GetString(31365) + lstParentOccurrence.Appearance.DisplayName + StringTable.GetString(31366);
+						this.PropertyValueGrid.Rows[iRowPos].Cells[2].Value = Translator.Translate(StringTable.GetString(31369), 50, "", "") + StringTable.GetString(31365) + oSourceOccurrence.Appearance.DisplayName + StringTable.GetString(31366);
 					}
 					else
 					{
-						this.PropertyValueGrid.Rows[iRowPos].Cells[2].Value = lstParentOccurrence.Appearance.DisplayName + StringTable.GetString(31352) + Translator.Translate(StringTable.GetString(31354), 19, "", "");
+						this.PropertyValueGrid.Rows[iRowPos].Cells[2].Value = oSourceOccurrence.Appearance.DisplayName + StringTable.GetString(31352) + Translator.Translate(StringTable.GetString(31354), 19, "", "");
 					}
 				}
 			}
 
-			this.OptionsLabel.Text = Translator.Translate(StringTable.GetString(31340), 51, "", "") + StringTable.GetString(31352) + lstParentOccurrence.Name;
+			this.OptionsLabel.Text = Translator.Translate(StringTable.GetString(31340), 51, "", "") + StringTable.GetString(31352) + oSourceOccurrence.Name;
 			this.LoadingPanel.Dock = DockStyle.Fill;
 			this.LoadingPanel.Visible = true;
 			// Pumps the message loop so the loading panel is painted before the blocking selection
@@ -379,9 +379,9 @@ namespace ITiPropertyBrowser2025
 						foreach (ComponentOccurrence item in colOccs)
 						{
 							// The source occurrence is skipped so it is never copied onto itself.
-							if (item != lstParentOccurrence)
+							if (item != oSourceOccurrence)
 							{
-								CopyOccurrenceProperties(item, lstParentOccurrence);
+								CopyOccurrenceProperties(item, oSourceOccurrence);
 							}
 						}
 					}
@@ -420,26 +420,26 @@ namespace ITiPropertyBrowser2025
 		}
 
         /// <summary>
-        /// Copies each checked grid row from omref onto obref. Appearance is either assigned from
+        /// Copies each checked grid row from oSourceOccurrence onto oTargetOccurrence. Appearance is either assigned from
         /// the active appearance library or switched to the source type kPartAppearance. Other properties
         /// are overwritten if they exist and added otherwise.
         /// </summary>
-        private void CopyOccurrenceProperties(ComponentOccurrence obref, ComponentOccurrence omref)
+        private void CopyOccurrenceProperties(ComponentOccurrence oTargetOccurrence, ComponentOccurrence oSourceOccurrence)
 		{
 			AssetLibrary assLib = null;
 
-			if (obref != null)
+			if (oTargetOccurrence != null)
 			{
 				// Occurrence will be the object that needs to have properties changed
 				ComponentOccurrence oThisOcc;
 				// Proxies are unwrapped so changes land on the native occurrence.
-				if (obref is ComponentOccurrenceProxy)
+				if (oTargetOccurrence is ComponentOccurrenceProxy)
 				{
-					oThisOcc = ((ComponentOccurrenceProxy)obref).NativeObject;
+					oThisOcc = ((ComponentOccurrenceProxy)oTargetOccurrence).NativeObject;
 				}
-				else if (obref != null)
+				else if (oTargetOccurrence != null)
 				{
-					oThisOcc = obref;
+					oThisOcc = oTargetOccurrence;
 				}
 				else
 				{
@@ -462,14 +462,14 @@ namespace ITiPropertyBrowser2025
 							string sKeyName1 = (string)row.Cells[0].Value;
 							if (sKeyName1 == Translator.Translate(StringTable.GetString(32253), 17, "", ""))
 							{
-								if (omref.AppearanceSourceType == AppearanceSourceTypeEnum.kOverrideAppearance)
+								if (oSourceOccurrence.AppearanceSourceType == AppearanceSourceTypeEnum.kOverrideAppearance)
 								{
 									assLib = inventorApp.ActiveAppearanceLibrary;
 
 									// The appearance is looked up by name in the active library,
 									// so a source appearance missing from that library cannot be
 									// applied.
-									AssetManager.SetAppearance(omref.Appearance.Name, oThisOcc, assLib, null);
+									AssetManager.SetAppearance(oSourceOccurrence.Appearance.Name, oThisOcc, assLib, null);
 									continue;
 								}
 								oThisOcc.AppearanceSourceType = AppearanceSourceTypeEnum.kPartAppearance;
@@ -479,7 +479,7 @@ namespace ITiPropertyBrowser2025
 								Property oPropInfo = null;
 								try
 								{
-									oPropInfo = omref.OccurrencePropertySets[StringTable.GetString(32233)][sPropertyName];
+									oPropInfo = oSourceOccurrence.OccurrencePropertySets[StringTable.GetString(32233)][sPropertyName];
 								}
 								catch { }
 								if (oPropInfo != null)
