@@ -237,7 +237,7 @@ namespace ITiPropertyBrowser2025
 			this.PropertyValueGrid.Rows.Clear();
 
 			bool bBlnMasseigenschaft = true;
-			int iOccurrenceMitMasseigenschaften = 0;
+			int iUebertragbareZeilen = 0;
             foreach (iPropInfo item in PropertyInfos)
 			{
 				// A row is offered for transfer only when it is writable, the host major version
@@ -293,7 +293,7 @@ namespace ITiPropertyBrowser2025
 
 				// Counts the rows that can actually be transferred; with zero of them the user
 				// only sees a message and no target selection starts.
-				iOccurrenceMitMasseigenschaften = iOccurrenceMitMasseigenschaften + 1;
+				iUebertragbareZeilen = iUebertragbareZeilen + 1;
 
 				// Hier nun von Occurrencen die Farbe holen
 				if (item.iPropName == Translator.Translate(StringTable.GetString(31443), 17, "", ""))
@@ -316,7 +316,7 @@ namespace ITiPropertyBrowser2025
 			// loop begins.
 			System.Windows.Forms.Application.DoEvents();
 
-			if (iOccurrenceMitMasseigenschaften == 0)
+			if (iUebertragbareZeilen == 0)
 			{
 				MessageBox.Show(this, Translator.Translate(StringTable.GetString(31332), 52, "", ""), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}

@@ -529,10 +529,10 @@ namespace ITiPropertyBrowser2025
                 MessageBoxEx.Show(iPName + StringTable.GetString(30696) + iPValue.GetType().Name + StringTable.GetString(30673), StringTable.GetString(30618));
             }
             IsInitialized = false;
-            // Despite its name this flag is true when editing is allowed. It turns false only for
+            // This flag is true when editing is allowed. It turns false only for
             // non-instance properties of a read-only document while library editing is off in
             // settings.
-            bool schreibGeschuetzt = true;
+            bool bearbeitbar = true;
             if (objiProp != null)
             {
                 if (objiProp.Exemplar == false)
@@ -543,7 +543,7 @@ namespace ITiPropertyBrowser2025
                         {
                             if (ThisDoc.IsModifiable == false)
                             {
-                                schreibGeschuetzt = false;
+                                bearbeitbar = false;
                             }
                         }
                     }
@@ -551,10 +551,10 @@ namespace ITiPropertyBrowser2025
             }
 
             // Column 2 marks rows locked on their own; either lock disables the editors.
-            valueComboBox.Enabled = schreibGeschuetzt && !(bool)row.Cells[2].Value;
-            datePicker.Enabled = schreibGeschuetzt && !(bool)row.Cells[2].Value;
+            valueComboBox.Enabled = bearbeitbar && !(bool)row.Cells[2].Value;
+            datePicker.Enabled = bearbeitbar && !(bool)row.Cells[2].Value;
 
-            valueTextBox.ReadOnly = !schreibGeschuetzt || (bool)row.Cells[2].Value;
+            valueTextBox.ReadOnly = !bearbeitbar || (bool)row.Cells[2].Value;
             if (valueTextBox.Visible == true)
             {
                 valueTextBox.SelectAll();
