@@ -34,10 +34,10 @@ namespace ITiPropertyBrowser2025
 
 			ColumnsResized = true;
 			// Column 1 takes the remaining width, minus 6 pixels for the borders, and loses
-			// another 17 pixels when HasVisibleControls is true. For example, with a 400-pixel
+			// another 17 pixels when HasVisibleVerticalScrollBar is true. For example, with a 400-pixel
 			// grid and a 150-pixel column 0, column 1 is 244 pixels, or 227 after the deduction.
 			propertyGrid.Columns[1].Width = propertyGrid.Width - 6 - propertyGrid.Columns[0].Width;
-			if (HasVisibleControls())
+			if (HasVisibleVerticalScrollBar())
 			{
 				ColumnsResized = true;
 				propertyGrid.Columns[1].Width -= 17;
@@ -85,30 +85,30 @@ namespace ITiPropertyBrowser2025
 		{
 			string sMeldung = "";
 			sMeldung += StringTable.GetString(31718) + FirstCount.ToString() + StringTable.GetString(31685);
-			sMeldung += StringTable.GetString(31538) + ColumnIndex.ToString() + StringTable.GetString(31685);
-			sMeldung += StringTable.GetString(31600) + LastRowIndex.ToString() + StringTable.GetString(31685);
-			sMeldung += StringTable.GetString(31634) + FourthCount.ToString() + StringTable.GetString(31685);
-			sMeldung += StringTable.GetString(31619) + FifthCount.ToString() + StringTable.GetString(31685);
-			sMeldung += StringTable.GetString(31560) + FilterColumn.ToString() + StringTable.GetString(31685);
-			sMeldung += StringTable.GetString(31662) + PageIndex.ToString() + StringTable.GetString(31685);
-			sMeldung += StringTable.GetString(31686) + EighthCount.ToString() + StringTable.GetString(31685);
-			sMeldung += StringTable.GetString(31519) + NinthCount.ToString() + StringTable.GetString(31685);
-			sMeldung += StringTable.GetString(31587) + PendingCount.ToString();
+			sMeldung += StringTable.GetString(31538) + ActivateDocumentCount.ToString() + StringTable.GetString(31685);
+			sMeldung += StringTable.GetString(31600) + ThirdCount.ToString() + StringTable.GetString(31685);
+			sMeldung += StringTable.GetString(31634) + CommitCount.ToString() + StringTable.GetString(31685);
+			sMeldung += StringTable.GetString(31619) + AbortCount.ToString() + StringTable.GetString(31685);
+			sMeldung += StringTable.GetString(31560) + ChangeSelectSetCount.ToString() + StringTable.GetString(31685);
+			sMeldung += StringTable.GetString(31662) + ActivateViewCount.ToString() + StringTable.GetString(31685);
+			sMeldung += StringTable.GetString(31686) + CloseDocumentCount.ToString() + StringTable.GetString(31685);
+			sMeldung += StringTable.GetString(31519) + ActivateEditObjectCount.ToString() + StringTable.GetString(31685);
+			sMeldung += StringTable.GetString(31587) + OpenDocumentCount.ToString();
 
 			MessageBoxEx.Show(this, sMeldung, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
 			// All counters are reset after they are shown, so each message covers only the time
 			// since the last one.
 			FirstCount = 0;
-			ColumnIndex = 0;
-			LastRowIndex = 0;
-			FourthCount = 0;
-			FifthCount = 0;
-			FilterColumn = 0;
-			PageIndex = 0;
-			EighthCount = 0;
-			NinthCount = 0;
-			PendingCount = 0;
+			ActivateDocumentCount = 0;
+			ThirdCount = 0;
+			CommitCount = 0;
+			AbortCount = 0;
+			ChangeSelectSetCount = 0;
+			ActivateViewCount = 0;
+			CloseDocumentCount = 0;
+			ActivateEditObjectCount = 0;
+			OpenDocumentCount = 0;
 		}
 
 		public static string GetConfigPath()
@@ -141,21 +141,21 @@ namespace ITiPropertyBrowser2025
 			return number.Replace(sAlt, sTrenner);
 		}
 
-		private void OnPriorityRadioOneChanged(object sender, EventArgs e)
+		private void componentPriorityRadio_CheckedChanged(object sender, EventArgs e)
 		{
-			if (PriorityRadioTwo.Checked)
+			if (componentPriorityRadio.Checked)
 			{
-				// Each handler acts only when the other radio button has become checked, so one
+				// Each handler acts only when its own radio button has become checked, so one
 				// change sets the priority once.
-				inventorApp.ActiveDocument.SelectionPriority = (SelectionPriorityEnum)67590;
+				inventorApp.ActiveDocument.SelectionPriority = SelectionPriorityEnum.kComponentPriority;
 			}
 		}
 
-		private void OnPriorityRadioTwoChanged(object sender, EventArgs e)
+		private void partPriorityRadio_CheckedChanged(object sender, EventArgs e)
 		{
-			if (PriorityRadioOne.Checked)
+			if (partPriorityRadio.Checked)
 			{
-				inventorApp.ActiveDocument.SelectionPriority = (SelectionPriorityEnum)67591;
+				inventorApp.ActiveDocument.SelectionPriority = SelectionPriorityEnum.kPartPriority;
 			}
 		}
 
@@ -197,7 +197,7 @@ namespace ITiPropertyBrowser2025
 			Inventor.AssemblyComponentDefinition oAssCompDef;
 			List<Inventor.ComponentOccurrence> colOccs;
 
-			ComponentOccurrence lstParentOccurrence = null;
+			ComponentOccurrence oSourceOccurrence = null;
 			object oSingleSelect = null;
 			if ((inventorApp.ActiveDocument.SelectSet.Count == 1))
 			{
@@ -206,11 +206,11 @@ namespace ITiPropertyBrowser2025
 				{
 					// A proxy is resolved to its native occurrence so property sets are read from
 					// the occurrence itself rather than from the assembly context.
-					lstParentOccurrence = ((ComponentOccurrenceProxy)oSingleSelect).NativeObject;
+					oSourceOccurrence = ((ComponentOccurrenceProxy)oSingleSelect).NativeObject;
 				}
 				else if (oSingleSelect is ComponentOccurrence)
 				{
-					lstParentOccurrence = (ComponentOccurrence)oSingleSelect;
+					oSourceOccurrence = (ComponentOccurrence)oSingleSelect;
 				}
 				else
 				{
@@ -237,7 +237,7 @@ namespace ITiPropertyBrowser2025
 			this.PropertyValueGrid.Rows.Clear();
 
 			bool bBlnMasseigenschaft = true;
-			int iOccurrenceMitMasseigenschaften = 0;
+			int iUebertragbareZeilen = 0;
             foreach (iPropInfo item in PropertyInfos)
 			{
 				// A row is offered for transfer only when it is writable, the host major version
@@ -249,18 +249,18 @@ namespace ITiPropertyBrowser2025
 				object[] rowValues = { item.iPropName, true, StringTable.GetString(31439) };
 				Property x = null;
 
-				if (lstParentOccurrence.OccurrencePropertySetsEnabled)
+				if (oSourceOccurrence.OccurrencePropertySetsEnabled)
 				{
-					if (lstParentOccurrence.OccurrencePropertySets != null)
+					if (oSourceOccurrence.OccurrencePropertySets != null)
 					{
-						if (lstParentOccurrence.OccurrencePropertySets.Count > 0)
+						if (oSourceOccurrence.OccurrencePropertySets.Count > 0)
 						{
 							try 
 							{
 								// Missing sets or properties throw here; the row then keeps its
 								// placeholder value and x stays null, which marks it as not
 								// transferable below.
-								x = lstParentOccurrence.OccurrencePropertySets[StringTable.GetString(31426)][item.iPropName];
+								x = oSourceOccurrence.OccurrencePropertySets[StringTable.GetString(31426)][item.iPropName];
 								rowValues[2] = x.Value;
 							}
 							catch { }
@@ -293,30 +293,30 @@ namespace ITiPropertyBrowser2025
 
 				// Counts the rows that can actually be transferred; with zero of them the user
 				// only sees a message and no target selection starts.
-				iOccurrenceMitMasseigenschaften = iOccurrenceMitMasseigenschaften + 1;
+				iUebertragbareZeilen = iUebertragbareZeilen + 1;
 
 				// Hier nun von Occurrencen die Farbe holen
 				if (item.iPropName == Translator.Translate(StringTable.GetString(31443), 17, "", ""))
 				{
-					if (lstParentOccurrence.AppearanceSourceType == (AppearanceSourceTypeEnum)100612)
+					if (oSourceOccurrence.AppearanceSourceType == AppearanceSourceTypeEnum.kPartAppearance)
 					{
-						this.PropertyValueGrid.Rows[iRowPos].Cells[2].Value = Translator.Translate(StringTable.GetString(31369), 50, "", "") + StringTable.GetString(31365) + lstParentOccurrence.Appearance.DisplayName + StringTable.GetString(31366);
+						this.PropertyValueGrid.Rows[iRowPos].Cells[2].Value = Translator.Translate(StringTable.GetString(31369), 50, "", "") + StringTable.GetString(31365) + oSourceOccurrence.Appearance.DisplayName + StringTable.GetString(31366);
 					}
 					else
 					{
-						this.PropertyValueGrid.Rows[iRowPos].Cells[2].Value = lstParentOccurrence.Appearance.DisplayName + StringTable.GetString(31352) + Translator.Translate(StringTable.GetString(31354), 19, "", "");
+						this.PropertyValueGrid.Rows[iRowPos].Cells[2].Value = oSourceOccurrence.Appearance.DisplayName + StringTable.GetString(31352) + Translator.Translate(StringTable.GetString(31354), 19, "", "");
 					}
 				}
 			}
 
-			this.OptionsLabel.Text = Translator.Translate(StringTable.GetString(31340), 51, "", "") + StringTable.GetString(31352) + lstParentOccurrence.Name;
+			this.OptionsLabel.Text = Translator.Translate(StringTable.GetString(31340), 51, "", "") + StringTable.GetString(31352) + oSourceOccurrence.Name;
 			this.LoadingPanel.Dock = DockStyle.Fill;
 			this.LoadingPanel.Visible = true;
 			// Pumps the message loop so the loading panel is painted before the blocking selection
 			// loop begins.
 			System.Windows.Forms.Application.DoEvents();
 
-			if (iOccurrenceMitMasseigenschaften == 0)
+			if (iUebertragbareZeilen == 0)
 			{
 				MessageBox.Show(this, Translator.Translate(StringTable.GetString(31332), 52, "", ""), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
@@ -326,7 +326,7 @@ namespace ITiPropertyBrowser2025
 
 				try
 				{
-					List<SelectionFilterEnum> oFilter = new List<SelectionFilterEnum>() { (SelectionFilterEnum)16640 };
+					List<SelectionFilterEnum> oFilter = new List<SelectionFilterEnum>() { SelectionFilterEnum.kAssemblyOccurrenceFilter };
 
 					oAssCompDef = ((AssemblyDocument)inventorApp.ActiveDocument).ComponentDefinition;
 					colOccs = new List<Inventor.ComponentOccurrence>();
@@ -379,9 +379,9 @@ namespace ITiPropertyBrowser2025
 						foreach (ComponentOccurrence item in colOccs)
 						{
 							// The source occurrence is skipped so it is never copied onto itself.
-							if (item != lstParentOccurrence)
+							if (item != oSourceOccurrence)
 							{
-								CopyOccurrenceProperties(item, lstParentOccurrence);
+								CopyOccurrenceProperties(item, oSourceOccurrence);
 							}
 						}
 					}
@@ -420,26 +420,26 @@ namespace ITiPropertyBrowser2025
 		}
 
         /// <summary>
-        /// Copies each checked grid row from omref onto obref. Appearance is either assigned from
-        /// the active appearance library or switched to the source type 100612. Other properties
+        /// Copies each checked grid row from oSourceOccurrence onto oTargetOccurrence. Appearance is either assigned from
+        /// the active appearance library or switched to the source type kPartAppearance. Other properties
         /// are overwritten if they exist and added otherwise.
         /// </summary>
-        private void CopyOccurrenceProperties(ComponentOccurrence obref, ComponentOccurrence omref)
+        private void CopyOccurrenceProperties(ComponentOccurrence oTargetOccurrence, ComponentOccurrence oSourceOccurrence)
 		{
 			AssetLibrary assLib = null;
 
-			if (obref != null)
+			if (oTargetOccurrence != null)
 			{
 				// Occurrence will be the object that needs to have properties changed
 				ComponentOccurrence oThisOcc;
 				// Proxies are unwrapped so changes land on the native occurrence.
-				if (obref is ComponentOccurrenceProxy)
+				if (oTargetOccurrence is ComponentOccurrenceProxy)
 				{
-					oThisOcc = ((ComponentOccurrenceProxy)obref).NativeObject;
+					oThisOcc = ((ComponentOccurrenceProxy)oTargetOccurrence).NativeObject;
 				}
-				else if (obref != null)
+				else if (oTargetOccurrence != null)
 				{
-					oThisOcc = obref;
+					oThisOcc = oTargetOccurrence;
 				}
 				else
 				{
@@ -462,24 +462,24 @@ namespace ITiPropertyBrowser2025
 							string sKeyName1 = (string)row.Cells[0].Value;
 							if (sKeyName1 == Translator.Translate(StringTable.GetString(32253), 17, "", ""))
 							{
-								if (omref.AppearanceSourceType == (AppearanceSourceTypeEnum)100609)
+								if (oSourceOccurrence.AppearanceSourceType == AppearanceSourceTypeEnum.kOverrideAppearance)
 								{
 									assLib = inventorApp.ActiveAppearanceLibrary;
 
 									// The appearance is looked up by name in the active library,
 									// so a source appearance missing from that library cannot be
 									// applied.
-									AssetManager.SetAppearance(omref.Appearance.Name, oThisOcc, assLib, null);
+									AssetManager.SetAppearance(oSourceOccurrence.Appearance.Name, oThisOcc, assLib, null);
 									continue;
 								}
-								oThisOcc.AppearanceSourceType = (AppearanceSourceTypeEnum)100612;
+								oThisOcc.AppearanceSourceType = AppearanceSourceTypeEnum.kPartAppearance;
 							}
 							else
 							{
 								Property oPropInfo = null;
 								try
 								{
-									oPropInfo = omref.OccurrencePropertySets[StringTable.GetString(32233)][sPropertyName];
+									oPropInfo = oSourceOccurrence.OccurrencePropertySets[StringTable.GetString(32233)][sPropertyName];
 								}
 								catch { }
 								if (oPropInfo != null)

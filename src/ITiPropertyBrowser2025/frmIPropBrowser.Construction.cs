@@ -62,7 +62,7 @@ namespace ITiPropertyBrowser2025
         private DataGridViewCellStyle HighlightCellStyle;
 
         private Random Randomizer = new Random();
-        private TextBoxContextMenuHandler browserState;
+        private TextBoxContextMenuHandler valueTextBoxMenu;
         private double DpiScale;
 
         private cSelect SelectTool;
@@ -78,26 +78,26 @@ namespace ITiPropertyBrowser2025
         private Syncfusion.Windows.Forms.Tools.SuperToolTip HoverTooltip;
 
         private int FirstCount;
-        private int ColumnIndex;
-        private int LastRowIndex;
-        private int FourthCount;
-        private int FifthCount;
-        private int FilterColumn;
-        private int PageIndex;
-        private int EighthCount;
-        private int NinthCount;
-        private int PendingCount;
-        private bool IsLoading;
-        private bool IsDirty;
+        private int ActivateDocumentCount;
+        private int ThirdCount;
+        private int CommitCount;
+        private int AbortCount;
+        private int ChangeSelectSetCount;
+        private int ActivateViewCount;
+        private int CloseDocumentCount;
+        private int ActivateEditObjectCount;
+        private int OpenDocumentCount;
+        private bool WasDrawingShown;
+        private bool IsDrawingShown;
         private Inventor.Document ActiveDocument;
         internal static bool IsInitialized;
         private int selectedRowIndex = -1;
-        private bool IsUpdating;
+        private bool KeyPressSeen;
         private bool IsSelecting;
-        private bool IsSorting;
+        private bool IsScrollBarShown;
         private bool ColumnsResized;
         private DataTable LastSearchResults;
-        private bool IsEditing;
+        private bool IsActivatingModelState;
 
         private IContainer Components;
         internal Button OkButton;
@@ -119,8 +119,8 @@ namespace ITiPropertyBrowser2025
         internal ToolStripMenuItem CopyMenuItem;
         internal ContextMenuStrip GridContextMenu;
         internal TextBox valueTextBox;
-        internal RadioButton PriorityRadioOne;
-        internal RadioButton PriorityRadioTwo;
+        internal RadioButton partPriorityRadio;
+        internal RadioButton componentPriorityRadio;
         internal Button ExportButton;
         internal DataGridView PropertyValueGrid;
         internal DataGridViewTextBoxColumn NameColumn;
@@ -237,7 +237,7 @@ namespace ITiPropertyBrowser2025
             ScopeComboBox.DrawMode = DrawMode.OwnerDrawFixed;
             // The binder receives the same list instance as PropertyInfos, so items added to that
             // list later are visible to it.
-            browserState = new TextBoxContextMenuHandler(valueTextBox, PropertyInfos, "");
+            valueTextBoxMenu = new TextBoxContextMenuHandler(valueTextBox, PropertyInfos, "");
 
             // font factor
             System.Windows.Forms.ScreenExtensions.GetDpi(Screen.PrimaryScreen, DpiType.Effective, out uint uiDpiX, out uint uiDpiY);
@@ -265,16 +265,16 @@ namespace ITiPropertyBrowser2025
             AppEvents.OnOpenDocument += OnDocumentOpened;
             AppEvents.OnActivateDocument += OnDocumentActivated;
             AppEvents.OnDeactivateDocument += IgnoreDocumentEvent;
-            AppEvents.OnCloseDocument += OnDocumentEvent;
+            AppEvents.OnCloseDocument += OnCloseDocument;
             AppEvents.OnSaveDocument += OnDocumentSaved;
-            AppEvents.OnActivateView += OnViewEvent;
-            AppEvents.OnActivateEditObject += HandleOpenDocumentRequest;
+            AppEvents.OnActivateView += OnViewActivated;
+            AppEvents.OnActivateEditObject += OnEditObjectActivated;
             AppEvents.OnOpenDocument += (Inventor._Document d, Inventor.EventTimingEnum t, Inventor.NameValueMap c, out Inventor.HandlingCodeEnum h) => AfterHostEvent(t, out h, OnDocumentOpened);
             AppEvents.OnActivateDocument += (Inventor._Document d, Inventor.EventTimingEnum t, Inventor.NameValueMap c, out Inventor.HandlingCodeEnum h) => AfterHostEvent(t, out h, (s, e) => { WatchDocumentEvents((Inventor.Document)d); OnActiveDocumentChanged(s, e); });
             AppEvents.OnCloseDocument += (Inventor._Document d, string n, Inventor.EventTimingEnum t, Inventor.NameValueMap c, out Inventor.HandlingCodeEnum h) => AfterHostEvent(t, out h, OnDocumentClosed);
             TransactionWatcher = inventorApp.TransactionManager.TransactionEvents;
-            TransactionWatcher.OnCommit += OnTransactionEnded;
-            TransactionWatcher.OnAbort += OnTransactionRefresh;
+            TransactionWatcher.OnCommit += OnTransactionCommitted;
+            TransactionWatcher.OnAbort += OnTransactionAborted;
             UserInputWatcher = inventorApp.CommandManager.UserInputEvents;
             UserInputWatcher.OnActivateCommand += OnCommandClicked;
             ModelingWatcher = inventorApp.ModelingEvents;
@@ -285,10 +285,10 @@ namespace ITiPropertyBrowser2025
             AssemblyWatcher = inventorApp.AssemblyEvents;
             AssemblyWatcher.OnOccurrenceChange += OnOccurrenceChanged;
             StyleWatcher = inventorApp.StyleEvents;
-            StyleWatcher.OnStyleChange += OnDocumentTypeUpdated;
+            StyleWatcher.OnStyleChange += OnStyleChanged;
             ModelStateWatcher = inventorApp.ModelStateEvents;
-            ModelStateWatcher.OnActivateModelState += HandleDocumentModelEvent;
-            ModelStateWatcher.OnNewModelState += HandleModelStateChangeEvent;
+            ModelStateWatcher.OnActivateModelState += OnActivateModelState;
+            ModelStateWatcher.OnNewModelState += OnNewModelState;
             ModelStateWatcher.OnActivateModelState += (Inventor._Document d, Inventor.ModelState m, Inventor.EventTimingEnum t, Inventor.NameValueMap c, out Inventor.HandlingCodeEnum h) => AfterHostEvent(t, out h, OnModelStateChanged);
             if (inventorApp.ActiveDocument != null)
             {

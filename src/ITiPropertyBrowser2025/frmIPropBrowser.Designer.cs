@@ -8,19 +8,19 @@ using System.Windows.Forms;
 namespace ITiPropertyBrowser2025;
 public partial class frmIPropBrowser : System.Windows.Forms.Form
 {
-    private void HideEditorOnMouseDown(System.Object e, System.Windows.Forms.MouseEventArgs m)
+    private void HideEditorOnMouseDown(System.Object sender, System.Windows.Forms.MouseEventArgs e)
     {
         if (SearchTextBox.Visible)
         {
-            if (m.X >= SearchTextBox.Left)
+            if (e.X >= SearchTextBox.Left)
             {
-                if (m.X > SearchTextBox.Left + SearchTextBox.Width && m.Y < SearchTextBox.Top)
+                if (e.X > SearchTextBox.Left + SearchTextBox.Width && e.Y < SearchTextBox.Top)
                 {
                     SearchTextBox.Hide();
                     return;
                 }
 
-                if (m.Y >= SearchTextBox.Top && m.Y <= SearchTextBox.Top + SearchTextBox.Height)
+                if (e.Y >= SearchTextBox.Top && e.Y <= SearchTextBox.Top + SearchTextBox.Height)
                     return;
             }
 
@@ -28,21 +28,21 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         }
     }
 
-    private void OnCellContentClick(System.Object e, System.Windows.Forms.DataGridViewCellEventArgs m)
+    private void OnCellContentClick(System.Object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
     {
         string linkPath;
-        selectedRowIndex = m.RowIndex;
+        selectedRowIndex = e.RowIndex;
         if (selectedRowIndex == -1)
             return;
         if (selectedRowIndex == propertyGrid.Rows.Count - 1)
         {
-            if (string.IsNullOrEmpty((string)propertyGrid.Rows[m.RowIndex].Cells[0].Value))
+            if (string.IsNullOrEmpty((string)propertyGrid.Rows[e.RowIndex].Cells[0].Value))
                 return;
         }
 
         ClearPropertyGrid();
-        DataGridViewRow row = propertyGrid.Rows[m.RowIndex];
-        if (m.ColumnIndex == 0 && ReferenceEquals(row.Cells[0].Style, AlternateCellStyle))
+        DataGridViewRow row = propertyGrid.Rows[e.RowIndex];
+        if (e.ColumnIndex == 0 && ReferenceEquals(row.Cells[0].Style, AlternateCellStyle))
         {
             linkPath = (string)row.Cells[1].Value;
             if (System.IO.Directory.Exists(linkPath) || System.IO.File.Exists(linkPath))
@@ -65,17 +65,17 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
             return;
         }
 
-        LoadRowProperty(propertyGrid.Rows[m.RowIndex]);
+        LoadRowProperty(propertyGrid.Rows[e.RowIndex]);
     }
 
-    private void OnGridScroll(System.Object e, System.Windows.Forms.ScrollEventArgs m)
+    private void OnGridScroll(System.Object sender, System.Windows.Forms.ScrollEventArgs e)
     {
         int firstVisibleRow = default;
-        switch (m.ScrollOrientation.ToString() ?? "")
+        switch (e.ScrollOrientation.ToString() ?? "")
         {
             case "VerticalScroll":
                 {
-                    firstVisibleRow = m.NewValue;
+                    firstVisibleRow = e.NewValue;
                     if (selectedRowIndex > -1)
                     {
                         if (valueTextBox.Visible)
@@ -106,22 +106,22 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         }
     }
 
-    private DialogResult ShowNewPropertyDialog(iPropInfo e, Document m, ComponentOccurrence occurrence)
+    private DialogResult ShowNewPropertyDialog(iPropInfo propInfo, Document document, ComponentOccurrence occurrence)
     {
         object selectedObject = null;
-        if ((((Inventor.Document)inventorApp.ActiveDocument).SelectSet.Count > 0))
+        if ((inventorApp.ActiveDocument.SelectSet.Count > 0))
         {
-            selectedObject = ((Inventor.Document)inventorApp.ActiveDocument).SelectSet[1];
+            selectedObject = inventorApp.ActiveDocument.SelectSet[1];
         }
 
         frmIPropNeuAnlegen newPropertyDialog;
         if ((occurrence != null))
         {
-            newPropertyDialog = new frmIPropNeuAnlegen(inventorApp, occurrence, e);
+            newPropertyDialog = new frmIPropNeuAnlegen(inventorApp, occurrence, propInfo);
         }
         else
         {
-            newPropertyDialog = new frmIPropNeuAnlegen(inventorApp, m, e);
+            newPropertyDialog = new frmIPropNeuAnlegen(inventorApp, document, propInfo);
         }
 
         DialogResult result = newPropertyDialog.ShowDialog();
@@ -136,7 +136,7 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
             Information.TypeName(selectedObject);
             if ((inventorApp.ActiveDocumentType != DocumentTypeEnum.kDrawingDocumentObject))
             {
-                ((Inventor.Document)inventorApp.ActiveDocument).SelectSet.Select(selectedObject);
+                inventorApp.ActiveDocument.SelectSet.Select(selectedObject);
             }
         }
 
@@ -155,8 +155,8 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         this.editAllCheckBox = new System.Windows.Forms.CheckBox();
         this.InfoButton = new System.Windows.Forms.Button();
         this.ButtonFlow = new System.Windows.Forms.FlowLayoutPanel();
-        this.PriorityRadioOne = new System.Windows.Forms.RadioButton();
-        this.PriorityRadioTwo = new System.Windows.Forms.RadioButton();
+        this.partPriorityRadio = new System.Windows.Forms.RadioButton();
+        this.componentPriorityRadio = new System.Windows.Forms.RadioButton();
         this.IncludeHiddenCheckBox = new System.Windows.Forms.CheckBox();
         this.CancelButton = new System.Windows.Forms.Button();
         this.ExportButton = new System.Windows.Forms.Button();
@@ -244,8 +244,8 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         this.ConfigSelector.Name = "ConfigSelector";
         this.ConfigSelector.Size = new System.Drawing.Size(264, 21);
         this.ConfigSelector.TabIndex = 1;
-        this.ConfigSelector.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.OnDrawItemPrimary);
-        this.ConfigSelector.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
+        this.ConfigSelector.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.ConfigSelector_DrawItem);
+        this.ConfigSelector.SelectedIndexChanged += new System.EventHandler(this.ConfigSelector_SelectedIndexChanged);
         // 
         // TopFlow
         // 
@@ -283,7 +283,7 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         this.ScopeComboBox.Name = "ScopeComboBox";
         this.ScopeComboBox.Size = new System.Drawing.Size(120, 21);
         this.ScopeComboBox.TabIndex = 1;
-        this.ScopeComboBox.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.OnDrawItemSecondary);
+        this.ScopeComboBox.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.ScopeComboBox_DrawItem);
         this.ScopeComboBox.SelectedIndexChanged += new System.EventHandler(this.ApplySelectedModelState);
         // 
         // editAllCheckBox
@@ -312,8 +312,8 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         // ButtonFlow
         // 
         this.LayoutPanel.SetColumnSpan(this.ButtonFlow, 2);
-        this.ButtonFlow.Controls.Add(this.PriorityRadioOne);
-        this.ButtonFlow.Controls.Add(this.PriorityRadioTwo);
+        this.ButtonFlow.Controls.Add(this.partPriorityRadio);
+        this.ButtonFlow.Controls.Add(this.componentPriorityRadio);
         this.ButtonFlow.Controls.Add(this.IncludeHiddenCheckBox);
         this.ButtonFlow.Controls.Add(this.CancelButton);
         this.ButtonFlow.Controls.Add(this.ExportButton);
@@ -327,27 +327,27 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         this.ButtonFlow.TabIndex = 3;
         this.ButtonFlow.WrapContents = false;
         // 
-        // PriorityRadioOne
+        // partPriorityRadio
         // 
-        this.PriorityRadioOne.Appearance = System.Windows.Forms.Appearance.Button;
-        this.PriorityRadioOne.Location = new System.Drawing.Point(2, 2);
-        this.PriorityRadioOne.Margin = new System.Windows.Forms.Padding(2);
-        this.PriorityRadioOne.Name = "btnAccessPartSelectionMode";
-        this.PriorityRadioOne.Size = new System.Drawing.Size(26, 26);
-        this.PriorityRadioOne.TabIndex = 0;
-        this.PriorityRadioOne.UseVisualStyleBackColor = true;
-        this.PriorityRadioOne.CheckedChanged += new System.EventHandler(this.OnPriorityRadioTwoChanged);
+        this.partPriorityRadio.Appearance = System.Windows.Forms.Appearance.Button;
+        this.partPriorityRadio.Location = new System.Drawing.Point(2, 2);
+        this.partPriorityRadio.Margin = new System.Windows.Forms.Padding(2);
+        this.partPriorityRadio.Name = "btnAccessPartSelectionMode";
+        this.partPriorityRadio.Size = new System.Drawing.Size(26, 26);
+        this.partPriorityRadio.TabIndex = 0;
+        this.partPriorityRadio.UseVisualStyleBackColor = true;
+        this.partPriorityRadio.CheckedChanged += new System.EventHandler(this.partPriorityRadio_CheckedChanged);
         // 
-        // PriorityRadioTwo
+        // componentPriorityRadio
         // 
-        this.PriorityRadioTwo.Appearance = System.Windows.Forms.Appearance.Button;
-        this.PriorityRadioTwo.Location = new System.Drawing.Point(32, 2);
-        this.PriorityRadioTwo.Margin = new System.Windows.Forms.Padding(2);
-        this.PriorityRadioTwo.Name = "btnAccessComponentSelectionMode";
-        this.PriorityRadioTwo.Size = new System.Drawing.Size(26, 26);
-        this.PriorityRadioTwo.TabIndex = 1;
-        this.PriorityRadioTwo.UseVisualStyleBackColor = true;
-        this.PriorityRadioTwo.CheckedChanged += new System.EventHandler(this.OnPriorityRadioOneChanged);
+        this.componentPriorityRadio.Appearance = System.Windows.Forms.Appearance.Button;
+        this.componentPriorityRadio.Location = new System.Drawing.Point(32, 2);
+        this.componentPriorityRadio.Margin = new System.Windows.Forms.Padding(2);
+        this.componentPriorityRadio.Name = "btnAccessComponentSelectionMode";
+        this.componentPriorityRadio.Size = new System.Drawing.Size(26, 26);
+        this.componentPriorityRadio.TabIndex = 1;
+        this.componentPriorityRadio.UseVisualStyleBackColor = true;
+        this.componentPriorityRadio.CheckedChanged += new System.EventHandler(this.componentPriorityRadio_CheckedChanged);
         // 
         // IncludeHiddenCheckBox
         // 
@@ -536,14 +536,14 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         this.propertyGrid.Size = new System.Drawing.Size(300, 479);
         this.propertyGrid.TabIndex = 0;
         this.propertyGrid.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.OnCellContentClick);
-        this.propertyGrid.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dataGridView1_CellMouseDoubleClick);
-        this.propertyGrid.CellMouseEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_CellMouseEnter);
-        this.propertyGrid.CellMouseLeave += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_CellMouseLeave);
+        this.propertyGrid.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.propertyGrid_CellMouseDoubleClick);
+        this.propertyGrid.CellMouseEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.propertyGrid_CellMouseEnter);
+        this.propertyGrid.CellMouseLeave += new System.Windows.Forms.DataGridViewCellEventHandler(this.propertyGrid_CellMouseLeave);
         this.propertyGrid.ColumnWidthChanged += new System.Windows.Forms.DataGridViewColumnEventHandler(this.OnColumnWidthChanged);
         this.propertyGrid.Scroll += new System.Windows.Forms.ScrollEventHandler(this.OnGridScroll);
         this.propertyGrid.SelectionChanged += new System.EventHandler(this.OnGridSelectionChanged);
         this.propertyGrid.MouseDown += new System.Windows.Forms.MouseEventHandler(this.HideEditorOnMouseDown);
-        this.propertyGrid.MouseMove += new System.Windows.Forms.MouseEventHandler(this.dataGridView1_MouseMove);
+        this.propertyGrid.MouseMove += new System.Windows.Forms.MouseEventHandler(this.propertyGrid_MouseMove);
         this.propertyGrid.Resize += new System.EventHandler(this.ResizeGridColumns);
         // 
         // TypeColumn
@@ -629,7 +629,7 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         this.HelpButton.Size = new System.Drawing.Size(26, 26);
         this.HelpButton.TabIndex = 2;
         this.HelpButton.UseVisualStyleBackColor = true;
-        this.HelpButton.Click += new System.EventHandler(this.ShowSettings);
+        this.HelpButton.Click += new System.EventHandler(this.ShowSyncDialog);
         // 
         // SearchLabel
         // 

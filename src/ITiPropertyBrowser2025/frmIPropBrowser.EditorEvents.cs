@@ -23,12 +23,12 @@ namespace ITiPropertyBrowser2025
             return false;
         }
 
-        private void OnDrawItemPrimary(object sender, System.Windows.Forms.DrawItemEventArgs e)
+        private void ConfigSelector_DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)
         {
             PaintComboItem(sender, e);
         }
 
-        private void OnDrawItemSecondary(object sender, System.Windows.Forms.DrawItemEventArgs e)
+        private void ScopeComboBox_DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)
         {
             PaintComboItem(sender, e);
         }
@@ -114,25 +114,25 @@ namespace ITiPropertyBrowser2025
 
         private void OnValueKeyPress(System.Object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 //Enter:
                 RefreshButton.PerformClick();
             }
-            else if (e.KeyChar == (char)27)
+            else if (e.KeyChar == (char)Keys.Escape)
             {
                 //Esc:
                 ClearPropertyGrid();
             }
             // Marks that a KeyPress ran, so the following KeyDown may handle Enter and Esc once
             // and then clears the flag.
-            IsUpdating = true; //Prevent the three editors from behaving wrongly after a KeyDown - KeyPress sequence
+            KeyPressSeen = true; //Prevent the three editors from behaving wrongly after a KeyDown - KeyPress sequence
         }
 
         private void OnValueKeyDown(System.Object sender, System.Windows.Forms.KeyEventArgs e)
         {
             // Enter and Esc are acted on only after a KeyPress set the flag.
-            switch (IsUpdating)
+            switch (KeyPressSeen)
             {
                 case true:
                     switch (e.KeyCode)
@@ -146,7 +146,7 @@ namespace ITiPropertyBrowser2025
                     }
                     break; //Its a function to prevent the editors from behaving wrongly after a KeyDown - KeyPress sequence
             }
-            IsUpdating = false; //Prevent the three editors from behaving wrongly after a KeyDown - KeyPress sequence
+            KeyPressSeen = false; //Prevent the three editors from behaving wrongly after a KeyDown - KeyPress sequence
         }
 
         #region "Single Edit"
@@ -239,12 +239,12 @@ namespace ITiPropertyBrowser2025
             }
         }
 
-        private void OnPrimaryClick(System.Object sender, System.EventArgs e)
+        private void OnStartWatchingKeys(System.Object sender, System.EventArgs e)
         {
             controller.bw();
         }
 
-        private void OnSecondaryClick(System.Object sender, System.EventArgs e)
+        private void OnStopWatchingKeys(System.Object sender, System.EventArgs e)
         {
             controller.bx();
         }
@@ -361,12 +361,12 @@ namespace ITiPropertyBrowser2025
             // A hidden save button means no edit is open.
             switch (RefreshButton.Visible)
             {
-                case (bool)false:
+                case false:
                     return;
             }
             switch (RefreshButton.Enabled) //It changed
             {
-                case (bool)false:
+                case false:
                     ClearPropertyGrid();
                     break;
                 default:
@@ -392,7 +392,7 @@ namespace ITiPropertyBrowser2025
 
                 // Only the project type with this value can check a read-only file out; for any
                 // other type the file is reported and the edit is refused.
-                if ((int)inventorApp.DesignProjectManager.ActiveDesignProject.ProjectType != 36357)
+                if (inventorApp.DesignProjectManager.ActiveDesignProject.ProjectType != DesignProjectTypeEnum.kVaultMode)
                 {
                     MessageBoxEx.Show(this, IT2023Translate.Translator.Translate("Not Located:", 42, System.IO.Path.GetFileName(inventorDoc.FullFileName)), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
@@ -406,7 +406,7 @@ namespace ITiPropertyBrowser2025
                 //Edit
                 try
                 {
-                    SelectSet selSet = ((Document)inventorApp.ActiveDocument).SelectSet;
+                    SelectSet selSet = inventorApp.ActiveDocument.SelectSet;
                     switch (inventorApp.ActiveDocument == inventorApp.ActiveEditDocument)
                     {
                         case true:
@@ -414,7 +414,7 @@ namespace ITiPropertyBrowser2025
                             // interactively; otherwise the selected files are edited.
                             switch (selSet.Count == 0 | (int)inventorApp.ActiveDocumentType == (int)DocumentTypeEnum.kDrawingDocumentObject)
                             {
-                                case (bool)true:
+                                case true:
                                     inventorApp.CommandManager.ControlDefinitions["AddInEditFileInteractivelyCmd"].Execute();
                                     break;
                                 default:

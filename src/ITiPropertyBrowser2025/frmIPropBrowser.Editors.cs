@@ -98,7 +98,7 @@ namespace ITiPropertyBrowser2025
                     }
                 }
             }
-            browserState.PropertyName = iPName;
+            valueTextBoxMenu.PropertyName = iPName;
             if (iPName == IT2023Translate.Translator.Translate(StringTable.GetString(29978), 20, "", ""))
             {
                 // Material is not edited on an assembly's own property sets; the row is deselected
@@ -340,15 +340,15 @@ namespace ITiPropertyBrowser2025
                         // occurrence are joined without separators into the combo box Tag.
                         if (objiProp.Eindeutig)
                         {
-                            string charToReplace = charToReplace = "";
+                            string usedValues = "";
                             foreach (var itemWert in iPropWerteliste)
                             {
                                 if (!FindOccurrenceWithProperty(objOccurrence, itemWert, "", out ComponentOccurrence foundOccurrence))
                                 {
-                                    charToReplace += itemWert;
+                                    usedValues += itemWert;
                                 }
                             }
-                            valueComboBox.Tag = charToReplace;
+                            valueComboBox.Tag = usedValues;
                         }
                     }
                     valueComboBox.Items.AddRange(iPropWerteliste);
@@ -453,15 +453,15 @@ namespace ITiPropertyBrowser2025
                     {
                         if (objiProp.Eindeutig)
                         {
-                            string charToReplace = charToReplace = "";
+                            string usedValues = "";
                             foreach (var itemWert in iPropWerteliste)
                             {
                                 if (!FindOccurrenceWithProperty(objOccurrence, itemWert, "", out ComponentOccurrence foundOccurrence))
                                 {
-                                    charToReplace += itemWert;
+                                    usedValues += itemWert;
                                 }
                             }
-                            valueComboBox.Tag = charToReplace;
+                            valueComboBox.Tag = usedValues;
                         }
                     }
                     valueComboBox.Items.AddRange(iPropWerteliste);
@@ -529,10 +529,10 @@ namespace ITiPropertyBrowser2025
                 MessageBoxEx.Show(iPName + StringTable.GetString(30696) + iPValue.GetType().Name + StringTable.GetString(30673), StringTable.GetString(30618));
             }
             IsInitialized = false;
-            // Despite its name this flag is true when editing is allowed. It turns false only for
+            // This flag is true when editing is allowed. It turns false only for
             // non-instance properties of a read-only document while library editing is off in
             // settings.
-            bool schreibGeschuetzt = true;
+            bool bearbeitbar = true;
             if (objiProp != null)
             {
                 if (objiProp.Exemplar == false)
@@ -543,7 +543,7 @@ namespace ITiPropertyBrowser2025
                         {
                             if (ThisDoc.IsModifiable == false)
                             {
-                                schreibGeschuetzt = false;
+                                bearbeitbar = false;
                             }
                         }
                     }
@@ -551,10 +551,10 @@ namespace ITiPropertyBrowser2025
             }
 
             // Column 2 marks rows locked on their own; either lock disables the editors.
-            valueComboBox.Enabled = schreibGeschuetzt && !(bool)row.Cells[2].Value;
-            datePicker.Enabled = schreibGeschuetzt && !(bool)row.Cells[2].Value;
+            valueComboBox.Enabled = bearbeitbar && !(bool)row.Cells[2].Value;
+            datePicker.Enabled = bearbeitbar && !(bool)row.Cells[2].Value;
 
-            valueTextBox.ReadOnly = !schreibGeschuetzt || (bool)row.Cells[2].Value;
+            valueTextBox.ReadOnly = !bearbeitbar || (bool)row.Cells[2].Value;
             if (valueTextBox.Visible == true)
             {
                 valueTextBox.SelectAll();
@@ -568,7 +568,7 @@ namespace ITiPropertyBrowser2025
         /// Lays the editor over the value column of the row, leaving room for the flag box and the
         /// refresh button at the right edge.
         /// </summary>
-        private void PositionEditor(System.Windows.Forms.Control e, DataGridViewRow ThisRow)
+        private void PositionEditor(System.Windows.Forms.Control editor, DataGridViewRow ThisRow)
         {
             System.Drawing.Point po1 = new System.Drawing.Point();
             System.Drawing.Size po = new System.Drawing.Size();
@@ -579,12 +579,12 @@ namespace ITiPropertyBrowser2025
             int myOffset = ThisRow.Index - propertyGrid.FirstDisplayedScrollingRowIndex;
             if (myOffset < 0)
             {
-                e.Visible = false;
+                editor.Visible = false;
                 flagCheckBox.Visible = false;
                 RefreshButton.Visible = false;
                 return;
             }
-            e.Visible = true;
+            editor.Visible = true;
 
             // Column 4 holds a link; non-empty shows the flag box. Its text must not be null, or
             // Length throws.
@@ -598,8 +598,8 @@ namespace ITiPropertyBrowser2025
 
             // Assumes all rows share this row's height: offset 3, height 22, header 25 gives Y =
             // 3*22+25+1 = 92.
-            po1.Y = (int)(ThisRow.Height * myOffset + propertyGrid.ColumnHeadersHeight + 1);
-            po1.X = propertyGrid.Columns[0].Width + (int)2;
+            po1.Y = ThisRow.Height * myOffset + propertyGrid.ColumnHeadersHeight + 1;
+            po1.X = propertyGrid.Columns[0].Width + 2;
             // +2 damit der Zelleninhalt noch sichtbar bleibt, evtl. wird diese Zelle ausgeblendet deswegen zusätzliche Abfrage in der 2 Spalte
             System.Drawing.Size size = ThisRow.Cells[1].Size;
             po.Height = size.Height;
@@ -609,35 +609,35 @@ namespace ITiPropertyBrowser2025
             }
             else
             {
-                po.Width = (int)propertyGrid.Columns[1].Width - (int)RefreshButton.Width - 1;
+                po.Width = propertyGrid.Columns[1].Width - RefreshButton.Width - 1;
             }
-            e.Location = po1;
-            e.Size = po;
+            editor.Location = po1;
+            editor.Size = po;
             // Text boxes and pickers are inset by one pixel on each side; combo boxes keep the
             // full cell width.
-            if (!(e is ComboBox))
+            if (!(editor is ComboBox))
             {
-                e.Left += 1;
-                e.Width -= 2;
+                editor.Left += 1;
+                editor.Width -= 2;
             }
 
             if (flagCheckBox.Visible == true)
             {
-                flagCheckBox.Left = e.Left + e.Width + 4;
+                flagCheckBox.Left = editor.Left + editor.Width + 4;
                 flagCheckBox.Top = po1.Y + 1;
                 RefreshButton.Left = flagCheckBox.Left + flagCheckBox.Width - 2;
                 RefreshButton.Top = po1.Y;
             }
             else
             {
-                RefreshButton.Left = e.Left + e.Width;
+                RefreshButton.Left = editor.Left + editor.Width;
                 RefreshButton.Top = po1.Y;
             }
 
 
             RefreshButton.Visible = true;
 
-            if (e is System.Windows.Forms.TextBox TB1)
+            if (editor is System.Windows.Forms.TextBox TB1)
             {
                 // Text holding string 30595 gets a four-row multiline box, moved up by one and a
                 // half rows and kept within the grid's top and bottom.
@@ -646,11 +646,11 @@ namespace ITiPropertyBrowser2025
                     po1.Y = Math.Max(this.propertyGrid.Top, po1.Y - (int)(1.5 * ThisRow.Height));
                     if (po1.Y + po.Height * 4 > propertyGrid.Bottom)
                     {
-                        po1.Y = (int)(propertyGrid.Bottom - po.Height * 4);
+                        po1.Y = propertyGrid.Bottom - po.Height * 4;
                     }
                     po.Height *= 4;
-                    e.Location = po1;
-                    e.Size = po;
+                    editor.Location = po1;
+                    editor.Size = po;
                     TB1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                     TB1.Multiline = true;
                     TB1.WordWrap = false;
@@ -665,7 +665,7 @@ namespace ITiPropertyBrowser2025
                 }
             }
             // Brought to front so the editor is drawn over the grid cell.
-            e.BringToFront();
+            editor.BringToFront();
         }
 
 

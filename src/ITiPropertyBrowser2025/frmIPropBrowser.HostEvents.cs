@@ -9,14 +9,14 @@ namespace ITiPropertyBrowser2025
 {
     public partial class frmIPropBrowser : Form
     {
-        private void OnApplicationEvent(EventTimingEnum returnValue, NameValueMap Context, out HandlingCodeEnum Handling)
+        private void OnChangeSelectSet(EventTimingEnum BeforeOrAfter, NameValueMap Context, out HandlingCodeEnum HandlingCode)
         {
             object objAssemblyOccurrenceCD = null;
-            if (returnValue == EventTimingEnum.kAfter)
+            if (BeforeOrAfter == EventTimingEnum.kAfter)
             {
                 if (!IsInitialized)
                 {
-                    FilterColumn++;
+                    ChangeSelectSetCount++;
                     if (inventorApp.ActiveDocument != null)
                     {
                         editAllCheckBox.Enabled = true;
@@ -37,7 +37,7 @@ namespace ITiPropertyBrowser2025
                 }
             }
 
-            Handling = HandlingCodeEnum.kEventNotHandled;
+            HandlingCode = HandlingCodeEnum.kEventNotHandled;
         }
 
         private object GetSelectedComponent()
@@ -51,16 +51,14 @@ namespace ITiPropertyBrowser2025
                     FindSelectedBrowserNode(inventorApp.ActiveDocument.BrowserPanes.ActivePane.TopNode.BrowserNodes, ref contextBrowserNode);
                     if (contextBrowserNode != null)
                     {
-                        ComponentOccurrence mcTemp = null;
-                        mcTemp = contextBrowserNode.NativeObject as ComponentOccurrence;
+                        ComponentOccurrence mcTemp = contextBrowserNode.NativeObject as ComponentOccurrence;
                         if (mcTemp != null)
                         {
                             result = mcTemp;
                         }
                         else
                         {
-                            AssemblyComponentDefinition acdTemp = null;
-                            acdTemp = contextBrowserNode.NativeObject as AssemblyComponentDefinition;
+                            AssemblyComponentDefinition acdTemp = contextBrowserNode.NativeObject as AssemblyComponentDefinition;
                             if (acdTemp != null)
                             {
                                 result = acdTemp;
@@ -76,27 +74,27 @@ namespace ITiPropertyBrowser2025
             return result;
         }
 
-        private void OnViewEvent(Inventor.View camera, EventTimingEnum beforeOrAfter, NameValueMap context, out HandlingCodeEnum handlingCode)
+        private void OnViewActivated(Inventor.View viewObject, EventTimingEnum beforeOrAfter, NameValueMap context, out HandlingCodeEnum handlingCode)
         {
             if (beforeOrAfter == EventTimingEnum.kBefore)
             {
-                PageIndex++;
-                if (IsDirty)
+                ActivateViewCount++;
+                if (IsDrawingShown)
                 {
                     MainSplitter.SplitterDistance += 22;
                 }
 
-                IsLoading = false;
-                IsDirty = false;
+                WasDrawingShown = false;
+                IsDrawingShown = false;
             }
 
             handlingCode = HandlingCodeEnum.kEventNotHandled;
         }
 
-        private void OnDocumentEvent(_Document document, string fullDocumentName, EventTimingEnum beforeOrAfter, NameValueMap context, out HandlingCodeEnum handlingCode)
+        private void OnCloseDocument(_Document document, string fullDocumentName, EventTimingEnum beforeOrAfter, NameValueMap context, out HandlingCodeEnum handlingCode)
         {
             handlingCode = HandlingCodeEnum.kEventNotHandled;
-            if (IsEditing)
+            if (IsActivatingModelState)
             {
             }
             else if (fullDocumentName is null)
@@ -112,7 +110,7 @@ namespace ITiPropertyBrowser2025
             }
             else if (beforeOrAfter == EventTimingEnum.kAfter)
             {
-                EighthCount = EighthCount + 1;
+                CloseDocumentCount = CloseDocumentCount + 1;
                 if (inventorApp.Documents.VisibleDocuments.Count == 0 && propertyGrid.Rows.Count > 0)
                 {
                     propertyGrid.Rows.Clear();
@@ -138,18 +136,18 @@ namespace ITiPropertyBrowser2025
             propertyGrid.ClearSelection();
         }
 
-        private void HandleOpenDocumentRequest(object document, EventTimingEnum beforeOrAfter, NameValueMap context, out HandlingCodeEnum handlingCode)
+        private void OnEditObjectActivated(object editObject, EventTimingEnum beforeOrAfter, NameValueMap context, out HandlingCodeEnum handlingCode)
         {
             if (beforeOrAfter == EventTimingEnum.kAfter)
             {
-                NinthCount++;
-                if (inventorApp.ActiveDocumentType == DocumentTypeEnum.kAssemblyDocumentObject && document is Document)
+                ActivateEditObjectCount++;
+                if (inventorApp.ActiveDocumentType == DocumentTypeEnum.kAssemblyDocumentObject && editObject is Document)
                 {
-                    NeuesDokumentAnzeigen((Document)document, true);
+                    NeuesDokumentAnzeigen((Document)editObject, true);
                 }
-                else if (document is Sheet)
+                else if (editObject is Sheet)
                 {
-                    Sheet oSheet = (Sheet)document;
+                    Sheet oSheet = (Sheet)editObject;
                     NeuesDokumentAnzeigen((Document)oSheet.Parent, false);
                 }
             }
@@ -197,7 +195,7 @@ namespace ITiPropertyBrowser2025
             HandlingCode = HandlingCodeEnum.kEventNotHandled;
         }
 
-        private void OnDocumentTypeUpdated(_Document DocumentObject, object SelectionDevice, EventTimingEnum BeforeOrAfter, NameValueMap Context, out HandlingCodeEnum HandlingCode)
+        private void OnStyleChanged(_Document DocumentObject, object StyleObject, EventTimingEnum BeforeOrAfter, NameValueMap Context, out HandlingCodeEnum HandlingCode)
         {
             if (BeforeOrAfter == EventTimingEnum.kAfter)
             {
@@ -224,7 +222,7 @@ namespace ITiPropertyBrowser2025
         {
             HandlingCode = HandlingCodeEnum.kEventNotHandled;
 
-            if (IsEditing)
+            if (IsActivatingModelState)
             {
             }
             else if (BeforeOrAfter == EventTimingEnum.kAfter)
@@ -250,11 +248,10 @@ namespace ITiPropertyBrowser2025
             }
             else if (beforeOrAfter == EventTimingEnum.kAfter)
             {
-                PendingCount++;
+                OpenDocumentCount++;
                 MainSplitter.Panel1.Enabled = true;
                 HintLabel.Visible = false;
-                string fullDocumentName = "";
-                fullDocumentName = (string)context.Value[context.Name[1]];
+                string fullDocumentName = (string)context.Value[context.Name[1]];
                 try
                 {
                     Document oDoc = inventorApp.Documents.ItemByName[fullDocumentName];
@@ -268,18 +265,18 @@ namespace ITiPropertyBrowser2025
             handlingCode = HandlingCodeEnum.kEventNotHandled;
         }
 
-        private void OnCommandClicked(string topApplicationEvent, NameValueMap context)
+        private void OnCommandClicked(string commandName, NameValueMap context)
         {
             DrawingDocument oDrawingDoc = default;
             DrawingViews dView = default;
 
-            if (topApplicationEvent == "Inventor::Document::Select" || topApplicationEvent == "Inventor::View::Click")
+            if (commandName == "Inventor::Document::Select" || commandName == "Inventor::View::Click")
             {
                 UpdateIpropertyBrowser();
                 return;
             }
 
-            else if (topApplicationEvent == "Inventor::Idle")
+            else if (commandName == "Inventor::Idle")
             {
                 RefreshPropertyGrid();
                 oDrawingDoc = inventorApp.ActiveDocument as DrawingDocument;
@@ -292,7 +289,7 @@ namespace ITiPropertyBrowser2025
                 return;
             }
 
-            switch (topApplicationEvent)
+            switch (commandName)
             {
                 case "Inventor::Document::Save":
                 case "Inventor::Document::New":
@@ -303,7 +300,7 @@ namespace ITiPropertyBrowser2025
             }
         }
 
-        private void ShowSettings(object sender, EventArgs e)
+        private void ShowSyncDialog(object sender, EventArgs e)
         {
             if (((DrawingDocument)inventorApp.ActiveDocument).ActiveSheet.DrawingViews.Count == 0)
             {
@@ -325,15 +322,15 @@ namespace ITiPropertyBrowser2025
             frmIPropsAuswählen frmIPropsAuswählen;
             object[] _obj;
             FirstCount = 0;
-            ColumnIndex = 0;
-            LastRowIndex = 0;
-            FourthCount = 0;
-            FifthCount = 0;
-            FilterColumn = 0;
-            PageIndex = 0;
-            EighthCount = 0;
-            NinthCount = 0;
-            PendingCount = 0;
+            ActivateDocumentCount = 0;
+            ThirdCount = 0;
+            CommitCount = 0;
+            AbortCount = 0;
+            ChangeSelectSetCount = 0;
+            ActivateViewCount = 0;
+            CloseDocumentCount = 0;
+            ActivateEditObjectCount = 0;
+            OpenDocumentCount = 0;
 
             frmIPropsAuswählen = new frmIPropsAuswählen(inventorApp, CaptionText);
             frmIPropsAuswählen.ShowDialog();
@@ -348,7 +345,7 @@ namespace ITiPropertyBrowser2025
             if (!ReferenceEquals(frmIPropsAuswählen.rückgabeListe, null))
             {
                 PropertyInfos = frmIPropsAuswählen.rückgabeListe;
-                browserState.PropertyInfos = PropertyInfos;
+                valueTextBoxMenu.PropertyInfos = PropertyInfos;
                 _obj = new object[frmIPropsAuswählen.tableComboBox.Items.Count];
                 frmIPropsAuswählen.tableComboBox.Items.CopyTo(_obj, 0);
                 ConfigSelector.Items.Clear();
@@ -414,7 +411,7 @@ namespace ITiPropertyBrowser2025
                     {
                         if (CurrentModelRadio.Checked)
                         {
-                            foreach (var item in CollectTitleBlockRows((Document)inventorApp.ActiveDocument))
+                            foreach (var item in CollectTitleBlockRows(inventorApp.ActiveDocument))
                             {
                                 _ = propertyGrid.Rows.Add(item);
                             }
@@ -447,7 +444,7 @@ namespace ITiPropertyBrowser2025
                     }
                     ColumnsResized = true;
                     propertyGrid.Columns[1].Width = propertyGrid.Width - 6 - propertyGrid.Columns[0].Width;
-                    if (HasVisibleControls())
+                    if (HasVisibleVerticalScrollBar())
                     {
                         ColumnsResized = true;
                         propertyGrid.Columns[1].Width -= 17;

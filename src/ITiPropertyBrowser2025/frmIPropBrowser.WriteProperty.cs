@@ -30,7 +30,7 @@ namespace ITiPropertyBrowser2025
             IsInitialized = true;
 
             // Ursprüngliche Selection holen
-            Inventor.SelectSet oSelSet = ((Document)inventorApp.ActiveDocument).SelectSet;
+            Inventor.SelectSet oSelSet = inventorApp.ActiveDocument.SelectSet;
             // Es darf nur ein Objekt selektiert sein
             if (oSelSet.Count == 1)
             {
@@ -132,8 +132,7 @@ namespace ITiPropertyBrowser2025
             {
                 return false;
             }
-            Inventor.Property oProp;
-            oProp = FindProperty(oPropertySets, strInternalPropName);
+            Inventor.Property oProp = FindProperty(oPropertySets, strInternalPropName);
 
             // wird in die iproperty oProp.Value geschrieben
             object oNewVal = null;
@@ -291,14 +290,13 @@ namespace ITiPropertyBrowser2025
                 }
                 else if (strInternalPropName.ToUpper() == "FinishName".ToUpper())
                 {
-                    string strMaterialName = valueComboBox.SelectedItem.ToString();
+                    string strAppearanceName = valueComboBox.SelectedItem.ToString();
 
-                    Inventor.AssetLibrary oAppearanceLib;
-                    oAppearanceLib = inventorApp.ActiveAppearanceLibrary;
+                    Inventor.AssetLibrary oAppearanceLib = inventorApp.ActiveAppearanceLibrary;
 
                     if (oCompOcc == null)
                     {
-                        if ((Inventor.DocumentTypeEnum)inventorApp.ActiveDocument.DocumentType == DocumentTypeEnum.kPartDocumentObject)
+                        if (inventorApp.ActiveDocument.DocumentType == DocumentTypeEnum.kPartDocumentObject)
                         {
                             // Selektion im Absatz "Arbeitselemente" beachten anstatt des Dokumentnamens
                             Inventor.PartDocument oPart = (Inventor.PartDocument)inventorApp.ActiveDocument;
@@ -314,7 +312,7 @@ namespace ITiPropertyBrowser2025
                                 }
                             }
 
-                            AssetManager.SetAppearance(strMaterialName, oPart, oAppearanceLib, null);
+                            AssetManager.SetAppearance(strAppearanceName, oPart, oAppearanceLib, null);
 
                             blnSuccess = true;
 
@@ -323,9 +321,9 @@ namespace ITiPropertyBrowser2025
                                 inventorApp._LibraryDocumentModifiable = false;
                             }
                         }
-                        else if ((Inventor.DocumentTypeEnum)inventorApp.ActiveDocument.DocumentType == DocumentTypeEnum.kAssemblyDocumentObject)
+                        else if (inventorApp.ActiveDocument.DocumentType == DocumentTypeEnum.kAssemblyDocumentObject)
                         {
-                            if ((Inventor.DocumentTypeEnum)inventorApp.ActiveEditDocument.DocumentType == DocumentTypeEnum.kPartDocumentObject)
+                            if (inventorApp.ActiveEditDocument.DocumentType == DocumentTypeEnum.kPartDocumentObject)
                             {
                                 // Bauteildokument ist bearbeitet (dies ist abwechend zur OcuurenceReference)
                                 if (inventorApp.SoftwareVersion.Major == 22 && inventorApp.SoftwareVersion.Minor > 1 || inventorApp.SoftwareVersion.Major > 22)
@@ -343,7 +341,7 @@ namespace ITiPropertyBrowser2025
                                     }
                                 }
 
-                                AssetManager.SetAppearance(strMaterialName, (Inventor.PartDocument)inventorApp.ActiveEditDocument, oAppearanceLib, null);
+                                AssetManager.SetAppearance(strAppearanceName, (Inventor.PartDocument)inventorApp.ActiveEditDocument, oAppearanceLib, null);
 
                                 blnSuccess = true;
                                 if (inventorApp.SoftwareVersion.Major == 22 && inventorApp.SoftwareVersion.Minor > 1 || inventorApp.SoftwareVersion.Major > 22)
@@ -374,7 +372,7 @@ namespace ITiPropertyBrowser2025
                                 }
                             }
 
-                            AssetManager.SetAppearance(strMaterialName, oCompOcc, oAppearanceLib, null);
+                            AssetManager.SetAppearance(strAppearanceName, oCompOcc, oAppearanceLib, null);
                             blnSuccess = true;
 
                             if (inventorApp.SoftwareVersion.Major == 22 && inventorApp.SoftwareVersion.Minor > 1 || inventorApp.SoftwareVersion.Major > 22)
@@ -501,9 +499,9 @@ namespace ITiPropertyBrowser2025
                         if (oClickedInfo.Eindeutig == true)
                         {
                             // Prüfung nur für EIndeutige iProperty
-                            if (!FindOccurrenceWithProperty(oCompOcc, oNewVal, strPropToAdded, out var occDblValue))
+                            if (!FindOccurrenceWithProperty(oCompOcc, oNewVal, strPropToAdded, out var occWithSameValue))
                             {
-                                MessageBox.Show(this, Translator.Translate("Die iProperty '%1' kann nicht geändert werden! Es existiert eine eindeutige Property mit gleichlautendem Inhalt!", 46, oProp.Name, "") + "\r\n" + Translator.Translate("Teil: '%1'", 47, occDblValue.Name, ""), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                MessageBox.Show(this, Translator.Translate("Die iProperty '%1' kann nicht geändert werden! Es existiert eine eindeutige Property mit gleichlautendem Inhalt!", 46, oProp.Name, "") + "\r\n" + Translator.Translate("Teil: '%1'", 47, occWithSameValue.Name, ""), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 return false;
                             }
                         }
@@ -551,7 +549,7 @@ namespace ITiPropertyBrowser2025
                 // ursprüngliche Selection auf Selektion setzen
                 if (Information.TypeName(oSelObj) != "Nothing" && inventorApp.ActiveDocumentType != DocumentTypeEnum.kDrawingDocumentObject)
                 {
-                    ((Document)inventorApp.ActiveDocument).SelectSet.Select(oSelObj);
+                    inventorApp.ActiveDocument.SelectSet.Select(oSelObj);
                 }
             }
 
@@ -660,7 +658,7 @@ namespace ITiPropertyBrowser2025
                 // example, with a 400 pixel grid and a 150 pixel first column it gets 244.
                 propertyGrid.Columns[1].Width = propertyGrid.Width - 6 - propertyGrid.Columns[0].Width;
 
-                if (HasVisibleControls())
+                if (HasVisibleVerticalScrollBar())
                 {
                     // Platz für die senkrechte Bildlaufleiste
                     ColumnsResized = true;
@@ -686,7 +684,7 @@ namespace ITiPropertyBrowser2025
                         PositionEditor(valueTextBox, propertyGrid.Rows[selectedRowIndex]);
                     }
                 }
-                IsSorting = HasVisibleControls();
+                IsScrollBarShown = HasVisibleVerticalScrollBar();
             }
         }
 
@@ -697,7 +695,7 @@ namespace ITiPropertyBrowser2025
         /// <summary>
         /// True only when the grid holds a visible vertical scroll bar.
         /// </summary>
-        private bool HasVisibleControls()
+        private bool HasVisibleVerticalScrollBar()
         {
             bool blnSetToTrue = false;
             foreach (WindowsForms.Control oItem in propertyGrid.Controls)

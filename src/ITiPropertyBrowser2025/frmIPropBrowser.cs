@@ -132,49 +132,49 @@ namespace ITiPropertyBrowser2025
                 // The loop sets ForeColorSecondary on every child before any type-specific branch
                 // runs. A branch only needs to override ForeColor where the colour differs, as the
                 // light ComboBox branch does.
-                foreach (Control button in container.Controls)
+                foreach (Control control in container.Controls)
                 {
-                    name = button.Name;
-                    button.ForeColor = ForeColorSecondary;
+                    name = control.Name;
+                    control.ForeColor = ForeColorSecondary;
 
-                    if (button is Label)
+                    if (control is Label)
                     {
                         if (Theme == InventorTheme.Dunkel)
                         {
-                            button.Font = new Font(Font, FontStyle.Bold);
-                            button.BackColor = BackColorPrimary;
+                            control.Font = new Font(Font, FontStyle.Bold);
+                            control.BackColor = BackColorPrimary;
                         }
                         else
                         {
-                            button.Font = new Font(Font, FontStyle.Regular);
-                            button.BackColor = SystemColors.Control;
+                            control.Font = new Font(Font, FontStyle.Regular);
+                            control.BackColor = SystemColors.Control;
                         }
                     }
-                    else if (button is TextBox)
+                    else if (control is TextBox)
                     {
                         if (Theme == InventorTheme.Dunkel)
                         {
-                            button.Font = new Font(Font, FontStyle.Bold);
-                            button.BackColor = ForeColorPrimary;
+                            control.Font = new Font(Font, FontStyle.Bold);
+                            control.BackColor = ForeColorPrimary;
                         }
                         else
                         {
-                            button.Font = new Font(Font, FontStyle.Regular);
-                            button.BackColor = SystemColors.Window;
+                            control.Font = new Font(Font, FontStyle.Regular);
+                            control.BackColor = SystemColors.Window;
                         }
                     }
-                    else if (button is Button || button is CheckBox || button is RadioButton)
+                    else if (control is Button || control is CheckBox || control is RadioButton)
                     {
                         if (Theme == InventorTheme.Dunkel)
-                            button.BackColor = BackColorSecondary;
+                            control.BackColor = BackColorSecondary;
                         else
-                            button.BackColor = SystemColors.Control;
+                            control.BackColor = SystemColors.Control;
 
                         // Button, CheckBox and RadioButton are reached through dynamic, so
                         // FlatStyle and FlatAppearance are resolved at run time. This relies on
                         // Microsoft.CSharp, and any other type added to this condition must have
                         // both members or this line throws.
-                        dynamic thisButton = button;
+                        dynamic thisButton = control;
                         thisButton.FlatStyle = FlatStyle.Flat;
 
                         // Border size and hover, pressed and checked colours only show because
@@ -195,9 +195,9 @@ namespace ITiPropertyBrowser2025
                             skinableButton.CheckedBackColor = SystemColors.GradientActiveCaption;
                         }
                     }
-                    else if (button is ComboBox)
+                    else if (control is ComboBox)
                     {
-                        ComboBox _combobox = (ComboBox)button;
+                        ComboBox _combobox = (ComboBox)control;
                         if (Theme == InventorTheme.Dunkel)
                         {
                             _combobox.BackColor = BackColorSecondary;
@@ -214,9 +214,9 @@ namespace ITiPropertyBrowser2025
                             _combobox.ForeColor = SystemColors.WindowText;
                         }
                     }
-                    else if (button is DataGridView)
+                    else if (control is DataGridView)
                     {
-                        DataGridView _grid = (DataGridView)button;
+                        DataGridView _grid = (DataGridView)control;
                         // Header colours from ColumnHeadersDefaultCellStyle and
                         // RowHeadersDefaultCellStyle only take effect while header visual styles
                         // are off.
@@ -251,7 +251,7 @@ namespace ITiPropertyBrowser2025
                     // The case label is the name of the child being visited, but the image goes
                     // onto a separately named field. An image is set only if a child with that
                     // exact name exists somewhere under the container.
-                    switch (button.Name)
+                    switch (control.Name)
                     {
                         case "btnAccessOK":
                             RefreshButton.Image = Properties.Resources.ok;
@@ -264,15 +264,15 @@ namespace ITiPropertyBrowser2025
                             break;
                         case "btnAccessComponentSelectionMode":
                             if (Theme == InventorTheme.Dunkel)
-                                PriorityRadioTwo.Image = Properties.Resources.AuswahlKomponente_DM;
+                                componentPriorityRadio.Image = Properties.Resources.AuswahlKomponente_DM;
                             else
-                                PriorityRadioTwo.Image = Properties.Resources.AuswahlKomponente;
+                                componentPriorityRadio.Image = Properties.Resources.AuswahlKomponente;
                             break;
                         case "btnAccessPartSelectionMode":
                             if (Theme == InventorTheme.Dunkel)
-                                PriorityRadioOne.Image = Properties.Resources.AuswahlBauteil_DM;
+                                partPriorityRadio.Image = Properties.Resources.AuswahlBauteil_DM;
                             else
-                                PriorityRadioOne.Image = Properties.Resources.AuswahlBauteil;
+                                partPriorityRadio.Image = Properties.Resources.AuswahlBauteil;
                             break;
                         case "btnAccessClearSelection":
                             if (Theme == InventorTheme.Dunkel)
@@ -352,7 +352,7 @@ namespace ITiPropertyBrowser2025
                     // Recursion happens after the child is styled, so nested panels and flow
                     // layouts get the same treatment. An exception inside a nested call is caught
                     // by that call, and the outer loop carries on with the remaining siblings.
-                    ApplyThemeToControls(button);
+                    ApplyThemeToControls(control);
                 }
             }
             catch (Exception ex)
@@ -376,10 +376,10 @@ namespace ITiPropertyBrowser2025
         out Inventor.HandlingCodeEnum HandlingCode)
         {
             // The dialog reloads once the activation is done (kAfter). Every other timing just
-            // returns kEventNotHandled. ColumnIndex counts how many times this branch ran.
+            // returns kEventNotHandled. ActivateDocumentCount counts how many times this branch ran.
             if (BeforeOrAfter == Inventor.EventTimingEnum.kAfter)
             {
-                ColumnIndex++;
+                ActivateDocumentCount++;
                 // DocumentObject is passed as a top-level document, so one with no views is
                 // skipped inside NeuesDokumentAnzeigen.
                 NeuesDokumentAnzeigen((Inventor.Document)DocumentObject, false);
@@ -388,24 +388,24 @@ namespace ITiPropertyBrowser2025
             HandlingCode = Inventor.HandlingCodeEnum.kEventNotHandled;
         }
 
-        private void OnTransactionEnded(Inventor.Transaction context, Inventor.NameValueMap commandsAndContextList, 
+        private void OnTransactionCommitted(Inventor.Transaction TransactionObject, Inventor.NameValueMap Context, 
         Inventor.EventTimingEnum BeforeOrAfter, out Inventor.HandlingCodeEnum HandlingCode)
         {
             if (BeforeOrAfter == Inventor.EventTimingEnum.kAfter)
             {
-                // FourthCount counts how many times this refresh ran.
-                FourthCount++;
+                // CommitCount counts how many times this refresh ran.
+                CommitCount++;
                 UpdateIpropertyBrowser();
             }
             HandlingCode = Inventor.HandlingCodeEnum.kEventNotHandled;
         }
 
-        private void OnTransactionRefresh(Inventor.Transaction BusinessObject, Inventor.NameValueMap Context, 
+        private void OnTransactionAborted(Inventor.Transaction TransactionObject, Inventor.NameValueMap Context, 
         Inventor.EventTimingEnum BeforeOrAfter, out Inventor.HandlingCodeEnum HandlingCode)
         {
             if (BeforeOrAfter == Inventor.EventTimingEnum.kAfter)
             {
-                FifthCount++;
+                AbortCount++;
                 // The grid is cleared only when no document is visible and rows are present. With
                 // no documents and an empty grid, the code falls through to UpdateIpropertyBrowser
                 // instead.
@@ -444,34 +444,34 @@ namespace ITiPropertyBrowser2025
                 return;
             }
 
-            // IsLoading receives the IsDirty value from the previous call before that value is
+            // WasDrawingShown receives the IsDrawingShown value from the previous call before that value is
             // overwritten below.
-            IsLoading = IsDirty;
+            WasDrawingShown = IsDrawingShown;
 
             // Drawings enable only the bottom group. The priority radios keep whatever state and
             // check marks they had before.
             if (inventorApp.ActiveDocument is Inventor.DrawingDocument)
             {
-                IsDirty = true;
+                IsDrawingShown = true;
                 BottomFlow.Enabled = true;
                 ButtonFlow.Enabled = false;
                 TopFlow.Enabled = false;
             }
             else
             {
-                IsDirty = false;
+                IsDrawingShown = false;
                 BottomFlow.Enabled = false;
-                PriorityRadioTwo.Enabled = true;
-                PriorityRadioOne.Enabled = true;
+                componentPriorityRadio.Enabled = true;
+                partPriorityRadio.Enabled = true;
                 // Both radios are cleared first, so neither stays checked when the priority is
                 // neither component nor part, or when the document is not an assembly.
-                PriorityRadioTwo.Checked = false;
-                PriorityRadioOne.Checked = false;
+                componentPriorityRadio.Checked = false;
+                partPriorityRadio.Checked = false;
 
                 // The button group follows the document being edited (ActiveEditDocument). The
                 // selection priority below is read from ActiveDocument instead, and the two can be
                 // different documents.
-                if (((Inventor.Document)inventorApp.ActiveEditDocument).DocumentType != Inventor.DocumentTypeEnum.kAssemblyDocumentObject)
+                if (inventorApp.ActiveEditDocument.DocumentType != Inventor.DocumentTypeEnum.kAssemblyDocumentObject)
                 {
                     ButtonFlow.Enabled = false;
                 }
@@ -479,13 +479,13 @@ namespace ITiPropertyBrowser2025
                 {
                     ButtonFlow.Enabled = true;
 
-                    if (((Inventor.Document)inventorApp.ActiveDocument).SelectionPriority == Inventor.SelectionPriorityEnum.kComponentPriority)
+                    if (inventorApp.ActiveDocument.SelectionPriority == Inventor.SelectionPriorityEnum.kComponentPriority)
                     {
-                        PriorityRadioTwo.Checked = true;
+                        componentPriorityRadio.Checked = true;
                     }
-                    else if (((Inventor.Document)inventorApp.ActiveDocument).SelectionPriority == Inventor.SelectionPriorityEnum.kPartPriority)
+                    else if (inventorApp.ActiveDocument.SelectionPriority == Inventor.SelectionPriorityEnum.kPartPriority)
                     {
-                        PriorityRadioOne.Checked = true;
+                        partPriorityRadio.Checked = true;
                     }
                 }
 
