@@ -32,7 +32,7 @@ public class EditingTests : IDisposable
         PanelTables.Clear();
         ModalDialogs.Run(() => server.Activate(new ApplicationAddInSite(app), true));
         panel = (frmIPropBrowser)Control.FromHandle(app.UserInterfaceManager.DockableWindows["ITi iProperty-Browser"].Children[0]);
-        ModalDialogs.Run(() => panel.OkButton.PerformClick(), form =>
+        ModalDialogs.Run(() => panel.optionsButton.PerformClick(), form =>
         {
             var options = (frmIPropsAuswählen)form;
             // Name and type index in frmBenDefIpropDefinieren: text, date, number, yes/no.

@@ -131,7 +131,7 @@ public class OptionsDialogTests : IDisposable
     /// </summary>
     static List<Form> Options(frmIPropBrowser panel, Action<frmIPropsAuswählen> work, Action<Form> other = null)
     {
-        return Answer(() => panel.OkButton.PerformClick(), form =>
+        return Answer(() => panel.optionsButton.PerformClick(), form =>
         {
             if (form is frmIPropsAuswählen options)
             {

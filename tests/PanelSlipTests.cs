@@ -216,7 +216,7 @@ public class PanelSlipTests : IDisposable
     /// </summary>
     private void Choose(string[] names, params (string Name, int Column, object Value)[] cells)
     {
-        ModalDialogs.Run(() => panel.OkButton.PerformClick(), form =>
+        ModalDialogs.Run(() => panel.optionsButton.PerformClick(), form =>
         {
             if (!(form is frmIPropsAuswählen options))
             {

@@ -89,7 +89,7 @@ public class PanelTests : IDisposable
     private List<Form> ChooseProperties()
     {
         var pending = new Queue<string>(Shown);
-        return ModalDialogs.Run(() => panel.OkButton.PerformClick(), form =>
+        return ModalDialogs.Run(() => panel.optionsButton.PerformClick(), form =>
         {
             if (form is frmIPropsAuswählen options)
             {
@@ -198,16 +198,16 @@ public class PanelTests : IDisposable
     public void ActivationTransactionsAndClosingFollowTheHost()
     {
         ShowPart();
-        Assert.False(panel.ExportButton.Parent.Enabled);
+        Assert.False(panel.paintButton.Parent.Enabled);
 
         Doc(SampleModel.AssemblyName).Activate();
         Assert.Equal("Wert fehlt", Value("Blechdicke"));
-        Assert.True(panel.ExportButton.Parent.Enabled);
+        Assert.True(panel.paintButton.Parent.Enabled);
         Assert.False(panel.drawingRadio.Parent.Enabled);
 
         Doc(SampleModel.DrawingName).Activate();
         Assert.True(panel.drawingRadio.Parent.Enabled);
-        Assert.False(panel.ExportButton.Parent.Enabled);
+        Assert.False(panel.paintButton.Parent.Enabled);
 
         Doc(SampleModel.PartName).Activate();
         Custom(SampleModel.PartName)["Projekt"].Value = "P-0815";
@@ -371,10 +371,10 @@ public class PanelTests : IDisposable
         ShowPart();
         Doc(SampleModel.AssemblyName).Activate();
         Custom(SampleModel.AssemblyName)["Projekt"].Value = "B-1";
-        panel.IncludeHiddenCheckBox.Checked = !panel.IncludeHiddenCheckBox.Checked;
+        panel.massCheckBox.Checked = !panel.massCheckBox.Checked;
         Assert.True(Settings.Default.MasseeigenschaftZuletztAN);
         Assert.Equal("B-1", Value("Projekt"));
-        panel.IncludeHiddenCheckBox.Checked = !panel.IncludeHiddenCheckBox.Checked;
+        panel.massCheckBox.Checked = !panel.massCheckBox.Checked;
         Assert.False(Settings.Default.MasseeigenschaftZuletztAN);
     }
 
@@ -425,7 +425,7 @@ public class PanelTests : IDisposable
         ShowPart();
         Doc(SampleModel.AssemblyName).Activate();
         // The search dialog first reports its preset file, whose path it builds differently.
-        ModalDialogs.Run(() => panel.CancelButton.PerformClick());
+        ModalDialogs.Run(() => panel.searchButton.PerformClick());
         Form search = System.Windows.Forms.Application.OpenForms.OfType<frmSuchen>().Single();
         search.Close();
     }
@@ -435,7 +435,7 @@ public class PanelTests : IDisposable
     {
         ShowPart();
         Doc(SampleModel.DrawingName).Activate();
-        var dialogs = ModalDialogs.Run(() => panel.HelpButton.PerformClick());
+        var dialogs = ModalDialogs.Run(() => panel.syncButton.PerformClick());
         Assert.IsType<frmIPropSync>(Assert.Single(dialogs));
     }
 

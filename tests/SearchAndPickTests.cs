@@ -30,7 +30,7 @@ public class SearchAndPickTests : System.IDisposable
     private static frmIPropBrowser StartWithPreset(Application app, StandardAddInServer server)
     {
         frmIPropBrowser panel = Start(app, server);
-        ModalDialogs.Run(() => panel.OkButton.PerformClick(), f =>
+        ModalDialogs.Run(() => panel.optionsButton.PerformClick(), f =>
         {
             if (f is frmIPropsAuswählen)
             {
@@ -99,7 +99,7 @@ public class SearchAndPickTests : System.IDisposable
         FieldInfo lastResults = typeof(frmIPropBrowser).GetField("LastSearchResults", BindingFlags.NonPublic | BindingFlags.Instance);
         lastResults.SetValue(panel, kept);
 
-        ModalDialogs.Run(() => panel.CancelButton.PerformClick());
+        ModalDialogs.Run(() => panel.searchButton.PerformClick());
         frmSuchen search = System.Windows.Forms.Application.OpenForms.OfType<frmSuchen>().Single();
         DataGridView results = search.Controls.OfType<DataGridView>().Single();
         Assert.Equal(2, results.Rows.Count);
@@ -125,7 +125,7 @@ public class SearchAndPickTests : System.IDisposable
         var server = new StandardAddInServer();
         frmIPropBrowser panel = StartWithPreset(app, server);
         // The preset file's path is hidden, so the dialog opens with its "no file" message.
-        Assert.Single(ModalDialogs.Run(() => panel.CancelButton.PerformClick()));
+        Assert.Single(ModalDialogs.Run(() => panel.searchButton.PerformClick()));
         frmSuchen search = System.Windows.Forms.Application.OpenForms.OfType<frmSuchen>().Single();
         // The drop-down reads the occurrences' property set by a hidden name, so the name it
         // lists and the value type it records are laid in place.
@@ -192,7 +192,7 @@ public class SearchAndPickTests : System.IDisposable
         app.SoftwareVersion.Major = 26;
         app.ActiveDocument.SelectSet.Select(Occurrence(app, 1));
 
-        List<Form> dialogs = ModalDialogs.Run(() => panel.ExportButton.PerformClick());
+        List<Form> dialogs = ModalDialogs.Run(() => panel.paintButton.PerformClick());
 
         // The occurrence's value is read from a property set with a hidden name, so the row is
         // listed struck out and the code's own message says there is nothing to copy.

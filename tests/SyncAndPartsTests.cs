@@ -278,7 +278,7 @@ public class SyncAndPartsTests : IDisposable
         {
             Images.Initialize(panel, theme);
             Assert.All(typeof(Images).GetFields(BindingFlags.Public | BindingFlags.Static), f => Assert.NotNull(f.GetValue(null)));
-            Assert.Same(Images.Übernehmen, panel.RefreshButton.Image);
+            Assert.Same(Images.Übernehmen, panel.applyButton.Image);
             Assert.Same(Images.FormelZeigen, panel.flagCheckBox.Image);
         }
     }
@@ -449,7 +449,7 @@ public class SyncAndPartsTests : IDisposable
         ExceptionDispatchInfo failure = null;
         foreach (var use in uses)
         {
-            var dialogs = ModalDialogs.Run(() => panel.HelpButton.PerformClick(), form =>
+            var dialogs = ModalDialogs.Run(() => panel.syncButton.PerformClick(), form =>
             {
                 try
                 {

@@ -19,13 +19,13 @@ namespace ITiPropertyBrowser2025
 
         public void Start()
         {
-            bw();
+            StartWatching();
         }
 
         /// <summary>
         /// Starts watching.
         /// </summary>
-        public void bw()
+        public void StartWatching()
         {
             if (!watching)
             {
@@ -37,7 +37,7 @@ namespace ITiPropertyBrowser2025
         /// <summary>
         /// Stops watching.
         /// </summary>
-        public void bx()
+        public void StopWatching()
         {
             if (watching)
             {

@@ -110,7 +110,7 @@ namespace ITiPropertyBrowser2025
                     valueTextBox.Visible = false;
                     datePicker.Visible = false;
                     flagCheckBox.Visible = false;
-                    RefreshButton.Visible = false;
+                    applyButton.Visible = false;
                     IsInitialized = false;
                     return;
                 }
@@ -204,7 +204,7 @@ namespace ITiPropertyBrowser2025
             valueTextBox.Visible = false;
             datePicker.Visible = false;
             flagCheckBox.Visible = false;
-            RefreshButton.Visible = false;
+            applyButton.Visible = false;
 
             foreach (DataGridViewRow row in propertyGrid.Rows)
             {

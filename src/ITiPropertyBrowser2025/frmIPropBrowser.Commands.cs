@@ -50,29 +50,29 @@ namespace ITiPropertyBrowser2025
 
 		private void OnMassPropertyToggled(object sender, EventArgs e)
 		{
-			if (IncludeHiddenCheckBox.Checked)
+			if (massCheckBox.Checked)
 			{
 				if (Theme == InventorTheme.Dunkel)
 				{
-					IncludeHiddenCheckBox.Image = Resources.MasseAktiv_DM;
+					massCheckBox.Image = Resources.MasseAktiv_DM;
 				}
 				else
 				{
-					IncludeHiddenCheckBox.Image = Resources.MasseAktiv;
+					massCheckBox.Image = Resources.MasseAktiv;
 				}
 			}
 			else if (Theme == InventorTheme.Dunkel)
 			{
-				IncludeHiddenCheckBox.Image = Resources.MasseInaktiv1_DM;
+				massCheckBox.Image = Resources.MasseInaktiv1_DM;
 			}
 			else
 			{
-				IncludeHiddenCheckBox.Image = Resources.MasseInaktiv1;
+				massCheckBox.Image = Resources.MasseInaktiv1;
 			}
 
 			// The checkbox state is saved at once so it survives a restart, and then the active
 			// document is shown again with the new setting.
-			Settings.Default.MasseeigenschaftZuletztAN = IncludeHiddenCheckBox.Checked;
+			Settings.Default.MasseeigenschaftZuletztAN = massCheckBox.Checked;
 			Settings.Default.Save();
 
 			if (inventorApp.ActiveEditDocument != null)
@@ -165,25 +165,25 @@ namespace ITiPropertyBrowser2025
 		/// </summary>
 		private void UpdatePaintButtonImage(object sender, EventArgs e)
 		{
-			if (ExportButton.Enabled)
+			if (paintButton.Enabled)
 			{
 				if (Theme == InventorTheme.Dunkel)
 				{
-					ExportButton.Image = Resources.iPropBrowserPinsel_DM;
+					paintButton.Image = Resources.iPropBrowserPinsel_DM;
 				}
 				else
 				{
-					ExportButton.Image = Resources.iPropBrowserPinsel;
+					paintButton.Image = Resources.iPropBrowserPinsel;
 				}
 				return;
 			}
 
 			if (Theme == InventorTheme.Dunkel)
 			{
-				ExportButton.Image = Resources.iPropBrowserPinsel_Deaktiviert_DM;
+				paintButton.Image = Resources.iPropBrowserPinsel_Deaktiviert_DM;
 				return;
 			}
-			ExportButton.Image = Resources.iPropBrowserPinsel_Deaktiviert;
+			paintButton.Image = Resources.iPropBrowserPinsel_Deaktiviert;
 		}
 
 		/// <summary>

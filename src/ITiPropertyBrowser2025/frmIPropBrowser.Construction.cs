@@ -100,20 +100,20 @@ namespace ITiPropertyBrowser2025
         private bool IsActivatingModelState;
 
         private IContainer Components;
-        internal Button OkButton;
+        internal Button optionsButton;
         internal DataGridView propertyGrid;
         internal ComboBox valueComboBox;
-        internal Button RefreshButton;
+        internal Button applyButton;
         internal SplitContainer MainSplitter;
         internal DateTimePicker datePicker;
         internal RadioButton drawingRadio;
         internal RadioButton CurrentModelRadio;
         internal TextBox SearchTextBox;
-        internal CheckBox IncludeHiddenCheckBox;
+        internal CheckBox massCheckBox;
         internal Button BrowseButton;
         internal Label SearchLabel;
         internal System.Windows.Forms.ToolTip ToolTip;
-        internal new Button HelpButton;
+        internal Button syncButton;
         internal Label StatusLabel;
         internal CheckBox flagCheckBox;
         internal ToolStripMenuItem CopyMenuItem;
@@ -121,20 +121,20 @@ namespace ITiPropertyBrowser2025
         internal TextBox valueTextBox;
         internal RadioButton partPriorityRadio;
         internal RadioButton componentPriorityRadio;
-        internal Button ExportButton;
+        internal Button paintButton;
         internal DataGridView PropertyValueGrid;
         internal DataGridViewTextBoxColumn NameColumn;
         internal DataGridViewCheckBoxColumn VisibleColumn;
         internal DataGridViewTextBoxColumn LabelColumn;
         internal Panel LoadingPanel;
         internal Label OptionsLabel;
-        internal Button ResetButton;
+        internal Button partsListButton;
         internal ComboBox ConfigSelector;
-        internal new Button CancelButton;
+        internal Button searchButton;
         internal Label MessageLabel;
         internal ComboBox ScopeComboBox;
         internal CheckBox editAllCheckBox;
-        internal Button InfoButton;
+        internal Button excelButton;
         internal DataGridViewTextBoxColumn TypeColumn;
         internal DataGridViewTextBoxColumn ValueColumn;
         internal DataGridViewCheckBoxColumn EditableColumn;
@@ -217,19 +217,19 @@ namespace ITiPropertyBrowser2025
             {
                 ToolTip.SetToolTip(editAllCheckBox, IT2023Translate.Translator.Translate(StringTable.GetString(13752), 61, "", ""));
             }
-            ToolTip.SetToolTip(InfoButton, IT2023Translate.Translator.Translate(StringTable.GetString(14492), 63, "", ""));
-            ToolTip.SetToolTip(ExportButton, IT2023Translate.Translator.Translate(StringTable.GetString(15127), 55, "", ""));
-            ToolTip.SetToolTip(CancelButton, IT2023Translate.Translator.Translate(StringTable.GetString(1801), 56, "", ""));
+            ToolTip.SetToolTip(excelButton, IT2023Translate.Translator.Translate(StringTable.GetString(14492), 63, "", ""));
+            ToolTip.SetToolTip(paintButton, IT2023Translate.Translator.Translate(StringTable.GetString(15127), 55, "", ""));
+            ToolTip.SetToolTip(searchButton, IT2023Translate.Translator.Translate(StringTable.GetString(1801), 56, "", ""));
             drawingRadio.Text = IT2023Translate.Translator.Translate(StringTable.GetString(7442), 57, "", "");
             ToolTip.SetToolTip(drawingRadio, IT2023Translate.Translator.Translate(StringTable.GetString(7417), 10, "", ""));
-            // Overwritten further down by the second SetToolTip call for HelpButton, so only that
+            // Overwritten further down by the second SetToolTip call for syncButton, so only that
             // later text is shown.
-            ToolTip.SetToolTip(HelpButton, IT2023Translate.Translator.Translate(StringTable.GetString(5028), 58, "", ""));
+            ToolTip.SetToolTip(syncButton, IT2023Translate.Translator.Translate(StringTable.GetString(5028), 58, "", ""));
             CurrentModelRadio.Text = IT2023Translate.Translator.Translate(StringTable.GetString(7448), 59, "", "");
             ToolTip.SetToolTip(CurrentModelRadio, IT2023Translate.Translator.Translate(StringTable.GetString(15321), 9, "", ""));
-            ToolTip.SetToolTip(HelpButton, IT2023Translate.Translator.Translate(StringTable.GetString(15165), 11, "", ""));
-            ToolTip.SetToolTip(IncludeHiddenCheckBox, IT2023Translate.Translator.Translate(StringTable.GetString(14405), 12, "", ""));
-            ToolTip.SetToolTip(OkButton, IT2023Translate.Translator.Translate(StringTable.GetString(14351), 13, "", ""));
+            ToolTip.SetToolTip(syncButton, IT2023Translate.Translator.Translate(StringTable.GetString(15165), 11, "", ""));
+            ToolTip.SetToolTip(massCheckBox, IT2023Translate.Translator.Translate(StringTable.GetString(14405), 12, "", ""));
+            ToolTip.SetToolTip(optionsButton, IT2023Translate.Translator.Translate(StringTable.GetString(14351), 13, "", ""));
             // Owner drawing lets the combo boxes follow the chosen theme colours; it needs a
             // DrawItem handler, or the items are not painted.
             valueComboBox.DrawMode = DrawMode.OwnerDrawFixed;
@@ -308,7 +308,7 @@ namespace ITiPropertyBrowser2025
         {
             MainSplitter.Panel1.Controls.Remove(SearchTextBox);
             MainSplitter.Panel1.Controls.Remove(valueTextBox);
-            MainSplitter.Panel1.Controls.Remove(RefreshButton);
+            MainSplitter.Panel1.Controls.Remove(applyButton);
             MainSplitter.Panel1.Controls.Remove(valueComboBox);
             MainSplitter.Panel1.Controls.Remove(datePicker);
             // A control can have only one parent; the removals above come first so these Add calls
@@ -317,13 +317,13 @@ namespace ITiPropertyBrowser2025
             propertyGrid.Controls.Add(valueTextBox);
             propertyGrid.Controls.Add(valueComboBox);
             propertyGrid.Controls.Add(datePicker);
-            propertyGrid.Controls.Add(RefreshButton);
+            propertyGrid.Controls.Add(applyButton);
             // The editors stay hidden until a cell is edited; the search box is the only one left
             // visible.
             valueComboBox.Visible = false;
             valueTextBox.Visible = false;
             datePicker.Visible = false;
-            RefreshButton.Visible = false;
+            applyButton.Visible = false;
         }
     }
 }

@@ -147,24 +147,24 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
     {
         this.Components = new System.ComponentModel.Container();
         this.LayoutPanel = new System.Windows.Forms.TableLayoutPanel();
-        this.OkButton = new System.Windows.Forms.Button();
+        this.optionsButton = new System.Windows.Forms.Button();
         this.ConfigSelector = new System.Windows.Forms.ComboBox();
         this.TopFlow = new System.Windows.Forms.FlowLayoutPanel();
         this.MessageLabel = new System.Windows.Forms.Label();
         this.ScopeComboBox = new System.Windows.Forms.ComboBox();
         this.editAllCheckBox = new System.Windows.Forms.CheckBox();
-        this.InfoButton = new System.Windows.Forms.Button();
+        this.excelButton = new System.Windows.Forms.Button();
         this.ButtonFlow = new System.Windows.Forms.FlowLayoutPanel();
         this.partPriorityRadio = new System.Windows.Forms.RadioButton();
         this.componentPriorityRadio = new System.Windows.Forms.RadioButton();
-        this.IncludeHiddenCheckBox = new System.Windows.Forms.CheckBox();
-        this.CancelButton = new System.Windows.Forms.Button();
-        this.ExportButton = new System.Windows.Forms.Button();
-        this.ResetButton = new System.Windows.Forms.Button();
+        this.massCheckBox = new System.Windows.Forms.CheckBox();
+        this.searchButton = new System.Windows.Forms.Button();
+        this.paintButton = new System.Windows.Forms.Button();
+        this.partsListButton = new System.Windows.Forms.Button();
         this.BrowseButton = new System.Windows.Forms.Button();
         this.MainSplitter = new System.Windows.Forms.SplitContainer();
         this.flagCheckBox = new System.Windows.Forms.CheckBox();
-        this.RefreshButton = new System.Windows.Forms.Button();
+        this.applyButton = new System.Windows.Forms.Button();
         this.SearchTextBox = new System.Windows.Forms.TextBox();
         this.GridContextMenu = new System.Windows.Forms.ContextMenuStrip(this.Components);
         this.CopyMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -182,7 +182,7 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         this.BottomFlow = new System.Windows.Forms.FlowLayoutPanel();
         this.drawingRadio = new System.Windows.Forms.RadioButton();
         this.CurrentModelRadio = new System.Windows.Forms.RadioButton();
-        this.HelpButton = new System.Windows.Forms.Button();
+        this.syncButton = new System.Windows.Forms.Button();
         this.SearchLabel = new System.Windows.Forms.Label();
         this.LoadingPanel = new System.Windows.Forms.Panel();
         this.PropertyValueGrid = new System.Windows.Forms.DataGridView();
@@ -210,7 +210,7 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         this.LayoutPanel.ColumnCount = 2;
         this.LayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
         this.LayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-        this.LayoutPanel.Controls.Add(this.OkButton, 0, 0);
+        this.LayoutPanel.Controls.Add(this.optionsButton, 0, 0);
         this.LayoutPanel.Controls.Add(this.ConfigSelector, 1, 0);
         this.LayoutPanel.Controls.Add(this.TopFlow, 0, 1);
         this.LayoutPanel.Controls.Add(this.ButtonFlow, 0, 2);
@@ -224,15 +224,15 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         this.LayoutPanel.Size = new System.Drawing.Size(300, 90);
         this.LayoutPanel.TabIndex = 0;
         // 
-        // OkButton
+        // optionsButton
         // 
-        this.OkButton.Location = new System.Drawing.Point(2, 2);
-        this.OkButton.Margin = new System.Windows.Forms.Padding(2);
-        this.OkButton.Name = "btnAccessOptions";
-        this.OkButton.Size = new System.Drawing.Size(26, 26);
-        this.OkButton.TabIndex = 0;
-        this.OkButton.UseVisualStyleBackColor = true;
-        this.OkButton.Click += new System.EventHandler(this.OnSelectPropertiesClicked);
+        this.optionsButton.Location = new System.Drawing.Point(2, 2);
+        this.optionsButton.Margin = new System.Windows.Forms.Padding(2);
+        this.optionsButton.Name = "btnAccessOptions";
+        this.optionsButton.Size = new System.Drawing.Size(26, 26);
+        this.optionsButton.TabIndex = 0;
+        this.optionsButton.UseVisualStyleBackColor = true;
+        this.optionsButton.Click += new System.EventHandler(this.OnSelectPropertiesClicked);
         // 
         // ConfigSelector
         // 
@@ -253,7 +253,7 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         this.TopFlow.Controls.Add(this.MessageLabel);
         this.TopFlow.Controls.Add(this.ScopeComboBox);
         this.TopFlow.Controls.Add(this.editAllCheckBox);
-        this.TopFlow.Controls.Add(this.InfoButton);
+        this.TopFlow.Controls.Add(this.excelButton);
         this.TopFlow.Dock = System.Windows.Forms.DockStyle.Fill;
         this.TopFlow.Location = new System.Drawing.Point(0, 30);
         this.TopFlow.Margin = new System.Windows.Forms.Padding(0);
@@ -298,26 +298,26 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         this.editAllCheckBox.UseVisualStyleBackColor = true;
         this.editAllCheckBox.CheckedChanged += new System.EventHandler(this.OnEditAllCheckedChanged);
         // 
-        // InfoButton
+        // excelButton
         // 
-        this.InfoButton.Enabled = false;
-        this.InfoButton.Location = new System.Drawing.Point(164, 2);
-        this.InfoButton.Margin = new System.Windows.Forms.Padding(2);
-        this.InfoButton.Name = "btnAccessExportToOpenXML";
-        this.InfoButton.Size = new System.Drawing.Size(26, 26);
-        this.InfoButton.TabIndex = 3;
-        this.InfoButton.UseVisualStyleBackColor = true;
-        this.InfoButton.Click += new System.EventHandler(this.ExecutePropertiesCommand);
+        this.excelButton.Enabled = false;
+        this.excelButton.Location = new System.Drawing.Point(164, 2);
+        this.excelButton.Margin = new System.Windows.Forms.Padding(2);
+        this.excelButton.Name = "btnAccessExportToOpenXML";
+        this.excelButton.Size = new System.Drawing.Size(26, 26);
+        this.excelButton.TabIndex = 3;
+        this.excelButton.UseVisualStyleBackColor = true;
+        this.excelButton.Click += new System.EventHandler(this.ExecutePropertiesCommand);
         // 
         // ButtonFlow
         // 
         this.LayoutPanel.SetColumnSpan(this.ButtonFlow, 2);
         this.ButtonFlow.Controls.Add(this.partPriorityRadio);
         this.ButtonFlow.Controls.Add(this.componentPriorityRadio);
-        this.ButtonFlow.Controls.Add(this.IncludeHiddenCheckBox);
-        this.ButtonFlow.Controls.Add(this.CancelButton);
-        this.ButtonFlow.Controls.Add(this.ExportButton);
-        this.ButtonFlow.Controls.Add(this.ResetButton);
+        this.ButtonFlow.Controls.Add(this.massCheckBox);
+        this.ButtonFlow.Controls.Add(this.searchButton);
+        this.ButtonFlow.Controls.Add(this.paintButton);
+        this.ButtonFlow.Controls.Add(this.partsListButton);
         this.ButtonFlow.Controls.Add(this.BrowseButton);
         this.ButtonFlow.Dock = System.Windows.Forms.DockStyle.Fill;
         this.ButtonFlow.Location = new System.Drawing.Point(0, 60);
@@ -349,47 +349,47 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         this.componentPriorityRadio.UseVisualStyleBackColor = true;
         this.componentPriorityRadio.CheckedChanged += new System.EventHandler(this.componentPriorityRadio_CheckedChanged);
         // 
-        // IncludeHiddenCheckBox
+        // massCheckBox
         // 
-        this.IncludeHiddenCheckBox.Appearance = System.Windows.Forms.Appearance.Button;
-        this.IncludeHiddenCheckBox.Location = new System.Drawing.Point(62, 2);
-        this.IncludeHiddenCheckBox.Margin = new System.Windows.Forms.Padding(2);
-        this.IncludeHiddenCheckBox.Name = "btnAccessToggleDimensions";
-        this.IncludeHiddenCheckBox.Size = new System.Drawing.Size(26, 26);
-        this.IncludeHiddenCheckBox.TabIndex = 2;
-        this.IncludeHiddenCheckBox.UseVisualStyleBackColor = true;
-        this.IncludeHiddenCheckBox.CheckedChanged += new System.EventHandler(this.OnMassPropertyToggled);
+        this.massCheckBox.Appearance = System.Windows.Forms.Appearance.Button;
+        this.massCheckBox.Location = new System.Drawing.Point(62, 2);
+        this.massCheckBox.Margin = new System.Windows.Forms.Padding(2);
+        this.massCheckBox.Name = "btnAccessToggleDimensions";
+        this.massCheckBox.Size = new System.Drawing.Size(26, 26);
+        this.massCheckBox.TabIndex = 2;
+        this.massCheckBox.UseVisualStyleBackColor = true;
+        this.massCheckBox.CheckedChanged += new System.EventHandler(this.OnMassPropertyToggled);
         // 
-        // CancelButton
+        // searchButton
         // 
-        this.CancelButton.Location = new System.Drawing.Point(92, 2);
-        this.CancelButton.Margin = new System.Windows.Forms.Padding(2);
-        this.CancelButton.Name = "btnAccessSelectByName";
-        this.CancelButton.Size = new System.Drawing.Size(26, 26);
-        this.CancelButton.TabIndex = 3;
-        this.CancelButton.UseVisualStyleBackColor = true;
-        this.CancelButton.Click += new System.EventHandler(this.OpenSearchDialog);
+        this.searchButton.Location = new System.Drawing.Point(92, 2);
+        this.searchButton.Margin = new System.Windows.Forms.Padding(2);
+        this.searchButton.Name = "btnAccessSelectByName";
+        this.searchButton.Size = new System.Drawing.Size(26, 26);
+        this.searchButton.TabIndex = 3;
+        this.searchButton.UseVisualStyleBackColor = true;
+        this.searchButton.Click += new System.EventHandler(this.OpenSearchDialog);
         // 
-        // ExportButton
+        // paintButton
         // 
-        this.ExportButton.Location = new System.Drawing.Point(122, 2);
-        this.ExportButton.Margin = new System.Windows.Forms.Padding(2);
-        this.ExportButton.Name = "btnAccessClearSelection";
-        this.ExportButton.Size = new System.Drawing.Size(26, 26);
-        this.ExportButton.TabIndex = 4;
-        this.ExportButton.UseVisualStyleBackColor = true;
-        this.ExportButton.Click += new System.EventHandler(this.LoadOccurrenceProperties);
-        this.ExportButton.EnabledChanged += new System.EventHandler(this.UpdatePaintButtonImage);
+        this.paintButton.Location = new System.Drawing.Point(122, 2);
+        this.paintButton.Margin = new System.Windows.Forms.Padding(2);
+        this.paintButton.Name = "btnAccessClearSelection";
+        this.paintButton.Size = new System.Drawing.Size(26, 26);
+        this.paintButton.TabIndex = 4;
+        this.paintButton.UseVisualStyleBackColor = true;
+        this.paintButton.Click += new System.EventHandler(this.LoadOccurrenceProperties);
+        this.paintButton.EnabledChanged += new System.EventHandler(this.UpdatePaintButtonImage);
         // 
-        // ResetButton
+        // partsListButton
         // 
-        this.ResetButton.Location = new System.Drawing.Point(152, 2);
-        this.ResetButton.Margin = new System.Windows.Forms.Padding(2);
-        this.ResetButton.Name = "btnAccessAddToPartsList";
-        this.ResetButton.Size = new System.Drawing.Size(26, 26);
-        this.ResetButton.TabIndex = 5;
-        this.ResetButton.UseVisualStyleBackColor = true;
-        this.ResetButton.Click += new System.EventHandler(this.ExecuteCommand);
+        this.partsListButton.Location = new System.Drawing.Point(152, 2);
+        this.partsListButton.Margin = new System.Windows.Forms.Padding(2);
+        this.partsListButton.Name = "btnAccessAddToPartsList";
+        this.partsListButton.Size = new System.Drawing.Size(26, 26);
+        this.partsListButton.TabIndex = 5;
+        this.partsListButton.UseVisualStyleBackColor = true;
+        this.partsListButton.Click += new System.EventHandler(this.ExecuteCommand);
         // 
         // BrowseButton
         // 
@@ -413,7 +413,7 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         // MainSplitter.Panel1
         // 
         this.MainSplitter.Panel1.Controls.Add(this.flagCheckBox);
-        this.MainSplitter.Panel1.Controls.Add(this.RefreshButton);
+        this.MainSplitter.Panel1.Controls.Add(this.applyButton);
         this.MainSplitter.Panel1.Controls.Add(this.SearchTextBox);
         this.MainSplitter.Panel1.Controls.Add(this.valueTextBox);
         this.MainSplitter.Panel1.Controls.Add(this.valueComboBox);
@@ -441,15 +441,15 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         this.flagCheckBox.Visible = false;
         this.flagCheckBox.CheckedChanged += new System.EventHandler(this.SyncValueText);
         // 
-        // RefreshButton
+        // applyButton
         // 
-        this.RefreshButton.Location = new System.Drawing.Point(256, 24);
-        this.RefreshButton.Name = "btnAccessOK";
-        this.RefreshButton.Size = new System.Drawing.Size(22, 22);
-        this.RefreshButton.TabIndex = 5;
-        this.RefreshButton.UseVisualStyleBackColor = true;
-        this.RefreshButton.Visible = false;
-        this.RefreshButton.Click += new System.EventHandler(this.ApplyPropertyChange);
+        this.applyButton.Location = new System.Drawing.Point(256, 24);
+        this.applyButton.Name = "btnAccessOK";
+        this.applyButton.Size = new System.Drawing.Size(22, 22);
+        this.applyButton.TabIndex = 5;
+        this.applyButton.UseVisualStyleBackColor = true;
+        this.applyButton.Visible = false;
+        this.applyButton.Click += new System.EventHandler(this.ApplyPropertyChange);
         // 
         // SearchTextBox
         // 
@@ -586,7 +586,7 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         // 
         this.BottomFlow.Controls.Add(this.drawingRadio);
         this.BottomFlow.Controls.Add(this.CurrentModelRadio);
-        this.BottomFlow.Controls.Add(this.HelpButton);
+        this.BottomFlow.Controls.Add(this.syncButton);
         this.BottomFlow.Controls.Add(this.SearchLabel);
         this.BottomFlow.Dock = System.Windows.Forms.DockStyle.Fill;
         this.BottomFlow.Enabled = false;
@@ -621,15 +621,15 @@ public partial class frmIPropBrowser : System.Windows.Forms.Form
         this.CurrentModelRadio.UseVisualStyleBackColor = true;
         this.CurrentModelRadio.CheckedChanged += new System.EventHandler(this.OnIdViewCheckedChanged);
         // 
-        // HelpButton
+        // syncButton
         // 
-        this.HelpButton.Location = new System.Drawing.Point(42, 2);
-        this.HelpButton.Margin = new System.Windows.Forms.Padding(2);
-        this.HelpButton.Name = "btnAccessSync";
-        this.HelpButton.Size = new System.Drawing.Size(26, 26);
-        this.HelpButton.TabIndex = 2;
-        this.HelpButton.UseVisualStyleBackColor = true;
-        this.HelpButton.Click += new System.EventHandler(this.ShowSyncDialog);
+        this.syncButton.Location = new System.Drawing.Point(42, 2);
+        this.syncButton.Margin = new System.Windows.Forms.Padding(2);
+        this.syncButton.Name = "btnAccessSync";
+        this.syncButton.Size = new System.Drawing.Size(26, 26);
+        this.syncButton.TabIndex = 2;
+        this.syncButton.UseVisualStyleBackColor = true;
+        this.syncButton.Click += new System.EventHandler(this.ShowSyncDialog);
         // 
         // SearchLabel
         // 

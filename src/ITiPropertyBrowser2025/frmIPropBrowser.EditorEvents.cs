@@ -117,7 +117,7 @@ namespace ITiPropertyBrowser2025
             if (e.KeyChar == (char)Keys.Enter)
             {
                 //Enter:
-                RefreshButton.PerformClick();
+                applyButton.PerformClick();
             }
             else if (e.KeyChar == (char)Keys.Escape)
             {
@@ -138,7 +138,7 @@ namespace ITiPropertyBrowser2025
                     switch (e.KeyCode)
                     {
                         case Keys.Enter:
-                            RefreshButton.PerformClick();
+                            applyButton.PerformClick();
                             break;
                         default:
                             if (e.KeyCode == Keys.Escape) ClearPropertyGrid();
@@ -168,13 +168,13 @@ namespace ITiPropertyBrowser2025
                 if (!int.TryParse(FixNumberDecimalSeparator(valueTextBox.Text), out _))
                 {
                     valueTextBox.Text = ((int)valueTextBox.Tag).ToString();
-                    RefreshButton.Enabled = false;
+                    applyButton.Enabled = false;
                     MessageBoxEx.Show(this, IT2023Translate.Translator.Translate("Wrong value!", 38), "Iproperties Browser", MessageBoxButtons.OK);
                     return;
                 }
                 else
                 {
-                    RefreshButton.Enabled = HasChanged(valueTextBox.Text);
+                    applyButton.Enabled = HasChanged(valueTextBox.Text);
                 }
             }
             else if (valueTextBox.Tag is long)
@@ -182,13 +182,13 @@ namespace ITiPropertyBrowser2025
                 if (!long.TryParse(FixNumberDecimalSeparator(valueTextBox.Text), out _))
                 {
                     valueTextBox.Text = ((long)valueTextBox.Tag).ToString();
-                    RefreshButton.Enabled = false;
+                    applyButton.Enabled = false;
                     MessageBoxEx.Show(this, IT2023Translate.Translator.Translate("Wrong value!", 38), "Iproperties Browser", MessageBoxButtons.OK);
                     return;
                 }
                 else
                 {
-                    RefreshButton.Enabled = HasChanged(valueTextBox.Text);
+                    applyButton.Enabled = HasChanged(valueTextBox.Text);
                 }
             }
             else if (valueTextBox.Tag is double)
@@ -196,13 +196,13 @@ namespace ITiPropertyBrowser2025
                 if (!double.TryParse(FixNumberDecimalSeparator(valueTextBox.Text), out _))
                 {
                     valueTextBox.Text = ((double)valueTextBox.Tag).ToString();
-                    RefreshButton.Enabled = false;
+                    applyButton.Enabled = false;
                     MessageBoxEx.Show(this, IT2023Translate.Translator.Translate("Wrong value!", 38), "Iproperties Browser", MessageBoxButtons.OK);
                     return;
                 }
                 else
                 {
-                    RefreshButton.Enabled = HasChanged(valueTextBox.Text);
+                    applyButton.Enabled = HasChanged(valueTextBox.Text);
                 }
             }
             else if (valueTextBox.Tag is decimal)
@@ -210,20 +210,20 @@ namespace ITiPropertyBrowser2025
                 if (!decimal.TryParse(FixNumberDecimalSeparator(valueTextBox.Text), out _))
                 {
                     valueTextBox.Text = ((decimal)valueTextBox.Tag).ToString();
-                    RefreshButton.Enabled = false;
+                    applyButton.Enabled = false;
                     MessageBoxEx.Show(this, IT2023Translate.Translator.Translate("Wrong value!", 38), "Iproperties Browser", MessageBoxButtons.OK);
                     return;
                 }
                 else
                 {
-                    RefreshButton.Enabled = HasChanged(valueTextBox.Text);
+                    applyButton.Enabled = HasChanged(valueTextBox.Text);
                 }
             }
             else
             {
                 // Text and other non-numeric values need no parsing and only enable saving when
                 // changed.
-                RefreshButton.Enabled = HasChanged(valueTextBox.Text);
+                applyButton.Enabled = HasChanged(valueTextBox.Text);
             }
         }
 
@@ -231,7 +231,7 @@ namespace ITiPropertyBrowser2025
         {
             if (e.KeyCode == Keys.Enter)
             {
-                RefreshButton.PerformClick();
+                applyButton.PerformClick();
             }
             else if (e.KeyCode == Keys.Escape)
             {
@@ -241,12 +241,12 @@ namespace ITiPropertyBrowser2025
 
         private void OnStartWatchingKeys(System.Object sender, System.EventArgs e)
         {
-            controller.bw();
+            controller.StartWatching();
         }
 
         private void OnStopWatchingKeys(System.Object sender, System.EventArgs e)
         {
-            controller.bx();
+            controller.StopWatching();
         }
 
         private void OnValueTextKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
@@ -263,7 +263,7 @@ namespace ITiPropertyBrowser2025
                     valueTextBox.ScrollToCaret();
                     return;
                 }
-                RefreshButton.PerformClick();
+                applyButton.PerformClick();
             }
             else if (e.KeyCode == Keys.Escape)
             {
@@ -284,7 +284,7 @@ namespace ITiPropertyBrowser2025
             switch (valueComboBox.DropDownStyle)
             {
                 case ComboBoxStyle.DropDown:
-                    RefreshButton.Enabled = HasChanged(valueComboBox.Text);
+                    applyButton.Enabled = HasChanged(valueComboBox.Text);
                     break;
             }
         }
@@ -305,7 +305,7 @@ namespace ITiPropertyBrowser2025
                         case null:
                             break;
                         default:
-                            RefreshButton.Enabled = HasChanged(valueComboBox.SelectedItem.ToString());
+                            applyButton.Enabled = HasChanged(valueComboBox.SelectedItem.ToString());
                             break;
                     }
                     break;
@@ -316,7 +316,7 @@ namespace ITiPropertyBrowser2025
         {
             if (e.KeyCode == Keys.Enter)
             {
-                RefreshButton.PerformClick();
+                applyButton.PerformClick();
             }
             else if (e.KeyCode == Keys.Escape)
             {
@@ -333,16 +333,16 @@ namespace ITiPropertyBrowser2025
             }
             // Dates are compared in yyyy-MM-dd form, so the stored original must use the same
             // format to match.
-            RefreshButton.Enabled = HasChanged(datePicker.Value.ToString("yyyy-MM-dd"));
+            applyButton.Enabled = HasChanged(datePicker.Value.ToString("yyyy-MM-dd"));
         }
 
         /// <summary>
-        /// RefreshButton.Tag holds the value as it was shown, so saving is enabled only when the
+        /// applyButton.Tag holds the value as it was shown, so saving is enabled only when the
         /// edit differs from it.
         /// </summary>
         private bool HasChanged(string editValue)
         {
-            return (editValue == (string)RefreshButton.Tag) == false;
+            return (editValue == (string)applyButton.Tag) == false;
         }
         #endregion "Single Edit"
 
@@ -359,18 +359,18 @@ namespace ITiPropertyBrowser2025
                     return;
             }
             // A hidden save button means no edit is open.
-            switch (RefreshButton.Visible)
+            switch (applyButton.Visible)
             {
                 case false:
                     return;
             }
-            switch (RefreshButton.Enabled) //It changed
+            switch (applyButton.Enabled) //It changed
             {
                 case false:
                     ClearPropertyGrid();
                     break;
                 default:
-                    RefreshButton.PerformClick();
+                    applyButton.PerformClick();
                     break;
             }
         }

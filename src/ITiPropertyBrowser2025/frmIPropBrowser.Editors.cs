@@ -211,15 +211,15 @@ namespace ITiPropertyBrowser2025
             // format 29945 so they read back the same way.
             if (objiProp != null && objiProp.NeuAnlegen == false)
             {
-                RefreshButton.Tag = iPValue.ToString();
+                applyButton.Tag = iPValue.ToString();
                 if (iPValue is DateTime)
                 {
-                    RefreshButton.Tag = ((DateTime)iPValue).ToString(StringTable.GetString(29945));
+                    applyButton.Tag = ((DateTime)iPValue).ToString(StringTable.GetString(29945));
                 }
             }
             else
             {
-                RefreshButton.Enabled = true;
+                applyButton.Enabled = true;
             }
             // IsInitialized stays true while editors are filled so change handlers can tell setup
             // from user edits; it is reset after the editor is shown.
@@ -581,7 +581,7 @@ namespace ITiPropertyBrowser2025
             {
                 editor.Visible = false;
                 flagCheckBox.Visible = false;
-                RefreshButton.Visible = false;
+                applyButton.Visible = false;
                 return;
             }
             editor.Visible = true;
@@ -594,7 +594,7 @@ namespace ITiPropertyBrowser2025
                 flagCheckBox.Tag = excelLink;
                 flagCheckBox.Visible = true;
             }
-            RefreshButton.Visible = true;
+            applyButton.Visible = true;
 
             // Assumes all rows share this row's height: offset 3, height 22, header 25 gives Y =
             // 3*22+25+1 = 92.
@@ -605,11 +605,11 @@ namespace ITiPropertyBrowser2025
             po.Height = size.Height;
             if (flagCheckBox.Visible == true)
             {
-                po.Width = (int)(propertyGrid.Columns[1].Width - flagCheckBox.Width - (double)RefreshButton.Width - 1);
+                po.Width = (int)(propertyGrid.Columns[1].Width - flagCheckBox.Width - (double)applyButton.Width - 1);
             }
             else
             {
-                po.Width = propertyGrid.Columns[1].Width - RefreshButton.Width - 1;
+                po.Width = propertyGrid.Columns[1].Width - applyButton.Width - 1;
             }
             editor.Location = po1;
             editor.Size = po;
@@ -625,17 +625,17 @@ namespace ITiPropertyBrowser2025
             {
                 flagCheckBox.Left = editor.Left + editor.Width + 4;
                 flagCheckBox.Top = po1.Y + 1;
-                RefreshButton.Left = flagCheckBox.Left + flagCheckBox.Width - 2;
-                RefreshButton.Top = po1.Y;
+                applyButton.Left = flagCheckBox.Left + flagCheckBox.Width - 2;
+                applyButton.Top = po1.Y;
             }
             else
             {
-                RefreshButton.Left = editor.Left + editor.Width;
-                RefreshButton.Top = po1.Y;
+                applyButton.Left = editor.Left + editor.Width;
+                applyButton.Top = po1.Y;
             }
 
 
-            RefreshButton.Visible = true;
+            applyButton.Visible = true;
 
             if (editor is System.Windows.Forms.TextBox TB1)
             {

@@ -125,14 +125,14 @@ namespace ITiPropertyBrowser2025
             valueTextBox.Visible = false;
             datePicker.Visible = false;
             flagCheckBox.Visible = false;
-            RefreshButton.Visible = false;
+            applyButton.Visible = false;
             valueTextBox.Text = "";
             valueComboBox.SelectedIndex = -1;
             datePicker.Checked = false;
             ScopeComboBox.Items.Clear();
             ScopeComboBox.Enabled = false;
             editAllCheckBox.Enabled = false;
-            InfoButton.Enabled = false;
+            excelButton.Enabled = false;
             propertyGrid.ClearSelection();
         }
 
@@ -357,19 +357,19 @@ namespace ITiPropertyBrowser2025
             {
                 case 1:
                     {
-                        IncludeHiddenCheckBox.Checked = true;
+                        massCheckBox.Checked = true;
                         break;
                     }
 
                 case 2:
                     {
-                        IncludeHiddenCheckBox.Checked = false;
+                        massCheckBox.Checked = false;
                         break;
                     }
 
                 case 3:
                     {
-                        IncludeHiddenCheckBox.Checked = Settings.Default.MasseeigenschaftZuletztAN;
+                        massCheckBox.Checked = Settings.Default.MasseeigenschaftZuletztAN;
                         break;
                     }
             }
@@ -427,7 +427,7 @@ namespace ITiPropertyBrowser2025
                     }
 
                     custEigenschaften = daten.FindAll(x => x[0].ToString().Contains(IT2023Translate.Translator.Translate("Custom Angepasst", 15, "", "")));
-                    ExportButton.Enabled = daten.Count > custEigenschaften.Count;
+                    paintButton.Enabled = daten.Count > custEigenschaften.Count;
 
                     objPropSets = GetTargetPropertySets();
                     foreach (var item in BuildPropertyRows(objPropSets, IT2023Translate.Translator.Translate("Alle (aus Physical)", 16, "", "")))

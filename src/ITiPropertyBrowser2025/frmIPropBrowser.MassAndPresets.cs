@@ -93,9 +93,9 @@ namespace ITiPropertyBrowser2025
             }
             else if (oDoc.DocumentType == DocumentTypeEnum.kAssemblyDocumentObject)
             {
-                // For assemblies, the override only counts while IncludeHiddenCheckBox is checked;
+                // For assemblies, the override only counts while massCheckBox is checked;
                 // otherwise false is returned without looking at the document.
-                if (IncludeHiddenCheckBox.Checked == false) { return false; }
+                if (massCheckBox.Checked == false) { return false; }
 
                 AssemblyDocument oAssemDoc = (AssemblyDocument)oDoc;
                 AssemblyComponentDefinition oAssemDef = oAssemDoc.ComponentDefinition;

@@ -21,7 +21,7 @@ namespace ITiPropertyBrowser2025
             }
             ScopeComboBox.Enabled = false;
             editAllCheckBox.Enabled = false;
-            InfoButton.Enabled = false;
+            excelButton.Enabled = false;
             ScopeComboBox.Items.Clear();
             if (inventorApp.ActiveDocument is null)
             {
@@ -68,7 +68,7 @@ namespace ITiPropertyBrowser2025
                         ScopeComboBox.Enabled = true;
                         editAllCheckBox.Enabled = true;
                         editAllCheckBox.Checked = (modelStates.MemberEditScope == MemberEditScopeEnum.kEditAllMembers);
-                        InfoButton.Enabled = true;
+                        excelButton.Enabled = true;
                     }
                     // Set again outside the branch so the checkbox also matches the document when
                     // only one state exists.

@@ -263,7 +263,7 @@ namespace ITiPropertyBrowser2025
                         // Assembly mass is only computed when the checkbox is set. Otherwise a
                         // fixed placeholder is returned, so no mass is ever calculated for
                         // assemblies by default.
-                        if ( this.IncludeHiddenCheckBox.Checked == true )
+                        if ( this.massCheckBox.Checked == true )
                         {
                             string mass = MassFromDocument( document , false , false );
                             // An empty mass string means no value could be worked out, and the
@@ -290,7 +290,7 @@ namespace ITiPropertyBrowser2025
                             // an assembly. A part opened on its own always gets its mass.
                             if ( this.inventorApp.ActiveDocumentType == Inventor.DocumentTypeEnum.kAssemblyDocumentObject )
                             {
-                                if ( this.IncludeHiddenCheckBox.Checked == true )
+                                if ( this.massCheckBox.Checked == true )
                                 {
                                     string mass = MassFromDocument( document , false , false );
                                     if ( mass.Length > 0 )

@@ -254,7 +254,7 @@ namespace ITiPropertyBrowser2025
                     switch (control.Name)
                     {
                         case "btnAccessOK":
-                            RefreshButton.Image = Properties.Resources.ok;
+                            applyButton.Image = Properties.Resources.ok;
                             break;
                         case "btnAccessFormula":
                             if (Theme == InventorTheme.Dunkel)
@@ -276,46 +276,46 @@ namespace ITiPropertyBrowser2025
                             break;
                         case "btnAccessClearSelection":
                             if (Theme == InventorTheme.Dunkel)
-                                ExportButton.Image = Properties.Resources.iPropBrowserPinsel_DM;
+                                paintButton.Image = Properties.Resources.iPropBrowserPinsel_DM;
                             else
-                                ExportButton.Image = Properties.Resources.iPropBrowserPinsel;
+                                paintButton.Image = Properties.Resources.iPropBrowserPinsel;
                             break;
                         case "btnAccessSelectByName":
                             if (Theme == InventorTheme.Dunkel)
-                                CancelButton.Image = Properties.Resources.Lupe16_DM;
+                                searchButton.Image = Properties.Resources.Lupe16_DM;
                             else
-                                CancelButton.Image = Properties.Resources.Lupe16;
+                                searchButton.Image = Properties.Resources.Lupe16;
                             break;
                         case "btnAccessAddToPartsList":
                             if (Theme == InventorTheme.Dunkel)
-                                ResetButton.Image = Properties.Resources.stueckliste_DM;
+                                partsListButton.Image = Properties.Resources.stueckliste_DM;
                             else
-                                ResetButton.Image = Properties.Resources.stueckliste;
+                                partsListButton.Image = Properties.Resources.stueckliste;
                             break;
                         case "btnAccessToggleDimensions":
                             // The icon follows the check state at the moment of theming. A later
                             // change of Checked does not swap the icon unless the caller sets it
                             // or reruns this method.
-                            if (IncludeHiddenCheckBox.Checked)
+                            if (massCheckBox.Checked)
                             {
                                 if (Theme == InventorTheme.Dunkel)
-                                    IncludeHiddenCheckBox.Image = Properties.Resources.MasseAktiv_DM;
+                                    massCheckBox.Image = Properties.Resources.MasseAktiv_DM;
                                 else
-                                    IncludeHiddenCheckBox.Image = Properties.Resources.MasseAktiv;
+                                    massCheckBox.Image = Properties.Resources.MasseAktiv;
                             }
                             else
                             {
                                 if (Theme == InventorTheme.Dunkel)
-                                    IncludeHiddenCheckBox.Image = Properties.Resources.MasseInaktiv1_DM;
+                                    massCheckBox.Image = Properties.Resources.MasseInaktiv1_DM;
                                 else
-                                    IncludeHiddenCheckBox.Image = Properties.Resources.MasseInaktiv1;
+                                    massCheckBox.Image = Properties.Resources.MasseInaktiv1;
                             }
                             break;
                         case "btnAccessSync":
                             if (Theme == InventorTheme.Dunkel)
-                                HelpButton.Image = Properties.Resources.iPropSync_DM;
+                                syncButton.Image = Properties.Resources.iPropSync_DM;
                             else
-                                HelpButton.Image = Properties.Resources.iPropSync;
+                                syncButton.Image = Properties.Resources.iPropSync;
                             break;
                         case "btnAccessToggleAllEntries":
                             // As with the dimension toggle, the icon is picked from
@@ -337,15 +337,15 @@ namespace ITiPropertyBrowser2025
                             break;
                         case "btnAccessExportToOpenXML":
                             if (Theme == InventorTheme.Dunkel)
-                                InfoButton.Image = Properties.Resources.Speichern_Excel16_DM;
+                                excelButton.Image = Properties.Resources.Speichern_Excel16_DM;
                             else
-                                InfoButton.Image = Properties.Resources.Speichern_Excel16;
+                                excelButton.Image = Properties.Resources.Speichern_Excel16;
                             break;
                         case "btnAccessOptions":
                             if (Theme == InventorTheme.Dunkel)
-                                OkButton.Image = Properties.Resources.Schraubenschlüssel16_DM;
+                                optionsButton.Image = Properties.Resources.Schraubenschlüssel16_DM;
                             else
-                                OkButton.Image = Properties.Resources.Schraubenschlüssel16;
+                                optionsButton.Image = Properties.Resources.Schraubenschlüssel16;
                             break;
 
                     }

@@ -63,7 +63,7 @@ namespace ITiPropertyBrowser2025.InventorThemeFactory
                 }
             }
 
-            form.RefreshButton.Image = Übernehmen;
+            form.applyButton.Image = Übernehmen;
             form.flagCheckBox.Image = FormelZeigen;
         }
     }

@@ -43,19 +43,19 @@ namespace ITiPropertyBrowser2025.Translation
                 frm.ToolTip.SetToolTip(frm.editAllCheckBox, Translator.Translate(StringTable.GetString(11615), 61, "", ""));
             }
 
-            frm.ToolTip.SetToolTip(frm.InfoButton, Translator.Translate(StringTable.GetString(11474), 63, "", ""));
-            frm.ToolTip.SetToolTip(frm.ExportButton, Translator.Translate(StringTable.GetString(12037), 55, "", ""));
-            frm.ToolTip.SetToolTip(frm.CancelButton, Translator.Translate(StringTable.GetString(11358), 56, "", ""));
+            frm.ToolTip.SetToolTip(frm.excelButton, Translator.Translate(StringTable.GetString(11474), 63, "", ""));
+            frm.ToolTip.SetToolTip(frm.paintButton, Translator.Translate(StringTable.GetString(12037), 55, "", ""));
+            frm.ToolTip.SetToolTip(frm.searchButton, Translator.Translate(StringTable.GetString(11358), 56, "", ""));
             frm.drawingRadio.Text = Translator.Translate(StringTable.GetString(14124), 57, "", "");
             frm.ToolTip.SetToolTip(frm.drawingRadio, Translator.Translate(StringTable.GetString(11414), 10, "", ""));
-            frm.ToolTip.SetToolTip(frm.HelpButton, Translator.Translate(StringTable.GetString(11330), 58, "", ""));
+            frm.ToolTip.SetToolTip(frm.syncButton, Translator.Translate(StringTable.GetString(11330), 58, "", ""));
             frm.CurrentModelRadio.Text = Translator.Translate(StringTable.GetString(14075), 59, "", "");
             frm.ToolTip.SetToolTip(frm.CurrentModelRadio, Translator.Translate(StringTable.GetString(14235), 9, "", ""));
-            // HelpButton already got a tooltip above; this later call replaces it, so only key 11
+            // syncButton already got a tooltip above; this later call replaces it, so only key 11
             // is shown.
-            frm.ToolTip.SetToolTip(frm.HelpButton, Translator.Translate(StringTable.GetString(11378), 11, "", ""));
-            frm.ToolTip.SetToolTip(frm.IncludeHiddenCheckBox, Translator.Translate(StringTable.GetString(14099), 12, "", ""));
-            frm.ToolTip.SetToolTip(frm.OkButton, Translator.Translate(StringTable.GetString(14069), 13, "", ""));
+            frm.ToolTip.SetToolTip(frm.syncButton, Translator.Translate(StringTable.GetString(11378), 11, "", ""));
+            frm.ToolTip.SetToolTip(frm.massCheckBox, Translator.Translate(StringTable.GetString(14099), 12, "", ""));
+            frm.ToolTip.SetToolTip(frm.optionsButton, Translator.Translate(StringTable.GetString(14069), 13, "", ""));
         }
     }
 
