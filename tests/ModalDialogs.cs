@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 /// <summary>
 /// Answers the modal dialogs that open while an action runs, as a user would: each new modal
-/// form is handed to the handler (or closed), and its caption is recorded.
+/// form is handed to the handler (or closed), and the forms seen are returned.
 /// </summary>
 static class ModalDialogs
 {

@@ -18,7 +18,7 @@ namespace ITiPropertyBrowser2025
 
         /// <summary>
         /// Converts a System.Drawing colour at a caller-chosen opacity and ignores the source alpha
-        /// channel. The overload at line 62 is the one that keeps the alpha.
+        /// channel. CreateColorFromRGBO(Color) is the one that keeps the alpha.
         /// </summary>
         public static Inventor.Color CreateColor(this TransientObjects transObjects, System.Drawing.Color windowsColor, double opacity = 0.25)
         {

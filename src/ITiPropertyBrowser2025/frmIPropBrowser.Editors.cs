@@ -336,7 +336,7 @@ namespace ITiPropertyBrowser2025
                     valueComboBox.Items.Clear();
                     if (objOccurrence != null)
                     {
-                        // For unique properties, the presets not already used by another
+                        // For unique properties, the presets already used by another
                         // occurrence are joined without separators into the combo box Tag.
                         if (objiProp.Eindeutig)
                         {

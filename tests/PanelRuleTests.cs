@@ -15,7 +15,7 @@ using Application = Inventor.Application;
 /// The main panel's rules for what it shows and writes: the properties are chosen in
 /// the Options dialog as a user does it, with their flags and value lists set in its table.
 /// </summary>
-public class PanelSlipTests : IDisposable
+public class PanelRuleTests : IDisposable
 {
     private readonly Application app = SampleModel.Build();
     private readonly StandardAddInServer server = new StandardAddInServer();
@@ -23,7 +23,7 @@ public class PanelSlipTests : IDisposable
     private readonly PartDocument part;
     private readonly AssemblyDocument assembly;
 
-    public PanelSlipTests()
+    public PanelRuleTests()
     {
         Settings.Default.IDWiPropsVonErstansicht = true;
         Settings.Default.MasseeigenschaftenInBG = 2;

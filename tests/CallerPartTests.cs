@@ -15,7 +15,7 @@ using TextBox = System.Windows.Forms.TextBox;
 /// The parts offered to callers, used as a caller hosts them: BKS_Dialog and the value-list
 /// context menu on a text box.
 /// </summary>
-public class CallerSlipTests
+public class CallerPartTests
 {
     [Fact]
     public void BksComparesEveryPositionKeepsAllSelectedAndEnterTurnsLikePlus()
